@@ -116,7 +116,7 @@ namespace CustomProperties
                      sSelectCols = new string[1];
                      DataTable dt1 = new DataTable();
                      sSelectCols[0] = "CHAR_ID";
-                     dt1 = this.SelectDistinct(oDsChars.Tables[0], sSelectCols);
+                     dt1 = SelectDistinct(oDsChars.Tables[0], sSelectCols);
     
                      DataColumn[] dcKeys1 = new DataColumn[1];
                      dcKeys1[0] = dt1.Columns["CHAR_ID"];

@@ -307,6 +307,37 @@ namespace CustomProperties
 
 
         /// <summary>
+        /// Reads the legacy classes (CLASS_MSTR) into roDs, table 0 with CL_ID and CL_DESCR.
+        /// </summary>
+        public int Get_Class(ref DataSet roDs, ref string rsErr)
+        {
+            this.iRet = -1;
+            try
+            {
+                this.sSql = new string[1];
+                this.sSql[0] = "*,SELECT CL_ID, CL_DESCR FROM CLASS_MSTR ORDER BY CL_DESCR";
+                iRet = oTools.GetData(this.oTools.Native, this.sSql, ref roDs, ref rsErr);
+                if (iRet < 0)
+                {
+                    throw new Exception(rsErr);
+                }
+                iRet = 1;
+            }
+            catch (Exception errmsg)
+            {
+                rsErr = errmsg.Message;
+                this.iRet = -1;
+                try
+                {
+                    this.oTools.ErrorLog(errmsg.ToString(), errmsg.Message, "", "Functions", "CustomProperties");
+                }
+                catch
+                { }
+            }
+            return iRet;
+        }
+
+        /// <summary>
         /// Method to validate Custom Properties for Advanced Search
         /// </summary>
         /// <param name="roDsCustomProperties">Dataset containing Custom Properties</param>

@@ -20,7 +20,7 @@ namespace CustomProperties
 	/// </summary>
 	public class frmClassCharLinkList : System.Windows.Forms.Form
 	{
-		private Tools oTools = null;
+		private Shared.Tools oTools = null;
 		private System.Windows.Forms.ToolStrip TSUsers;
 		private System.Windows.Forms.ToolStripButton btnAdd;
 		private System.Windows.Forms.ToolStripButton btnEdit;
@@ -62,7 +62,7 @@ namespace CustomProperties
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
-		public frmClassCharLinkList(ref Tools roTools)
+		public frmClassCharLinkList(ref Shared.Tools roTools)
 		{
 			//
 			// Required for Windows Form Designer support

@@ -1,0 +1,60 @@
+// The host's part: creates Tools on the database and opens the dialog, or makes the call, named on the command line.
+//   example <form name>                    e.g. example frmCustomCharMaster
+//   example frmSearchLOV <classId> <charId>
+//   example values <object kind> <object id>   Custom.ShowCustomCharValues (object kind: a Shared.Enumerators.Objects name)
+//   example order <order id>               Functions.SetOrderProperties
+//   example ordersystem <order id> <system id> <part group code>   Functions.SetOrderSystemProperties
+// Settings: CUSTOMPROPS_DB (Npgsql connection string), CUSTOMPROPS_LOGIN (default admin), CUSTOMPROPS_HOME (application path).
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using CustomProperties;
+using Shared;
+
+static class Program
+{
+    [STAThread]
+    static int Main(string[] args)
+    {
+        if (args.Length == 0) { Console.Error.WriteLine("usage: example <form name> | values <kind> <id> | order <id> | ordersystem <order> <system> <part group>"); return 2; }
+        string sDb = Environment.GetEnvironmentVariable("CUSTOMPROPS_DB") ?? "Host=127.0.0.1;Port=54329;Username=postgres;Database=customprops";
+        string sLogin = Environment.GetEnvironmentVariable("CUSTOMPROPS_LOGIN") ?? "admin";
+        string sHome = Environment.GetEnvironmentVariable("CUSTOMPROPS_HOME") ?? Path.Combine(Path.GetTempPath(), "customprops-home");
+        Tools oTools = new Tools(sLogin, sDb, sHome);
+        Application.EnableVisualStyles();
+        string sErr = "";
+        int iRet = 1;
+        switch (args[0])
+        {
+            case "frmCustomCharMaster": Application.Run(new frmCustomCharMaster(ref oTools)); break;
+            case "frmClassCharLinkList": Application.Run(new frmClassCharLinkList(ref oTools)); break;
+            case "frmObjectGenelogy": Application.Run(new frmObjectGenelogy("", ref oTools)); break;
+            case "frmCustomCharSecurity": Application.Run(new frmCustomCharSecurity(ref oTools)); break;
+            case "frmCustomLovSecurity": Application.Run(new frmCustomLovSecurity(ref oTools)); break;
+            case "frmSearchLOV": Application.Run(new frmSearchLOV(ref oTools, Arg(args, 1), Arg(args, 2))); break;
+            case "frmLinkClassProperty": Application.Run(new frmLinkClassProperty(ref oTools)); break;
+            case "frmObjClassLink": Application.Run(new frmObjClassLink("", ref oTools)); break;
+            case "frmObjectCharecterSecurity": Application.Run(new frmObjectCharecterSecurity(ref oTools)); break;
+            case "frmObjectCharecterLOVSecurity": Application.Run(new frmObjectCharecterLOVSecurity(ref oTools)); break;
+            case "frmSearchClass": Application.Run(new frmSearchClass(ref oTools)); break;
+            case "values":
+                {
+                    int iKind = (int)(Enumerators.Objects)Enum.Parse(typeof(Enumerators.Objects), args[1], true);
+                    int iObjId = int.Parse(args[2]);
+                    int iGenoKey = Arg(args, 3) ?? 0;
+                    DataSet oDs = null;
+                    Custom oCustom = new Custom(ref oTools);
+                    iRet = oCustom.ShowCustomCharValues(iGenoKey, iObjId, iKind, ref oDs, 1, 1, false, ref sErr);
+                    break;
+                }
+            case "order": iRet = new Functions(ref oTools).SetOrderProperties(int.Parse(args[1]), 1, ref sErr); break;
+            case "ordersystem": iRet = new Functions(ref oTools).SetOrderSystemProperties(int.Parse(args[1]), int.Parse(args[2]), args[3], ref sErr); break;
+            default: Console.Error.WriteLine("unknown dialog or call: " + args[0]); return 2;
+        }
+        if (iRet < 0) Console.Error.WriteLine(sErr);
+        return iRet < 0 ? 1 : 0;
+    }
+
+    static int? Arg(string[] args, int i) => args.Length > i ? int.Parse(args[i]) : (int?)null;
+}
