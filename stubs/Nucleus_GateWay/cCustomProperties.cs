@@ -1,0 +1,208 @@
+// Stand-in for the host's Nucleus_GateWay.cCustomProperties (the gateway's custom-property service).
+// It reads and writes the same tables as src's client paths: the value table CUSTOM_OBJECT_CHAR_DETAILS
+// (one CHAR_<id> column per characteristic, name from Tools.GetCustomObjectTableName), its _REV table,
+// and the LOV picks in CUSTOM_OBJECT_CHAR_LOV_VALUES(_REV).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Shared;
+using RC = Shared.NucleusEnumerators.ReturnCode_Nucleus;
+
+namespace Nucleus_GateWay
+{
+    public class cCustomProperties
+    {
+        private readonly Shared.Tools oTools;
+        public cCustomProperties(ref Shared.Tools roTools) { oTools = roTools; }
+
+        /// <summary>Input shape of SaveCustomProperties: INPUT_MAIN (one row per object) and INPUT_PROPERTIES (its values).</summary>
+        public RC GetSchemaSaveCustomProperties(ref DataSet roDs, ref string rsErr)
+        {
+            roDs = new DataSet();
+            Table(roDs, "INPUT_MAIN", "PROCESS_ID", typeof(int), "OBJECT_TYPE", typeof(int), "OBJECT_ID", typeof(int), "OBJECT_REV_NO", typeof(int));
+            Table(roDs, "INPUT_PROPERTIES", "PROCESS_ID", typeof(int), "CHAR_FIELD", typeof(string), "CHAR_VALUE", typeof(string), "LOV_ID", typeof(int));
+            return RC.iSUCCESS;
+        }
+
+        /// <summary>Input shape of ReviseCustomProperties: INPUT_MAIN with the objects to revise.</summary>
+        public RC GetSchemaReviseCustomProperties(ref DataSet roDs, ref string rsErr)
+        {
+            roDs = new DataSet();
+            Table(roDs, "INPUT_MAIN", "PROCESS_ID", typeof(int), "OBJECT_TYPE", typeof(int), "OBJECT_ID", typeof(int));
+            return RC.iSUCCESS;
+        }
+
+        private static void Table(DataSet oDs, string sName, params object[] aColumns)
+        {
+            DataTable oDt = oDs.Tables.Add(sName);
+            for (int i = 0; i < aColumns.Length; i += 2) oDt.Columns.Add((string)aColumns[i], (Type)aColumns[i + 1]);
+        }
+
+        /// <summary>
+        /// Writes each INPUT_MAIN object's values (INPUT_PROPERTIES rows of its PROCESS_ID): one CHAR_FIELD column per
+        /// characteristic (several rows of an LOV characteristic are joined with ',', cut to 98 characters + ".."),
+        /// and the picked LOV_IDs into CUSTOM_OBJECT_CHAR_LOV_VALUES. All in one ExecuteSQL call.
+        /// </summary>
+        public RC SaveCustomProperties(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                DataTable oChars = HostData.Query(oTools, "SELECT CHAR_ID, FIELD_NAME, LOV_TYPE FROM CUSTOM_CHAR_MSTR", ref rsErr);
+                if (oChars == null) return RC.RETURN_FAIL;
+                var oSql = new List<string>();
+                foreach (DataRow oMain in roDs.Tables["INPUT_MAIN"].Rows)
+                {
+                    int iType = Int(oMain["OBJECT_TYPE"]), iId = Int(oMain["OBJECT_ID"]);
+                    int iRev = oMain.Table.Columns.Contains("OBJECT_REV_NO") ? Int(oMain["OBJECT_REV_NO"]) : 0;
+                    string sKey = " WHERE OBJECT_TYPE = " + iType + " AND OBJECT_ID = " + iId + " AND OBJECT_REV_NO = " + iRev;
+                    var oFields = roDs.Tables["INPUT_PROPERTIES"].Rows.Cast<DataRow>()
+                        .Where(r => Int(r["PROCESS_ID"]) == Int(oMain["PROCESS_ID"])).GroupBy(r => r["CHAR_FIELD"].ToString().Trim());
+                    var oSets = new List<KeyValuePair<string, string>>();
+                    foreach (var oField in oFields)
+                    {
+                        DataRow oChar = oChars.Rows.Cast<DataRow>().FirstOrDefault(c => string.Equals(c["FIELD_NAME"].ToString().Trim(), oField.Key, StringComparison.OrdinalIgnoreCase));
+                        if (oChar == null || !Regex.IsMatch(oField.Key, "^[A-Za-z_][A-Za-z0-9_]*$"))
+                            throw new Exception("Unknown custom property field '" + oField.Key + "'.");
+                        bool bLov = Int(oChar["LOV_TYPE"]) == 1;
+                        string sValue = string.Join(",", oField.Select(r => r["CHAR_VALUE"].ToString()).Where(v => v.Trim().Length > 0));
+                        if (bLov && sValue.Length > 98) sValue = sValue.Substring(0, 98) + "..";
+                        oSets.Add(new KeyValuePair<string, string>(oField.Key, sValue.Length == 0 ? "NULL" : HostData.Quote(oTools, sValue)));
+                        if (!bLov) continue;
+                        oSql.Add("DELETE FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey + " AND CHAR_ID = " + Int(oChar["CHAR_ID"]));
+                        foreach (DataRow oLov in oField.Where(r => r["LOV_ID"] != DBNull.Value))
+                            oSql.Add("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) VALUES (" +
+                                iType + ", " + iId + ", " + iRev + ", " + Int(oChar["CHAR_ID"]) + ", " + Int(oLov["LOV_ID"]) + ")");
+                    }
+                    string sTable = oTools.GetCustomObjectTableName(iType, false);
+                    DataTable oCount = HostData.Query(oTools, "SELECT COUNT(*) AS ROW_COUNT FROM " + sTable + sKey, ref rsErr);
+                    if (oCount == null) return RC.RETURN_FAIL;
+                    if (Int(oCount.Rows[0][0]) > 0)
+                    {
+                        if (oSets.Count > 0) oSql.Insert(0, "UPDATE " + sTable + " SET " + string.Join(", ", oSets.Select(s => s.Key + " = " + s.Value)) + sKey);
+                    }
+                    else
+                        oSql.Insert(0, "INSERT INTO " + sTable + " (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO" + string.Concat(oSets.Select(s => ", " + s.Key)) +
+                            ") VALUES (" + iType + ", " + iId + ", " + iRev + string.Concat(oSets.Select(s => ", " + s.Value)) + ")");
+                }
+                return Exec(oSql, ref rsErr);
+            }
+            catch (Exception oEx) { return Fail(oEx, "SaveCustomProperties", ref rsErr); }
+        }
+
+        /// <summary>Moves each INPUT_MAIN object's values and LOV picks to the _REV tables and raises its revision number.</summary>
+        public RC ReviseCustomProperties(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                var oSql = new List<string>();
+                foreach (DataRow oMain in roDs.Tables["INPUT_MAIN"].Rows)
+                {
+                    int iType = Int(oMain["OBJECT_TYPE"]);
+                    string sKey = " WHERE OBJECT_TYPE = " + iType + " AND OBJECT_ID = " + Int(oMain["OBJECT_ID"]);
+                    string sCurrent = oTools.GetCustomObjectTableName(iType, false), sRevision = oTools.GetCustomObjectTableName(iType, true);
+                    oSql.Add("INSERT INTO " + sRevision + " SELECT * FROM " + sCurrent + sKey);
+                    oSql.Add("UPDATE " + sCurrent + " SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey);
+                    oSql.Add("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES_REV (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) SELECT OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey);
+                    oSql.Add("UPDATE CUSTOM_OBJECT_CHAR_LOV_VALUES SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey);
+                }
+                return Exec(oSql, ref rsErr);
+            }
+            catch (Exception oEx) { return Fail(oEx, "ReviseCustomProperties", ref rsErr); }
+        }
+
+        /// <summary>
+        /// After an LOV of characteristic iCharId changed: rewrites the stored value (CHAR_&lt;id&gt; column) of every
+        /// object that picked LOVs of it from the current LOV_DISPLAY texts of its picks.
+        /// </summary>
+        public RC ResolveCustomLovValues(int iCharId, ref string rsErr)
+        {
+            try
+            {
+                DataTable oChar = HostData.Query(oTools, "SELECT FIELD_NAME FROM CUSTOM_CHAR_MSTR WHERE CHAR_ID = " + iCharId, ref rsErr);
+                if (oChar == null) return RC.RETURN_FAIL;
+                if (oChar.Rows.Count == 0) return RC.iSUCCESS;
+                string sField = oChar.Rows[0][0].ToString().Trim();
+                if (!Regex.IsMatch(sField, "^[A-Za-z_][A-Za-z0-9_]*$")) throw new Exception("Invalid FIELD_NAME '" + sField + "'.");
+                DataTable oPicks = HostData.Query(oTools, "SELECT V.OBJECT_TYPE, V.OBJECT_ID, V.OBJECT_REV_NO, L.LOV_DISPLAY FROM CUSTOM_OBJECT_CHAR_LOV_VALUES V " +
+                    "INNER JOIN CUSTOM_LOV_MSTR L ON L.LOV_ID = V.LOV_ID WHERE V.CHAR_ID = " + iCharId + " ORDER BY V.OBJECT_TYPE, V.OBJECT_ID, V.OBJECT_REV_NO, V.LOV_ID", ref rsErr);
+                if (oPicks == null) return RC.RETURN_FAIL;
+                var oSql = new List<string>();
+                foreach (var oObject in oPicks.Rows.Cast<DataRow>().GroupBy(r => new { T = Int(r[0]), I = Int(r[1]), R = Int(r[2]) }))
+                {
+                    string sValue = string.Join(",", oObject.Select(r => r["LOV_DISPLAY"].ToString()));
+                    if (sValue.Length > 98) sValue = sValue.Substring(0, 98) + "..";
+                    oSql.Add("UPDATE " + oTools.GetCustomObjectTableName(oObject.Key.T, false) + " SET " + sField + " = " + HostData.Quote(oTools, sValue) +
+                        " WHERE OBJECT_TYPE = " + oObject.Key.T + " AND OBJECT_ID = " + oObject.Key.I + " AND OBJECT_REV_NO = " + oObject.Key.R);
+                }
+                return Exec(oSql, ref rsErr);
+            }
+            catch (Exception oEx) { return Fail(oEx, "ResolveCustomLovValues", ref rsErr); }
+        }
+
+        /// <summary>
+        /// The characteristics of the classes linked to the object type (one row per CHAR_ID, the shape of
+        /// GET_CUSTOM_CHAR_DETAILS) with the object's stored values in CHAR_VALUE (for LOV picks the LOV_DISPLAY
+        /// texts, their LOV_IDs in CHAR_VALUE_ID). iSUCCESS with an empty table when there are none.
+        /// </summary>
+        public RC GetCustomProperties(int iObjectType, int iObjectId, int iObjectRev, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                string sKey = " OBJECT_TYPE = " + iObjectType + " AND OBJECT_ID = " + iObjectId + " AND OBJECT_REV_NO = " + iObjectRev;
+                string[] sSql =
+                {
+                    "*,SELECT CM.CHAR_ID, CCM.CLASS_ID, CM.CHAR_NAME, CM.FIELD_NAME, CM.TABLE_ID, CM.DATA_TYPE, CM.FIELD_SIZE, CM.DECIMAL_SIZE, CM.LOV_TYPE, " +
+                    "CCM.IS_MANDATORY, CCM.IS_OBSOLETE, 1 AS CAN_VIEW, CM.DEFAULT_VALUE, CL.OBJ_TYPE_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK CL " +
+                    "INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCM ON CCM.CLASS_ID = CL.CLASS_ID INNER JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CCM.CHAR_ID " +
+                    "WHERE CL.OBJ_TYPE = " + iObjectType + " ORDER BY CM.CHAR_ID, CCM.CLASS_ID",
+                    "*,SELECT * FROM " + oTools.GetCustomObjectTableName(iObjectType, false) + " WHERE" + sKey,
+                    "*,SELECT V.CHAR_ID, V.LOV_ID, L.LOV_DISPLAY FROM CUSTOM_OBJECT_CHAR_LOV_VALUES V INNER JOIN CUSTOM_LOV_MSTR L ON L.LOV_ID = V.LOV_ID WHERE V." +
+                    sKey.Trim().Replace(" AND ", " AND V.") + " ORDER BY V.LOV_ID"
+                };
+                DataSet oDs = null;
+                if (oTools.GetData(oTools.Native, sSql, ref oDs, ref rsErr) != 1 || oDs == null || oDs.Tables.Count < 3) return RC.iERROR;
+                DataTable oChars = oDs.Tables[0].Clone();
+                oChars.Columns.Add("CHAR_VALUE", typeof(string));
+                oChars.Columns.Add("CHAR_VALUE_ID", typeof(string));
+                DataRow oValues = oDs.Tables[1].Rows.Count > 0 ? oDs.Tables[1].Rows[0] : null;
+                foreach (DataRow oRow in oDs.Tables[0].Rows)
+                {
+                    if (oChars.Select("CHAR_ID = " + Int(oRow["CHAR_ID"])).Length > 0) continue;
+                    DataRow oNew = oChars.Rows.Add(oRow.ItemArray.Concat(new object[] { DBNull.Value, DBNull.Value }).ToArray());
+                    DataRow[] oPicks = oDs.Tables[2].Select("CHAR_ID = " + Int(oRow["CHAR_ID"]));
+                    string sField = oRow["FIELD_NAME"].ToString().Trim();
+                    if (Int(oRow["LOV_TYPE"]) == 1 && oPicks.Length > 0)
+                    {
+                        oNew["CHAR_VALUE"] = string.Join(",", oPicks.Select(r => r["LOV_DISPLAY"].ToString()));
+                        oNew["CHAR_VALUE_ID"] = string.Join(",", oPicks.Select(r => r["LOV_ID"].ToString()));
+                    }
+                    else if (oValues != null && oValues.Table.Columns.Contains(sField) && oValues[sField] != DBNull.Value)
+                        oNew["CHAR_VALUE"] = oValues[sField] is DateTime dt ? dt.ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.InvariantCulture) : oValues[sField].ToString();
+                }
+                oChars.AcceptChanges();
+                roDs = new DataSet();
+                roDs.Tables.Add(oChars);
+                return RC.iSUCCESS;
+            }
+            catch (Exception oEx) { return Fail(oEx, "GetCustomProperties", ref rsErr); }
+        }
+
+        private static int Int(object oValue) => oValue == null || oValue == DBNull.Value ? 0 : Convert.ToInt32(oValue);
+
+        private RC Exec(List<string> oSql, ref string rsErr)
+        {
+            if (oSql.Count == 0) return RC.iSUCCESS;
+            string[] sSql = oSql.ToArray(), sStatus = new string[sSql.Length];
+            return oTools.ExecuteSQL(oTools.Native, sSql, ref sStatus, ref rsErr) == 1 ? RC.iSUCCESS : RC.RETURN_FAIL;
+        }
+
+        private RC Fail(Exception oEx, string sProcedure, ref string rsErr)
+        {
+            rsErr = oEx.Message;
+            oTools.ErrorLog(oEx.ToString(), oEx.Message, sProcedure, "cCustomProperties", "Nucleus_GateWay");
+            return RC.RETURN_FAIL;
+        }
+    }
+}
