@@ -46,6 +46,15 @@ INSERT INTO wf_link_det (wf_id, source_stage_id, destination_stage_id) VALUES (1
 INSERT INTO wf_team_mst (wf_team_id, wf_team_name, wf_id, status) VALUES (1, 'Review team', 1, 1);
 INSERT INTO wf_team_stage_det (wf_team_id, stage_id, stage_name) VALUES (1, 1, 'Draft'), (1, 2, 'Review'), (1, 3, 'Approved');
 INSERT INTO wf_team_link_det (wf_team_id, source_stage_id, destination_stage_id) VALUES (1, 1, 2), (1, 2, 3);
+-- Workflow 1 and team 1 are the host's own (frmCustomObjectClassLink/frmWorkFlowClassLink leave them out); design 2 and
+-- team 2 are offered for documents, tasks and parts (WF_MODULE_MANGER.MODULE_ID = object kind).
+INSERT INTO wf_mst (wf_id, wf_name) VALUES (2, 'Drawing approval');
+INSERT INTO wf_stage_det (wf_id, stage_id, stage_name) VALUES (2, 11, 'Prepared'), (2, 12, 'Checked'), (2, 13, 'Issued');
+INSERT INTO wf_link_det (wf_id, source_stage_id, destination_stage_id) VALUES (2, 11, 12), (2, 12, 13), (2, 12, 11);
+INSERT INTO wf_team_mst (wf_team_id, wf_team_name, wf_id, status) VALUES (2, 'Drawing team', 2, 1);
+INSERT INTO wf_team_stage_det (wf_team_id, stage_id, stage_name) VALUES (2, 11, 'Prepared'), (2, 12, 'Checked'), (2, 13, 'Issued');
+INSERT INTO wf_team_link_det (wf_team_id, source_stage_id, destination_stage_id) VALUES (2, 11, 12), (2, 12, 13), (2, 12, 11);
+INSERT INTO wf_module_manger (wf_team_id, module_id) VALUES (2, 0), (2, 1), (2, 2);
 INSERT INTO doc_type_mstr (doc_type_code, descr) VALUES ('DWG', 'Drawing'), ('SPEC', 'Specification');
 INSERT INTO wbs_task_char_group (task_char_group_id, task_char_group) VALUES (1, 'General');
 INSERT INTO class_type_mstr (ct_code, ct_desc) VALUES ('GEN', 'General');

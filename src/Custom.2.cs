@@ -500,6 +500,7 @@ namespace CustomProperties
                 // iObjType 3 is the code that change requests map to in the switch above.
                 if (iObjType == 3) oFrmCustProp.isFromCRPropertyValues = 1; //change request custom props - to not to show the additional LOV
                 oFrmCustProp.ShowDialog();
+                iUpdated = oFrmCustProp.DialogResult == DialogResult.OK ? 1 : 0; //1: the user confirmed the edited values
                 oDsCharacters = oFrmCustProp.Datasourse;
                 #endregion
                 return 1;

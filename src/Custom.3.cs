@@ -314,7 +314,7 @@ namespace CustomProperties
                     if (bIsIndividual)
                     {
                         //overwrite viObject and viObjecId accordingly from datatable
-                        Int32.TryParse(drItem["OBJECT_TYPE"].ToString(), out viObject);
+                        Int32.TryParse(drItem["OBJECT"].ToString(), out viObject);
                         Int32.TryParse(drItem["OBJECT_ID"].ToString(), out viObjecId);
                         Int32.TryParse(drItem["OBJECT_REV_NO"].ToString(), out viObjectRev);
 

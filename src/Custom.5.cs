@@ -433,11 +433,9 @@ namespace CustomProperties
         /// Method to validate if char has value and can be delinked
         /// </summary>
         /// <param name="iCharId">ChatId</param>
-        /// <returns>Returns 0 : Checked, -1 : Error  </returns>
+        /// <returns>Returns 1 : Has values, 0 : No values, -1 : Error  </returns>
         public int CharHasValue(int iCharId, ref string rsErr)
         {
-            // Returns 0 in every path where the lookups succeed, whether or not data exists, so it
-            // does not report whether values are present. -1 means a lookup failed.
             int i = -1;
             int? iTableId = null;
             string sColumnName = string.Empty;
@@ -475,9 +473,6 @@ namespace CustomProperties
                                     sColumnName = odsObjTypes.Tables[0].Rows[i1]["FIELD_NAME"].ToString();
 
                                     sTableName = oTools.GetCustomObjectTableName(Convert.ToInt32(odsObjTypes.Tables[0].Rows[i1]["OBJECT_TYPE"]), false);
-                                    // COUNT always returns exactly one row, even when the count is
-                                    // 0. So the Rows.Count > 0 test below is true whenever the
-                                    // query succeeds, and the first link returns 0.
                                     sGetData = "*,select count( " + sColumnName + ") as COUNT from " + sTableName + " where " + sColumnName + " is not null";
                                     sFieldNames[0] = sGetData;
 
@@ -487,9 +482,9 @@ namespace CustomProperties
                                     {
                                         if (odsData.Tables.Count > 0)
                                         {
-                                            if (odsData.Tables[0].Rows.Count > 0)
+                                            if (odsData.Tables[0].Rows.Count > 0 && Convert.ToInt32(odsData.Tables[0].Rows[0][0]) > 0)
                                             {
-                                                return 0;
+                                                return 1;
                                             }
                                         }
                                         else
@@ -778,12 +773,12 @@ namespace CustomProperties
         /// <param name="iClassId">Class Id</param>
         /// <param name="ObjType">Object Type</param>
         /// <param name="bIsConfiguredForMail">Is configured for mail, ref parameter</param>
-        /// <returns>Returns 1 : Configured For Mail, 0 : Checked (see bIsLinkedToObjects), -1 : Error</returns>
+        /// <returns>Returns 1 : Cannot Delink Class (values held, see bIsLinkedToObjects), 0 : Can be delinked, -1 : Error</returns>
         public int CheckClassCanbeDelinked(int iObjectTypeId, int iClassId, int ObjType, ref string sMailMapFields, ref bool bIsConfiguredForMail, ref bool bIsLinkedToObjects, ref string rsErr)
         {
-            // Return code: 0 after a successful check, with bIsLinkedToObjects set when some
-            // record holds a value, or -1 on error. bIsConfiguredForMail is only ever set false in
-            // this method, so 1 is never returned.
+            // Return code: 1 with bIsLinkedToObjects set when some record holds a value (the callers
+            // then keep the class), 0 when none does, or -1 on error. bIsConfiguredForMail is only
+            // ever set false in this method.
             int i = -1;
             string[] sFieldNames = new string[4];
             string[] sFieldNames1 = new string[1];
@@ -1014,7 +1009,7 @@ namespace CustomProperties
                         if (dr[0].ToString() != string.Empty)
                         {
                             bIsLinkedToObjects = true;
-                            return 0;
+                            return 1;
                         }
                     }
                 }

@@ -500,6 +500,29 @@ namespace CustomProperties
         }
 
         /// <summary>
+        /// Saves the custom characteristic values of an object (CHAR_VALUE of each row of table 0, and
+        /// the LOV picks of a CHAR_LOV table): on the client when the transaction was started there,
+        /// else through the Nucleus APIs.
+        /// </summary>
+        /// <returns>-1 if function fails, 1 if function succeeds.</returns>
+        public int SaveCustomChar(int ObjID, int ObjType, int iRev_NO, ref DataSet oDsCharValues, ref string rsErr)
+        {
+            int iRetVal = -1;
+            try
+            {
+                if (oTools.TransactionStatus == 1)//Transactions is started by FENVAREN
+                    iRetVal = SaveCustomChar_Client(ObjID, ObjType, iRev_NO, ref oDsCharValues, ref rsErr);
+                else
+                    iRetVal = SaveCustomChar_NucleusIntegrated(ObjID, ObjType, iRev_NO, ref oDsCharValues, ref rsErr);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            return iRetVal;
+        }
+
+        /// <summary>
         /// Revises the custom characteristic for the specified object. This function
         /// will move the existing characteristic values for the object to the Revision
         /// table and increment the object's revision number.

@@ -1704,6 +1704,13 @@ namespace CustomProperties
                 string sChar = string.Empty;
             try
             {
+                  // No object kind or node chosen yet: there is no class list, and the M_3281 check
+                  // further down would not be reached.
+                  if (this.oDsClassAssignedTonode.Tables.Count == 0)
+                  {
+                      MessageBox.Show(WMsg.MsgManager.GetMessage("M_3281"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                      return;
+                  }
                   // sChar must start empty. CheckCharacterDuplication appends to it, and any
                   // starting text alone would count as a duplicate.
                   if (CheckCharacterDuplication(this.oDsClassAssignedTonode, ref sChar) == 1)

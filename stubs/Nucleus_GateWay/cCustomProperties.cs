@@ -144,19 +144,23 @@ namespace Nucleus_GateWay
         /// <summary>
         /// The characteristics of the classes linked to the object type (one row per CHAR_ID, the shape of
         /// GET_CUSTOM_CHAR_DETAILS) with the object's stored values in CHAR_VALUE (for LOV picks the LOV_DISPLAY
-        /// texts, their LOV_IDs in CHAR_VALUE_ID). iSUCCESS with an empty table when there are none.
+        /// texts, their LOV_IDs in CHAR_VALUE_ID). iSUCCESS with an empty table when there are none. A document, task,
+        /// part or project takes only the classes linked to its own genealogy node.
         /// </summary>
         public RC GetCustomProperties(int iObjectType, int iObjectId, int iObjectRev, ref DataSet roDs, ref string rsErr)
         {
             try
             {
                 string sKey = " OBJECT_TYPE = " + iObjectType + " AND OBJECT_ID = " + iObjectId + " AND OBJECT_REV_NO = " + iObjectRev;
+                string sNode = iObjectType == 0 ? "DOC_INFO WHERE IDOC_ID" : iObjectType == 1 ? "WBS_DETAILS WHERE TASK_ID" :
+                    iObjectType == 2 ? "PART_MASTER WHERE PART_ID" : iObjectType == 5 ? "ORDER_MASTER WHERE ORDER_ID" : null;
                 string[] sSql =
                 {
                     "*,SELECT CM.CHAR_ID, CCM.CLASS_ID, CM.CHAR_NAME, CM.FIELD_NAME, CM.TABLE_ID, CM.DATA_TYPE, CM.FIELD_SIZE, CM.DECIMAL_SIZE, CM.LOV_TYPE, " +
                     "CCM.IS_MANDATORY, CCM.IS_OBSOLETE, 1 AS CAN_VIEW, CM.DEFAULT_VALUE, CL.OBJ_TYPE_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK CL " +
                     "INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCM ON CCM.CLASS_ID = CL.CLASS_ID INNER JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CCM.CHAR_ID " +
-                    "WHERE CL.OBJ_TYPE = " + iObjectType + " ORDER BY CM.CHAR_ID, CCM.CLASS_ID",
+                    "WHERE CL.OBJ_TYPE = " + iObjectType + (sNode == null ? "" : " AND CL.OBJ_TYPE_ID = (SELECT GENO_KEY FROM " + sNode + " = " + iObjectId + ")") +
+                    " ORDER BY CM.CHAR_ID, CCM.CLASS_ID",
                     "*,SELECT * FROM " + oTools.GetCustomObjectTableName(iObjectType, false) + " WHERE" + sKey,
                     "*,SELECT V.CHAR_ID, V.LOV_ID, L.LOV_DISPLAY FROM CUSTOM_OBJECT_CHAR_LOV_VALUES V INNER JOIN CUSTOM_LOV_MSTR L ON L.LOV_ID = V.LOV_ID WHERE V." +
                     sKey.Trim().Replace(" AND ", " AND V.") + " ORDER BY V.LOV_ID"

@@ -19,12 +19,15 @@ namespace Shared
 
         public enum FormID { frmSelectLOV = 1 }
 
-        /// <summary>Small numbers (MinusOne..Five) and the host's object kinds; all distinct (switches).</summary>
+        /// <summary>Small numbers (MinusOne..Five) and the host's object kinds; the kinds of one switch stay distinct.</summary>
         public enum Objects
         {
             MinusOne = -1, Zero = 0, One = 1, Two = 2, Three = 3, Four = 4, Five = 5,
-            Documents = 100, WBSElement, Part, ChangeRequest, DesignChangeNotification, OrderMaster,
-            OrderType, OrderSystem, Assemblies, SubAssemblies, Units, Quality,
+            // ShowCustomCharValues (Custom.2.cs) picks the value table's OBJECT_TYPE and base table by the kind's own
+            // number (0 DOC_INFO, 1 WBS_DETAILS, 2 PART_MASTER, 3 CR_MST, 4 DCN_MST, 5 ORDER_MASTER, 10 ORDER_SYSTEM,
+            // 11 ORDER_TYPE) and maps it for GET_CUSTOM_CHAR_DETAILS, so these kinds carry those numbers.
+            Documents = 0, WBSElement = 1, Part = 2, ChangeRequest = 3, DesignChangeNotification = 4, OrderMaster = 5,
+            OrderSystem = 10, OrderType = 11, Assemblies = 100, SubAssemblies, Units, Quality,
             DOCUMENT = 200, PROJECT, TASK, PLI, PLI_GROUP, PART, BOMUSAGE, CR, CN, OPTION, FMEA, BOMPART, BOMITEM,
             /// <summary>Used by src as the object type number of a BOM itself.</summary>
             Bill_of_Materials = 502

@@ -29,7 +29,7 @@ namespace DevExpress.XtraEditors
             bool bNoText = oBtn != null && oBtn.TextEditStyle != TextEditStyles.Standard;
             if (oCbo != null)
             {
-                ComboBox cb = new ComboBox { DropDownStyle = bNoText ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown, Enabled = !roItem.ReadOnly };
+                ComboBox cb = new ComboBox { DropDownStyle = bNoText || roItem is RepositoryItemImageComboBox ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown, Enabled = !roItem.ReadOnly };
                 foreach (object o in oCbo.Items) cb.Items.Add(o);
                 cb.SelectedIndexChanged += (s, e) => { if (bSilent) return; IsModified = true; oCbo.RaiseSelectedIndexChanged(this); oItem.RaiseEditValueChanged(this); };
                 cb.TextChanged += (s, e) => { if (!bSilent && cb.DropDownStyle == ComboBoxStyle.DropDown && cb.SelectedIndex < 0) { IsModified = true; oItem.RaiseEditValueChanged(this); } };

@@ -27,6 +27,10 @@
 //        then posts (unless cancelled) and closes it: oEd.Parent.Controls.Remove(oEd); oEd.Dispose().
 //        oEd.SetValueSilently(vData) refreshes it when the row changes under it, without IsModified.
 //  - RepositoryItem.ConvertValue(v, oType) / SameValue(a, b): helpers for cell <-> data values.
+//  - Mono quirk: a DataGridView rebinds (and moves its current cell to row 0) whenever an ancestor's
+//    BindingContext is created or changed (e.g. when a ComboBox elsewhere on the form is created).
+//    Hosts should use a DataGridView subclass that overrides OnBindingContextChanged to do nothing
+//    (see GridDataGridView in Grid/GridControl.cs); BaseEdit has its own BindingContext for the same reason.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

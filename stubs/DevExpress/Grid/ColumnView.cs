@@ -74,10 +74,11 @@ namespace DevExpress.XtraGrid.Views.Base
         private int iFocused = GridControl.InvalidRowHandle, iEditRow, iPendRow, iSortLock;
         private GridColumn oFocusedCol, oEditCol, oPendCol;
         private object vPend;
-        private bool bPend, bSync, bDirty, bPosted;
+        private bool bPend, bSync, bDirty, bPosted, bReset;
         private int iInDgv;
         private string sLastSel;
         private DataRow oNewRow;
+        private object oFocusedRow;
         private BaseEdit oEditor;
         private readonly RepositoryItemTextEdit oDefText = new RepositoryItemTextEdit();
         private readonly RepositoryItemCheckEdit oDefCheck = new RepositoryItemCheckEdit();
@@ -126,9 +127,10 @@ namespace DevExpress.XtraGrid.Views.Base
             oProps = oList != null ? ListBindingHelper.GetListItemProperties(oList) : null;
             oBl = oList as IBindingList;
             if (oBl != null) oBl.ListChanged += List_Changed;
-            oNewRow = null;
+            oNewRow = null; oFocusedRow = null;
             if (oColumns.Count == 0 && oProps != null)
                 foreach (PropertyDescriptor pd in oProps) oColumns.Add(new GridColumn { FieldName = pd.Name, Name = "col" + pd.Name, VisibleIndex = oColumns.Count });
+            bReset = true;
             RefreshData();
         }
 
@@ -159,7 +161,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     }
                     return a.CompareTo(b);
                 })).ToList();
-            int iNew = iFocused;
+            int iNew = oFocusedRow == null ? -1 : oMap.FindIndex(i => RowKey(oList[i]) == oFocusedRow);
+            if (iNew < 0) iNew = bReset ? 0 : iFocused;
+            bReset = false;
             if (iNew != GridControl.NewItemRowHandle || !NewRowShown)
                 iNew = oMap.Count == 0 ? (NewRowShown ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle) : Math.Max(0, Math.Min(iNew, oMap.Count - 1));
             SyncGrid();
@@ -173,6 +177,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (a.GetType() == b.GetType() && a is IComparable) return ((IComparable)a).CompareTo(b);
             return string.Compare(a.ToString(), b.ToString(), StringComparison.CurrentCultureIgnoreCase);
         }
+
+        private static object RowKey(object o) { return o is DataRowView ? ((DataRowView)o).Row : o; }
 
         private object RowObject(int h)
         {
@@ -292,6 +298,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 CloseEditor(true);
                 if (IsDataRow(iPrev) && BeforeLeaveRow != null) BeforeLeaveRow(this, new RowAllowEventArgs(iPrev));
                 iFocused = h;
+                oFocusedRow = RowKey(RowObject(h));
                 if (iPrev == GridControl.NewItemRowHandle && oNewRow != null) CommitNewRow();
             }
             SyncCurrentCell();
@@ -459,8 +466,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (e.Button != MouseButtons.Left || c.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
                 GridColumnSortInfo o = oSortInfo.Find(x => x.Column == c);
                 ColumnSortOrder eOrd = o != null && o.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
-                oSortInfo.Clear();
-                oSortInfo.AddRange(new[] { new GridColumnSortInfo(c, eOrd) });
+                ((List<GridColumnSortInfo>)oSortInfo).Clear();
+                InDgv(() => oSortInfo.AddRange(new[] { new GridColumnSortInfo(c, eOrd) }));
             };
             RefreshData();
         }

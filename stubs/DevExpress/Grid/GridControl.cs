@@ -40,7 +40,7 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            oDgv = new DataGridView
+            oDgv = new GridDataGridView
             {
                 Dock = DockStyle.Fill, VirtualMode = true, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 AllowUserToResizeRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, BackgroundColor = SystemColors.Window,

@@ -319,6 +319,16 @@ namespace DevExpress.XtraTreeList
             oList = oDataSource as IList ?? (oSource != null ? oSource.GetList() : null);
             oBound = oList as IBindingList;
             if (oBound != null) oBound.ListChanged += List_Changed;
+            // as DevExpress does, a tree without columns gets one visible column per field but the key and parent fields
+            ITypedList oTyped = oList as ITypedList;
+            if (Columns.Count == 0 && oTyped != null)
+                foreach (PropertyDescriptor oProp in oTyped.GetItemProperties(null))
+                    if (!SameName(oProp.Name, sKeyFieldName) && !SameName(oProp.Name, sParentFieldName))
+                    {
+                        TreeListColumn oCol = Columns.Add();
+                        oCol.FieldName = oProp.Name;
+                        oCol.Visible = true;
+                    }
             DataBuild();
         }
 

@@ -32,7 +32,7 @@ namespace DevExpress.XtraTreeList.Columns
     {
         internal TreeList oTreeList;
         internal int iAbsoluteIndex = -1, iOrder = -1;
-        bool bVisible = true;
+        bool bVisible;
         string sFieldName = string.Empty, sCaption;
         int iWidth = 75;
         RepositoryItem oColumnEdit;
@@ -48,7 +48,8 @@ namespace DevExpress.XtraTreeList.Columns
         public string Caption { get { return string.IsNullOrEmpty(sCaption) ? sFieldName : sCaption; } set { sCaption = value; Changed(true); } }
         public int Width { get { return iWidth; } set { iWidth = value; Changed(true); } }
         public RepositoryItem ColumnEdit { get { return oColumnEdit; } set { if (oColumnEdit != value) { oColumnEdit = value; Changed(true); } } }
-        /// <summary>Columns are shown in the order they were added unless VisibleIndex says otherwise; -1 hides.</summary>
+        /// <summary>As in DevExpress a new column is hidden until it is made visible or given a VisibleIndex; visible
+        /// columns show in the order they were added unless VisibleIndex says otherwise; -1 hides.</summary>
         public bool Visible { get { return bVisible; } set { bVisible = value; Changed(true); } }
         public int VisibleIndex
         {
