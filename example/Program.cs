@@ -1,13 +1,15 @@
 // The host's part: creates Tools on the database and opens the dialog, or makes the call, named on the command line.
 //   example <form name>                    e.g. example frmCustomCharMaster
 //   example frmSearchLOV <classId> <charId>
-//   example values <object kind> <object id>   Custom.ShowCustomCharValues (object kind: a Shared.Enumerators.Objects name)
+//   example values <object kind> <object id> [<genealogy key>]   Custom.ShowCustomCharValues (object kind: a Shared.Enumerators.Objects
+//                                          name, e.g. Documents), then Custom.SaveCustomChar of what the dialog returns on OK
 //   example order <order id>               Functions.SetOrderProperties
 //   example ordersystem <order id> <system id> <part group code>   Functions.SetOrderSystemProperties
 // Settings: CUSTOMPROPS_DB (Npgsql connection string), CUSTOMPROPS_LOGIN (default admin), CUSTOMPROPS_HOME (application path).
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CustomProperties;
 using Shared;
@@ -23,6 +25,14 @@ static class Program
         string sHome = Environment.GetEnvironmentVariable("CUSTOMPROPS_HOME") ?? Path.Combine(Path.GetTempPath(), "customprops-home");
         Tools oTools = new Tools(sLogin, sDb, sHome);
         Application.EnableVisualStyles();
+        // Mono leaves the owner disabled when a dialog shown with ShowDialog ends by Hide() (frmLOVSelect does):
+        // once no modal dialog is visible, the disabled forms are enabled again, as .NET does.
+        Application.Idle += (s, e) =>
+        {
+            Form[] aForms = Application.OpenForms.Cast<Form>().ToArray();
+            if (!aForms.Any(f => f.Visible && f.Modal))
+                foreach (Form oForm in aForms) if (!oForm.Enabled) oForm.Enabled = true;
+        };
         string sErr = "";
         int iRet = 1;
         switch (args[0])
@@ -45,7 +55,16 @@ static class Program
                     int iGenoKey = Arg(args, 3) ?? 0;
                     DataSet oDs = null;
                     Custom oCustom = new Custom(ref oTools);
-                    iRet = oCustom.ShowCustomCharValues(iGenoKey, iObjId, iKind, ref oDs, 1, 1, false, ref sErr);
+                    iRet = oCustom.ShowCustomCharValues(iGenoKey, iObjId, iKind, ref oDs, 1, 0, false, ref sErr);
+                    if (iRet == 1 && oCustom.iUpdated == 1)
+                    {
+                        // OK in the dialog: save at the object's current revision in the value table (0 when it has none).
+                        DataSet oDsRev = null;
+                        iRet = oTools.GetData(oTools.Native, new[] { "*,SELECT ISNULL(MAX(OBJECT_REV_NO),0) AS REV FROM " + oTools.GetCustomObjectTableName(iKind, false)
+                            + " WHERE OBJECT_TYPE = " + iKind + " AND OBJECT_ID = " + iObjId }, ref oDsRev, ref sErr);
+                        if (iRet == 1) iRet = oCustom.SaveCustomChar(iObjId, iKind, Convert.ToInt32(oDsRev.Tables[0].Rows[0][0]), ref oDs, ref sErr);
+                        Console.WriteLine(iRet == 1 ? "saved" : "not saved");
+                    }
                     break;
                 }
             case "order": iRet = new Functions(ref oTools).SetOrderProperties(int.Parse(args[1]), 1, ref sErr); break;

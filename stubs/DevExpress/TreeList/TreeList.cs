@@ -596,6 +596,8 @@ namespace DevExpress.XtraTreeList
                 oGrid.ColumnHeadersVisible = OptionsView.ShowColumns;
                 oGrid.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
                 oGrid.AutoSizeColumnsMode = OptionsView.AutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                // Mono keeps the widths of Fill mode: without AutoWidth the columns take their own widths again
+                if (!OptionsView.AutoWidth) for (int i = 0; i < lShown.Count; i++) oGrid.Columns[i + 1].Width = Math.Max(lShown[i].Width, 5);
                 oGrid.MultiSelect = OptionsSelection.MultiSelect;
             }
             catch (Exception) { }
