@@ -25,13 +25,14 @@ static class Program
         string sHome = Environment.GetEnvironmentVariable("CUSTOMPROPS_HOME") ?? Path.Combine(Path.GetTempPath(), "customprops-home");
         Tools oTools = new Tools(sLogin, sDb, sHome);
         Application.EnableVisualStyles();
-        // Mono leaves the owner disabled when a dialog shown with ShowDialog ends by Hide() (frmLOVSelect does):
-        // once no modal dialog is visible, the disabled forms are enabled again, as .NET does.
+        // Mono leaves the other forms disabled when a dialog shown with ShowDialog ends by Hide() (frmLOVSelect,
+        // frmSearchClass do), also inside another dialog: a modal dialog that hides without a result gets Cancel,
+        // as in .NET, which ends it the way Mono re-enables the forms behind it.
+        System.Collections.Generic.HashSet<Form> hModal = new System.Collections.Generic.HashSet<Form>();
         Application.Idle += (s, e) =>
         {
-            Form[] aForms = Application.OpenForms.Cast<Form>().ToArray();
-            if (!aForms.Any(f => f.Visible && f.Modal))
-                foreach (Form oForm in aForms) if (!oForm.Enabled) oForm.Enabled = true;
+            foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && hModal.Add(f)).ToArray())
+                oForm.VisibleChanged += (o, a) => { Form f = (Form)o; if (!f.Visible && f.Modal && f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel; };
         };
         string sErr = "";
         int iRet = 1;

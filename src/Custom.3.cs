@@ -19,7 +19,7 @@ namespace CustomProperties
     {
         /// <summary>
         /// Clears the stored values of the object's custom characteristics that are not obsolete
-        /// and are marked INHERIT_ON_REVISE = 0. It also deletes the object's list selections.
+        /// and are marked INHERIT_ON_REVISE = 0. It also deletes their list selections of the object.
         /// Returns 1 on success and -1 on a failed lookup, after showing a message. On an
         /// exception, rsErr holds the message.
         /// </summary>
@@ -38,6 +38,7 @@ namespace CustomProperties
                 oNucObjects = (NucleusEnumerators.Nucleus_Objects)iObjType;
                 switch (oNucObjects)
                 {
+                    case NucleusEnumerators.Nucleus_Objects.DOCUMENT:
                     case NucleusEnumerators.Nucleus_Objects.ISSUE:
                         oDsModule = new DataSet();
                         sSqls = new string[1];
@@ -250,11 +251,11 @@ namespace CustomProperties
                         sSqls[Instcounter] = "UPDATE " + TableName +
                                             " SET " + oDsCharacteristic.Tables[0].Rows[i]["FIELD_NAME"] + " = null WHERE OBJECT_TYPE = " + (int)oNucObjects + " AND OBJECT_ID = " + iObjectId;
 
-                        // This DELETE has no CHAR_ID condition, so it removes every list selection
-                        // of the object for every revision.
+                        // The DELETE removes this characteristic's list selections of the object,
+                        // for every revision.
                         sSqls[Instcounter + 1] = "DELETE FROM CUSTOM_OBJECT_CHAR_LOV_VALUES "
                                             + " WHERE OBJECT_TYPE = " + (int)oNucObjects 
-                                            + " AND OBJECT_ID = " + iObjectId;
+                                            + " AND OBJECT_ID = " + iObjectId + " AND CHAR_ID = " + oDsCharacteristic.Tables[0].Rows[i]["CHAR_ID"];
 
                         Instcounter = Instcounter + 2;
                     }

@@ -954,7 +954,7 @@ namespace CustomProperties
 
                 else if (ObjType == 5)
                 {
-                    sFieldNames1[0] = sQuery + " WHERE OBJECT=" + ObjType + "";
+                    sFieldNames1[0] = sQuery + " WHERE OBJECT_TYPE=" + ObjType + "";
                 }
                 else if (ObjType == 70)
                 {
@@ -1004,9 +1004,8 @@ namespace CustomProperties
                 {
                     foreach (DataRow dr in odsGetData.Tables[0].Rows)
                     {
-                        // Only the first column is tested. A row whose first field is null but
-                        // whose later fields are filled does not mark the class as linked.
-                        if (dr[0].ToString() != string.Empty)
+                        // Any filled field (one per characteristic) marks the class as linked.
+                        if (string.Join("", dr.ItemArray) != string.Empty)
                         {
                             bIsLinkedToObjects = true;
                             return 1;

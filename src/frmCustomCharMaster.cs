@@ -884,7 +884,7 @@ namespace CustomProperties
             ArrayList arlValue = new ArrayList(0);
             try
             {
-                string sPath = oTools.ApplicationPath + @"\Cache\CurrentSearchValues.XML";
+                string sPath = Path.Combine(oTools.ApplicationPath, "Cache", "CurrentSearchValues.XML");
                 // A missing file is treated like an empty history: the throw is caught below and
                 // an empty list is returned.
                 if (!File.Exists(sPath))
@@ -910,7 +910,7 @@ namespace CustomProperties
             try
             {
                 DataSet dsCurrentSearchValues = null;
-                string sPath = oTools.ApplicationPath + @"\Cache\CurrentSearchValues.XML";
+                string sPath = Path.Combine(oTools.ApplicationPath, "Cache", "CurrentSearchValues.XML");
                 // The Cache folder is created on first save. Get_SearchValueFromCache never
                 // creates it.
                 if (!Directory.Exists(Path.GetDirectoryName(sPath)))

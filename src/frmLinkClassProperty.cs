@@ -58,6 +58,8 @@ namespace CustomProperties
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnDEFAULT_VALUE;
         private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit chkIsmandatory;
         private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit chkIsLOV;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcChk;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit rstCheck;
         #endregion
 
         /// <summary>
@@ -433,7 +435,7 @@ namespace CustomProperties
             try
             {
                 LoadCharDetails();
-                LoadClass();
+                FillTreelist(xtlClass);
                 // This runs after LoadCharDetails, so this table is the one left bound to
                 // xtlChDetails. Check, chkView and btnUpdate all work on it through the oDs field.
                 FillTreelistCT(xtlChDetails);
@@ -868,6 +870,8 @@ namespace CustomProperties
             this.treeListColumnData_Width = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.treeListColumnDECIMAL_WIDTH = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.treeListColumnDEFAULT_VALUE = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.tlcChk = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.rstCheck = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             ((System.ComponentModel.ISupportInitialize)(this.xtlClass)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.xtlChDetails)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkIsmandatory)).BeginInit();
@@ -895,7 +899,7 @@ namespace CustomProperties
             // tlcClId
             // 
             resources.ApplyResources(this.tlcClId, "tlcClId");
-            this.tlcClId.FieldName = "CLASS_ID";
+            this.tlcClId.FieldName = "CL_ID";
             this.tlcClId.Name = "tlcClId";
             this.tlcClId.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.tlcClId.OptionsColumn.ShowInCustomizationForm = false;
@@ -903,7 +907,7 @@ namespace CustomProperties
             // tlcClassDesc
             // 
             resources.ApplyResources(this.tlcClassDesc, "tlcClassDesc");
-            this.tlcClassDesc.FieldName = "CLASS_NAME";
+            this.tlcClassDesc.FieldName = "CL_DESCR";
             this.tlcClassDesc.Name = "tlcClassDesc";
             this.tlcClassDesc.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.tlcClassDesc.OptionsColumn.ShowInCustomizationForm = false;
@@ -951,6 +955,7 @@ namespace CustomProperties
             // xtlChDetails
             // 
             this.xtlChDetails.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.tlcChk,
             this.tlcChId,
             this.treeListColumnCaption,
             this.treeListColumn1,
@@ -970,7 +975,25 @@ namespace CustomProperties
             this.xtlChDetails.OptionsView.ShowRoot = false;
             this.xtlChDetails.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.chkIsmandatory,
-            this.chkIsLOV});
+            this.chkIsLOV,
+            this.rstCheck});
+            this.xtlChDetails.CellValueChanging += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.xtlChDetails_CellValueChanging);
+            this.xtlChDetails.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.xtlChDetails_CellValueChanged);
+            // 
+            // tlcChk
+            // 
+            resources.ApplyResources(this.tlcChk, "tlcChk");
+            this.tlcChk.ColumnEdit = this.rstCheck;
+            this.tlcChk.FieldName = "CHK";
+            this.tlcChk.Name = "tlcChk";
+            // 
+            // rstCheck
+            // 
+            this.rstCheck.Name = "rstCheck";
+            this.rstCheck.ValueChecked = 1;
+            this.rstCheck.ValueUnchecked = 0;
+            this.rstCheck.CheckedChanged += new System.EventHandler(this.rstCheck_CheckedChanged);
+            this.rstCheck.Click += new System.EventHandler(this.rstCheck_Click);
             // 
             // tlcChId
             // 
@@ -983,7 +1006,7 @@ namespace CustomProperties
             // treeListColumnCaption
             // 
             resources.ApplyResources(this.treeListColumnCaption, "treeListColumnCaption");
-            this.treeListColumnCaption.FieldName = "CHAR_NAME";
+            this.treeListColumnCaption.FieldName = "CAPTION";
             this.treeListColumnCaption.Name = "treeListColumnCaption";
             this.treeListColumnCaption.OptionsColumn.AllowEdit = false;
             this.treeListColumnCaption.OptionsColumn.AllowMoveToCustomizationForm = false;
@@ -998,7 +1021,7 @@ namespace CustomProperties
             // treeListColumnType
             // 
             resources.ApplyResources(this.treeListColumnType, "treeListColumnType");
-            this.treeListColumnType.FieldName = "FIELD_TYPE_NAME";
+            this.treeListColumnType.FieldName = "DATA_TYPE";
             this.treeListColumnType.Name = "treeListColumnType";
             this.treeListColumnType.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.treeListColumnType.OptionsColumn.ShowInCustomizationForm = false;
@@ -1016,7 +1039,7 @@ namespace CustomProperties
             // 
             resources.ApplyResources(this.treeListColumnMANDATORY, "treeListColumnMANDATORY");
             this.treeListColumnMANDATORY.ColumnEdit = this.chkIsmandatory;
-            this.treeListColumnMANDATORY.FieldName = "IS_MANDATORY";
+            this.treeListColumnMANDATORY.FieldName = "MANDATORY";
             this.treeListColumnMANDATORY.Name = "treeListColumnMANDATORY";
             this.treeListColumnMANDATORY.OptionsColumn.AllowEdit = false;
             this.treeListColumnMANDATORY.OptionsColumn.AllowMoveToCustomizationForm = false;
@@ -1033,7 +1056,7 @@ namespace CustomProperties
             // 
             resources.ApplyResources(this.treeListColumnLOV, "treeListColumnLOV");
             this.treeListColumnLOV.ColumnEdit = this.chkIsLOV;
-            this.treeListColumnLOV.FieldName = "LOV_TYPE";
+            this.treeListColumnLOV.FieldName = "LOV";
             this.treeListColumnLOV.Name = "treeListColumnLOV";
             this.treeListColumnLOV.OptionsColumn.AllowEdit = false;
             this.treeListColumnLOV.OptionsColumn.AllowMoveToCustomizationForm = false;

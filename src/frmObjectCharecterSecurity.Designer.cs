@@ -89,6 +89,7 @@ namespace CustomProperties
             resources.GetString("cboObjectType.Items4")});
             resources.ApplyResources(this.cboObjectType, "cboObjectType");
             this.cboObjectType.Name = "cboObjectType";
+            this.cboObjectType.SelectedIndexChanged += new System.EventHandler(this.cboObjectType_SelectedIndexChanged);
             // 
             // xtlObjectType
             // 
@@ -102,6 +103,8 @@ namespace CustomProperties
             this.xtlObjectType.OptionsMenu.EnableFooterMenu = false;
             this.xtlObjectType.OptionsSelection.EnableAppearanceFocusedCell = false;
             this.xtlObjectType.OptionsView.ShowRoot = false;
+            this.xtlObjectType.SelectionChanged += new System.EventHandler(this.xtlObjectType_SelectionChanged);
+            this.xtlObjectType.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.xtlObjectType_FocusedNodeChanged);
             // 
             // tlcID
             // 
@@ -133,6 +136,8 @@ namespace CustomProperties
             this.xtlChar.OptionsMenu.EnableFooterMenu = false;
             this.xtlChar.OptionsSelection.EnableAppearanceFocusedCell = false;
             this.xtlChar.OptionsView.ShowRoot = false;
+            this.xtlChar.SelectionChanged += new System.EventHandler(this.xtlChar_SelectionChanged);
+            this.xtlChar.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.xtlChar_FocusedNodeChanged);
             // 
             // treeListColumn1
             // 
@@ -178,11 +183,13 @@ namespace CustomProperties
             // 
             resources.ApplyResources(this.btnLeft, "btnLeft");
             this.btnLeft.Name = "btnLeft";
+            this.btnLeft.Click += new System.EventHandler(this.btnLeft_Click);
             // 
             // btnRight
             // 
             resources.ApplyResources(this.btnRight, "btnRight");
             this.btnRight.Name = "btnRight";
+            this.btnRight.Click += new System.EventHandler(this.btnRight_Click);
             // 
             // xtlSelectedGroups
             // 
@@ -204,6 +211,7 @@ namespace CustomProperties
             this.xtlSelectedGroups.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.rice_ViewPermit,
             this.rice_EditPermit});
+            this.xtlSelectedGroups.CellValueChanging += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.xtlSelectedGroups_CellValueChanging);
             // 
             // treeListColumn5
             // 
@@ -334,11 +342,13 @@ namespace CustomProperties
             // 
             resources.ApplyResources(this.btnUpdate, "btnUpdate");
             this.btnUpdate.Name = "btnUpdate";
+            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
             // 
             // btnClose
             // 
             resources.ApplyResources(this.btnClose, "btnClose");
             this.btnClose.Name = "btnClose";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // groupBox2
             // 
@@ -354,7 +364,21 @@ namespace CustomProperties
             // frmObjectCharecterSecurity
             // 
             resources.ApplyResources(this, "$this");
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.xtlObjectType);
+            this.Controls.Add(this.xtlChar);
+            this.Controls.Add(this.xtlAvailableGroups);
+            this.Controls.Add(this.btnRight);
+            this.Controls.Add(this.btnLeft);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.xtlSelectedGroups);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.btnUpdate);
+            this.Controls.Add(this.btnClose);
             this.Name = "frmObjectCharecterSecurity";
+            this.Load += new System.EventHandler(this.frmObjectCharecterSecurity_Load);
+            this.Activated += new System.EventHandler(this.frmObjectCharecterSecurity_Activated);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.xtlObjectType)).EndInit();

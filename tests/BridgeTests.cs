@@ -34,13 +34,14 @@ public class BridgeTests
 
         // TOP n in UNION branches (frmNewCustomChar.cs:1318)
         Assert.Equal(2, oDb.Query("SELECT top 1 1 COUNT FROM GENEALOGY WHERE OBJECT = 0\r\n UNION ALL\r\n SELECT top 1 1 COUNT FROM GENEALOGY WHERE OBJECT = 5").Rows.Count);
+        // (the seeded nodes are below 100; other tests add their own)
         // recursive CTE without RECURSIVE, after a leading ';' (frmCustomObjectClassLink.cs:2184)
         DataTable oCte = oDb.Query(";WITH CTE AS(SELECT GENO_KEY, PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = 1 UNION ALL " +
-            "SELECT G.GENO_KEY, G.PARENT_GENO_KEY FROM GENEALOGY G INNER JOIN CTE ON G.PARENT_GENO_KEY = CTE.GENO_KEY) SELECT GENO_KEY FROM CTE G;");
+            "SELECT G.GENO_KEY, G.PARENT_GENO_KEY FROM GENEALOGY G INNER JOIN CTE ON G.PARENT_GENO_KEY = CTE.GENO_KEY) SELECT GENO_KEY FROM CTE G WHERE GENO_KEY < 100;");
         Assert.Equal(new[] { 1, 2, 3, 4 }, oCte.Rows.Cast<DataRow>().Select(x => (int)x["GENO_KEY"]).OrderBy(i => i));
         // CROSS APPLY and OUTER APPLY (frmClassCharacterlink.cs:668, frmSearchLOV.cs:587)
-        DataTable oApply = oDb.Query("SELECT G.GENO_KEY, C.KIDS, D.DOC_NO FROM GENEALOGY G CROSS APPLY (SELECT COUNT(*) KIDS FROM GENEALOGY K WHERE K.PARENT_GENO_KEY = G.GENO_KEY) C " +
-            "OUTER APPLY(SELECT DOC_NO FROM DOC_INFO I WHERE I.GENO_KEY = G.GENO_KEY)D WHERE G.OBJECT = 0 ORDER BY G.GENO_KEY");
+        DataTable oApply = oDb.Query("SELECT G.GENO_KEY, C.KIDS, D.DOC_NO FROM GENEALOGY G CROSS APPLY (SELECT COUNT(*) KIDS FROM GENEALOGY K WHERE K.PARENT_GENO_KEY = G.GENO_KEY AND K.GENO_KEY < 100) C " +
+            "OUTER APPLY(SELECT DOC_NO FROM DOC_INFO I WHERE I.GENO_KEY = G.GENO_KEY AND I.IDOC_ID = 1)D WHERE G.OBJECT = 0 AND G.GENO_KEY < 100 ORDER BY G.GENO_KEY");
         Assert.Equal("1:1:,2:2:,3:0:DWG-0001,4:0:", string.Join(",", oApply.Rows.Cast<DataRow>().Select(x => x[0] + ":" + x[1] + ":" + x[2])));
         // STUFF((SELECT DISTINCT .. FOR XML PATH(''), root(..), type).value(..),1,1,'') (Custom.2.cs:533)
         DataTable oStuff = oDb.Query("SELECT DISTINCT COBL1.CHAR_ID,STUFF ((SELECT DISTINCT(','+CLM.LOV_VALUE) FROM CUSTOM_LOV_MSTR CLM WITH (NOLOCK) INNER JOIN CUSTOM_OBJECT_CHAR_LOV_VALUES COBL " +

@@ -53,6 +53,9 @@ public class CharacteristicMasterTests
     static bool Listed(frmCustomCharMaster f, string sName) =>
         Ui.Field<DataSet>(f, "oDsChar").Tables[0].Rows.Cast<DataRow>().Any(r => r["CHAR_NAME"].ToString() == sName);
 
+    /// <summary>Runs a handler of the dialog after the Ui timer's tick that handed it over (so its message boxes get answered).</summary>
+    static void Later(Form d, string sHandler) => d.BeginInvoke((Action)(() => Ui.Click(d, sHandler)));
+
     static void Fill(frmNewCustomChar d, string sName, string sType, string sWidth)
     {
         Ui.Field<TextBox>(d, "txtName").Text = sName;
@@ -69,7 +72,7 @@ public class CharacteristicMasterTests
         using (Ui ui = new Ui())
         {
             frmCustomCharMaster f = Master(oTools);
-            ui.OnDialog<frmNewCustomChar>(d => { Fill(d, sName, "Text", "30"); Ui.Click(d, "btnOk_Click"); });
+            ui.OnDialog<frmNewCustomChar>(d => { Fill(d, sName, "Text", "30"); Later(d, "btnOk_Click"); });
             Ui.Click(f, "tbsNew_Click");
             Assert.Contains("M_531", ui.Messages);
 
@@ -187,18 +190,46 @@ public class CharacteristicMasterTests
         {
             frmCustomCharMaster f = Master(oTools);
             FocusChar(f, iCharId);
-            ui.OnDialog<frmNewCustomChar>(d => { Ui.Field<TextBox>(d, "txtWidth").Text = "40"; Ui.Click(d, "btnOk_Click"); });
+            ui.OnDialog<frmNewCustomChar>(d => { Ui.Field<TextBox>(d, "txtWidth").Text = "40"; Later(d, "btnOk_Click"); });
             Ui.Click(f, "tsbEdit_Click");
             Assert.Contains("M_535", ui.Messages);
             Assert.Equal("character varying(40)|character varying(40)", ColumnTypes(iCharId));
             Assert.Equal(1, CountRows($"CHAR_ID = {iCharId} AND DATA_TYPE = 1 AND FIELD_SIZE = 40"));
 
             FocusChar(f, iCharId);
-            ui.OnDialog<frmNewCustomChar>(d => { Fill(d, sName, "Number", "6"); Ui.Click(d, "btnOk_Click"); });
+            ui.OnDialog<frmNewCustomChar>(d => { Fill(d, sName, "Number", "6"); Later(d, "btnOk_Click"); });
             Ui.Click(f, "tsbEdit_Click");
             Assert.Equal("integer|integer", ColumnTypes(iCharId));
             Assert.Equal(1, CountRows($"CHAR_ID = {iCharId} AND DATA_TYPE = 0 AND FIELD_SIZE = 6"));
             f.Close();
+        }
+    }
+    [Fact]
+    public void Search_FiltersByNameAndKeepsTheTextInTheCacheFile_ClearShowsAllAgain()
+    {
+        string sPrefix = Unique("Finish");
+        int iA = Create(sPrefix + " inner", 1, 10), iB = Create(sPrefix + " outer", 1, 10), iOther = Create(Unique("Paint"), 1, 10);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharMaster f = Master(oTools);
+            Ui.Field<ToolStripComboBox>(f, "tsLookFor").Text = sPrefix;
+            Ui.Click(f, "tsbtnSearch_Click");
+            DataTable oShown = (DataTable)Ui.Field<DevExpress.XtraGrid.GridControl>(f, "grdChar").DataSource;
+            Assert.Equal(new[] { iA, iB }, oShown.Rows.Cast<DataRow>().Select(r => (int)r["CHAR_ID"]).OrderBy(i => i));
+            Assert.Equal("Not assigned", oShown.Rows[0]["CLASS_NAME"]);
+
+            DataSet oCache = new DataSet();
+            oCache.ReadXml(System.IO.Path.Combine(oTools.ApplicationPath, "Cache", "CurrentSearchValues.XML"), XmlReadMode.ReadSchema);
+            Assert.Single(oCache.Tables[0].Select($"SEARCH_VALUE = '{sPrefix}' AND LOGIN_NAME = 'admin' AND SEARCH_MODULE = 0"));
+            Assert.Contains(sPrefix, Ui.Field<ToolStripComboBox>(f, "tsLookFor").Items.Cast<string>());
+
+            Ui.Click(f, "tsbClear_Click");
+            oShown = (DataTable)Ui.Field<DevExpress.XtraGrid.GridControl>(f, "grdChar").DataSource;
+            Assert.Contains(iOther, oShown.Rows.Cast<DataRow>().Select(r => (int)r["CHAR_ID"]));
+            Assert.Equal("", Ui.Field<ToolStripComboBox>(f, "tsLookFor").Text);
+            f.Close();
+            Assert.Contains(sPrefix, Ui.Field<ToolStripComboBox>(Master(oTools), "tsLookFor").Items.Cast<string>());
         }
     }
 }

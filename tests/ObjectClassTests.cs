@@ -82,6 +82,37 @@ public class ObjectClassTests
         oView.SetRowCellValue(h, oCol, iValue);
     }
 
+    /// <summary>Links classes to a node as frmCustomObjectClassLink's OK does (ASSIGN_CLASS_TO_OBJECTS).</summary>
+    void Assign(int iKey, int iObjType, params int[] aClasses) =>
+        oDb.Execute(aClasses.Select(c => $"ASSIGN_CLASS_TO_OBJECTS {iKey},{iObjType},{c}").ToArray());
+
+    /// <summary>Answers the host's pick windows (oIShowObj.ShowMultipleHelpWindow, Get_WFTeam, Get_WfDesgin): a question
+    /// with Confirm, a list with OK on its first row. Each window's title, message and rows go to Shown.</summary>
+    sealed class Picks : IDisposable
+    {
+        public readonly List<string> Shown = new List<string>();
+        public DialogResult Confirm = DialogResult.Yes;
+        readonly Timer oTimer = new Timer { Interval = 50 };
+        public Picks()
+        {
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "PickDialog" && f.Tag == null).ToList())
+                {
+                    f.Tag = "answered";
+                    DataGridView oGrid = f.Controls.OfType<DataGridView>().First();
+                    Shown.Add(f.Text + "|" + string.Join("", f.Controls.OfType<Label>().Select(l => l.Text)) + "|" + string.Join(";",
+                        oGrid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))));
+                    bool bQuestion = f.Controls.Find("btnYes", true).Length > 0;
+                    if (!bQuestion && oGrid.RowCount > 0) oGrid.CurrentCell = oGrid.Rows[0].Cells[0];
+                    f.DialogResult = bQuestion ? Confirm : DialogResult.OK;
+                }
+            };
+            oTimer.Start();
+        }
+        public void Dispose() { oTimer.Stop(); oTimer.Dispose(); }
+    }
+
     /// <summary>The master list's rows as "OBJECT|GENEALOGY_STRING|GENO_KEY".</summary>
     static List<string> ListRows(frmObjectGenelogy oForm)
     {
@@ -90,10 +121,79 @@ public class ObjectClassTests
             .Select(r => r["OBJECT"] + "|" + r["GENEALOGY_STRING"] + "|" + r["GENO_KEY"]).ToList();
     }
 
+    /// <summary>Opens frmObjectGenelogy, focuses the node's row and runs Properties: the dialog comes up on the node.</summary>
+    frmObjectGenelogy Properties(Ui ui, int k, Action<frmCustomObjectClassLink> oAct)
+    {
+        Shared.Tools oTools = oDb.NewTools();
+        frmObjectGenelogy oMaster = Ui.Show(new frmObjectGenelogy("", ref oTools));
+        FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", k);
+        ui.OnDialog(oAct);
+        Ui.Click(oMaster, "btnProperties_Click");
+        return oMaster;
+    }
+
+    /// <summary>Adds a stage link row in frmWorkFlowClassLink as the user fills the new row: class, characteristic,
+    /// workflow team (the Get_WFTeam pick window) and, when given, source and destination stage.</summary>
+    static DataRow AddWorkflowRow(frmWorkFlowClassLink w, string sClass, string sChar, string sStage, string sDest)
+    {
+        DataTable oDt = w.oDsWflink.Tables[0];
+        DataRow r = oDt.NewRow();
+        oDt.Rows.Add(r);
+        FocusDataRow(w, r);
+        r["CLASS_NAME"] = sClass;
+        Ui.Click(w, "rpiCmboClass_SelectedIndexChanged");
+        r["CHAR_NAME"] = sChar;
+        Ui.Click(w, "rpiCboChar_SelectedIndexChanged");
+        RepositoryItemButtonEdit oTeam = Ui.Field<RepositoryItemButtonEdit>(w, "ribWF");
+        Ui.Click(w, "ribWF_ButtonClick", new ButtonPressedEventArgs(oTeam.Buttons.Cast<EditorButton>().First(b => Convert.ToInt32(b.Tag) == 0)));
+        if (sStage != null)
+        {
+            r["STAGE_NAME"] = sStage;
+            Ui.Click(w, "rpiCboStage_SelectedIndexChanged");
+            r["DEST_STAGE_NAME"] = sDest;
+            Ui.Click(w, "rpiCboDestStage_SelectedIndexChanged");
+        }
+        return r;
+    }
+
+    static int FocusDataRow(frmWorkFlowClassLink w, DataRow r)
+    {
+        Application.DoEvents();
+        GridView v = Ui.Field<GridView>(w, "gcvWFclassLink");
+        v.FocusedRowHandle = Enumerable.Range(0, v.RowCount).First(h => v.GetDataRow(h) == r);
+        Application.DoEvents();
+        return v.FocusedRowHandle;
+    }
+
+    string WorkflowLinks(int iClassId) => string.Join(";", oDb.Query(
+        $"SELECT CHAR_ID, WF_ID, WF_TEAM_ID, SOURCE_STAGE_ID, DESTINATION_STAGE_ID, IS_MANDATORY FROM CUSTOM_CLASS_WORKFLOW_LINK WHERE CLASS_ID = {iClassId} ORDER BY CHAR_ID")
+        .Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
+
     [Fact]
-    public void Add_TickedClassesAreLinkedToTheNodeAndListed()
+    public void List_ShowsLinkedNodesAndHidesUnlicensedKinds()
     {
         int k = Seed(1);
+        oDb.Execute($"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION) VALUES ({k + 1}, NULL, 69, -1, N'Snags', N'Snags')");
+        Assign(k, 0, k);
+        Assign(k + 1, 69, k);
+        Assign(2, 72, k);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui())
+        {
+            frmObjectGenelogy oMaster = Ui.Show(new frmObjectGenelogy("", ref oTools));
+            List<string> lRows = ListRows(oMaster);
+            Assert.Contains($"DOCUMENT|Documents\\ENG\\N{k}|{k}", lRows);
+            Assert.Contains("RISK|Risk --> Fire --> Electrical|2", lRows);
+            Assert.DoesNotContain(lRows, r => r.StartsWith("SNAG|"));
+            Assert.Empty(ui.Messages);
+            oMaster.Close();
+        }
+    }
+
+    [Fact]
+    public void AddAndProperties_TickedClassesAreLinkedUntickedOnesRemoved()
+    {
+        int k = Seed(2);
         Shared.Tools oTools = oDb.NewTools();
         using (Ui ui = new Ui())
         {
@@ -109,7 +209,190 @@ public class ObjectClassTests
             Ui.Click(oMaster, "btnAdd_Click");
             Assert.Equal($"{k}:{k},{k + 50}:{k}", Links(k, 0));
             Assert.Contains($"DOCUMENT|Documents\\ENG\\N{k}|{k}", ListRows(oMaster));
-            Assert.Contains("The selected class(s) is linked/delinked to the object.", ui.Messages);
+
+            FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", k);
+            ui.OnDialog<frmCustomObjectClassLink>(f => { Tick(f, k + 50, 0); Ui.Click(f, "btnOk_Click"); });
+            Ui.Click(oMaster, "btnProperties_Click");
+            Assert.Equal($"{k}:{k}", Links(k, 0));
+            Assert.Equal(2, ui.Messages.Count(m => m == "The selected class(s) is linked/delinked to the object."));
+            oMaster.Close();
+        }
+    }
+
+    [Fact]
+    public void Remove_RemovesTheNodesClassesButKeepsOnesWithValues()
+    {
+        int k = Seed(3);
+        Assign(k, 0, k, k + 50);
+        oDb.Execute($"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, CHAR_{k + 1}) VALUES (0, {k}, N'Red')");
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui { Answer = DialogResult.Yes })
+        {
+            frmObjectGenelogy oMaster = Ui.Show(new frmObjectGenelogy("", ref oTools));
+            FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", k);
+            Ui.Click(oMaster, "btnRemove_Click");
+            Assert.Equal($"{k}:{k}", Links(k, 0));
+            Assert.Equal("M_570 Object 'Documents\\ENG\\N" + k + " [DOCUMENT]'." + Environment.NewLine
+                + "Since class(s) are  in use , the genealogy cannot be removed.", ui.Messages.Last());
+
+            oDb.Execute($"DELETE FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_ID = {k}");
+            FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", k);
+            Ui.Click(oMaster, "btnRemove_Click");
+            Assert.Equal("", Links(k, 0));
+            Assert.DoesNotContain(ListRows(oMaster), r => r.EndsWith("|" + k));
+
+            // A project node: the values are those of the projects (ORDER_MASTER).
+            Assign(51, 5, k);
+            oDb.Execute($"INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES ({k + 1}, 5, N'CHAR_{k + 1}')",
+                $"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, CHAR_{k + 1}) VALUES (5, 1, N'Blue')");
+            oMaster.Close();
+            oMaster = Ui.Show(new frmObjectGenelogy("", ref oTools));
+            FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", 51);
+            Ui.Click(oMaster, "btnRemove_Click");
+            Assert.Equal($"{k}:51", Links(51, 5));
+            oMaster.Close();
+        }
+    }
+
+    [Fact]
+    public void WorkflowStages_LinksAreSavedWithTheClassAndRemovedFromTheDialog()
+    {
+        int k = Seed(4);
+        Assign(k, 0, k);
+        using (Ui ui = new Ui { Answer = DialogResult.Yes })
+        using (Picks oPicks = new Picks())
+        {
+            frmObjectGenelogy oMaster = Properties(ui, k, f =>
+            {
+                ui.OnDialog<frmWorkFlowClassLink>(w =>
+                {
+                    AddWorkflowRow(w, $"Tagging {k}", $"Colour {k}", "Checked", "Issued");
+                    Ui.Click(w, "btnOK_Click");
+                });
+                Ui.Click(f, "LlbWfClassLink_LinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()));
+                Ui.Click(f, "btnOk_Click");
+            });
+            Assert.Contains("M_4488", ui.Messages);
+            Assert.StartsWith("Select Workflow Team||2,Drawing team,2,Drawing approval", oPicks.Shown.Single());
+            Assert.Equal($"{k + 1},0,2,12,13,1", WorkflowLinks(k));
+
+            FocusRow(oMaster, "gvCustomPropObjLink", "GENO_KEY", k);
+            string sShown = "";
+            ui.OnDialog<frmCustomObjectClassLink>(f =>
+            {
+                ui.OnDialog<frmWorkFlowClassLink>(w =>
+                {
+                    DataRow r = w.oDsWflink.Tables[0].Rows[0];
+                    sShown = $"{r["CHAR_NAME"]}|{r["WF_TEAM_NAME"]}|{r["STAGE_NAME"]}|{r["DEST_STAGE_NAME"]}";
+                    Ui.Field<GridView>(w, "gcvWFclassLink").SelectRow(FocusDataRow(w, r));
+                    Ui.Click(w, "tsbRemove_Click");
+                    Ui.Click(w, "tsbClose_Click");
+                });
+                Ui.Click(f, "LlbWfClassLink_LinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()));
+                Ui.Click(f, "btnCancel_Click");
+            });
+            Ui.Click(oMaster, "btnProperties_Click");
+            Assert.Equal($"Colour {k}|Drawing team|Checked|Issued", sShown);
+            Assert.Equal("", WorkflowLinks(k));
+            oMaster.Close();
+        }
+    }
+
+    [Fact]
+    public void Untick_ClassWhoseCharacteristicsHoldValuesIsKept()
+    {
+        int k = Seed(5);
+        Assign(k, 0, k);
+        oDb.Execute($"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, CHAR_{k + 2}) VALUES (0, {k}, 12)");
+        using (Ui ui = new Ui())
+        using (Picks oPicks = new Picks { Confirm = DialogResult.No })
+        {
+            DialogResult eFirst = DialogResult.None;
+            frmObjectGenelogy oMaster = Properties(ui, k, f =>
+            {
+                Tick(f, k, 0);
+                Ui.Click(f, "btnOk_Click");
+                eFirst = f.DialogResult;
+                oPicks.Confirm = DialogResult.Yes;
+                Ui.Click(f, "btnOk_Click");
+            });
+            Assert.Equal(DialogResult.None, eFirst);
+            Assert.Equal(2, oPicks.Shown.Count);
+            Assert.Equal($"CustomProperty|M_17672|False,Weight {k},1", oPicks.Shown[0]);
+            Assert.Equal("The selected class(s) is linked/delinked to the object.Since values are already assigned to the characters, following class(s) cannot be removed from the object:Tagging " + k, ui.Messages.Single());
+            Assert.Equal($"{k}:{k}", Links(k, 0));
+            oMaster.Close();
+        }
+    }
+
+    [Fact]
+    public void ListKind_ClassReachesTheLinkTableAndATakenLinkGivesM7044()
+    {
+        int k = Seed(6);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui())
+        {
+            frmCustomObjectClassLink f = Ui.Show(new frmCustomObjectClassLink("", ref oTools));
+            Pick(f, "cboObjectType", "Project Type");
+            Focus(f, "xtlObjectType", "ID", 2);
+            Tick(f, k, 1);
+            Tick(f, k + 50, 1);
+            Assign(2, 33, k + 50);
+            Ui.Click(f, "btnOk_Click");
+            Assert.Equal(new[] { "M_7044" }, ui.Messages);
+            Assert.Equal($"{k + 50}:2", Links(2, 33));
+
+            Focus(f, "xtlObjectType", "ID", 1);
+            Focus(f, "xtlObjectType", "ID", 2);
+            Tick(f, k, 1);
+            Tick(f, k + 50, 0);
+            Ui.Click(f, "btnOk_Click");
+            Assert.Equal($"{k}:2", Links(2, 33));
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+        }
+    }
+
+    [Fact]
+    public void HarmlessMistakes_GiveTheFormsMessageAndWriteNothing()
+    {
+        int k = Seed(7);
+        Assign(k, 0, k);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui { Answer = DialogResult.Yes })
+        using (Picks oPicks = new Picks())
+        {
+            frmCustomObjectClassLink f = Ui.Show(new frmCustomObjectClassLink("", ref oTools));
+            Ui.Click(f, "btnOk_Click");
+            Assert.Equal(new[] { "M_3281" }, ui.Messages);
+            Assert.Equal(DialogResult.None, f.DialogResult);
+            f.Close();
+
+            string sErrors = "";
+            DialogResult eAfterMissing = DialogResult.OK, eAfterTwice = DialogResult.OK;
+            frmObjectGenelogy oMaster = Properties(ui, k, d =>
+            {
+                ui.OnDialog<frmWorkFlowClassLink>(w =>
+                {
+                    DataRow r = AddWorkflowRow(w, $"Tagging {k}", $"Weight {k}", null, null);
+                    Ui.Click(w, "btnOK_Click");
+                    sErrors = r["ERRORS"].ToString();
+                    eAfterMissing = w.DialogResult;
+                    FocusDataRow(w, r);
+                    r["STAGE_NAME"] = "Prepared";
+                    Ui.Click(w, "rpiCboStage_SelectedIndexChanged");
+                    AddWorkflowRow(w, $"Tagging {k}", $"Weight {k}", "Prepared", "Any");
+                    Ui.Click(w, "btnOK_Click");
+                    eAfterTwice = w.DialogResult;
+                    Ui.Click(w, "btnCancel_Click");
+                });
+                Ui.Click(d, "LlbWfClassLink_LinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()));
+                Ui.Click(d, "btnOk_Click");
+            });
+            Assert.Equal(" Source stage and Destination stage are not defined;", sErrors);
+            Assert.Equal(DialogResult.None, eAfterMissing);
+            Assert.Equal(DialogResult.None, eAfterTwice);
+            Assert.Equal(new[] { "M_3281", "M_7644", "M_3187", "The selected class(s) is linked/delinked to the object." }, ui.Messages);
+            Assert.Equal("", WorkflowLinks(k));
             oMaster.Close();
         }
     }

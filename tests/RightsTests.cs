@@ -86,6 +86,22 @@ public class RightsTests
         }
     }
 
+    /// <summary>Runs act on the dialog of type T when it opens, posted to its message loop (a message box
+    /// shown from inside the Ui timer's tick would not be answered), then closes it; Check rethrows a failure.</summary>
+    sealed class Dialog<T> where T : Form
+    {
+        Exception oFail;
+        bool bRan;
+        public Dialog(Ui ui, Action<T> act)
+        {
+            ui.OnDialog<T>(d => d.BeginInvoke((Action)(() =>
+            {
+                try { act(d); bRan = true; } catch (Exception ex) { oFail = ex; } finally { d.Close(); }
+            })));
+        }
+        public void Check() { if (oFail != null) throw new Exception("dialog " + typeof(T).Name + ": " + oFail.Message, oFail); Assert.True(bRan, typeof(T).Name + " did not open"); }
+    }
+
     [Fact]
     public void LovRights_NewOpensEditor_StagedGroupIsSavedAndListed()
     {
@@ -94,26 +110,22 @@ public class RightsTests
         using (Ui ui = new Ui())
         {
             frmCustomLovSecurity f = Ui.Show(new frmCustomLovSecurity(ref oTools));
-            string sStep = "";
-            ui.OnDialog<frmCustomCharLOVSecurity>(d =>
+            var oDlg = new Dialog<frmCustomCharLOVSecurity>(ui, d =>
             {
-                try
-                {
-                    Pick(d, "cboObjectType", "Document"); sStep = "doc";
-                    Focus(d, "xtlExplorer", "GENO_KEY", 2100); sStep = "node";
-                    FocusRow(d, "gridView1", "CHAR_ID", 2101); sStep = "char";
-                    Focus(d, "xtlListOFvalues", "LOV_ID", 2102); sStep = "lov";
-                    Focus(d, "xtlGroups", "GROUP_CODE", 2); sStep = "grp";
-                    Ui.Click(d, "btnRight_Click"); sStep = "right";
-                    TreeListNode oNode = Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2); sStep = "staged";
-                    oNode["CAN_VIEW"] = 1;
-                    Ui.Click(d, "btnSave_Click"); sStep = "saved";
-                }
-                finally { d.Close(); }
+                Pick(d, "cboObjectType", "Document");
+                Focus(d, "xtlExplorer", "GENO_KEY", 2100);
+                FocusRow(d, "gridView1", "CHAR_ID", 2101);
+                Focus(d, "xtlListOFvalues", "LOV_ID", 2102);
+                Focus(d, "xtlGroups", "GROUP_CODE", 2);
+                Ui.Click(d, "btnRight_Click");
+                TreeListNode oNode = Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
+                oNode["CAN_VIEW"] = 1;
+                Ui.Click(d, "btnSave_Click");
             });
             Ui.Click(f, "tsbNew_Click");
-            Assert.Equal("saved", sStep);
+            oDlg.Check();
             Assert.Equal("2102,2,0,0,1", Rights(oDb.Query("SELECT LOV_ID, USER_GROUP_ID, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID BETWEEN 2100 AND 2199")));
+            Assert.Equal(new[] { "M_1812" }, ui.Messages);
             f.Close();
         }
     }

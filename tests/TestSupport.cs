@@ -102,7 +102,9 @@ public class Ui : IDisposable
             {
                 oSeen.Add(oForm);
                 oDialogs.Remove(oForm.GetType());
-                oAct(oForm);
+                // Run after this tick: Mono fires no tick while one is running, so a message box the
+                // handler opens would otherwise never be answered.
+                oForm.BeginInvoke((Action)(() => oAct(oForm)));
             }
         }
     }

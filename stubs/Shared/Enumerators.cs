@@ -39,7 +39,7 @@ namespace Shared
         /// <summary>Object kinds (class-link OBJ_TYPE / GENEALOGY.OBJECT, same numbers as eModule) and security objects.</summary>
         public enum Nucleus_Objects
         {
-            TASK = 1, PART = 2, CHANGE_REQUEST = 3, CHANGE_NOTE = 4, CHANGE = 4, PROJECT = 5, ORDERS = 5,
+            DOCUMENT = 0, TASK = 1, PART = 2, CHANGE_REQUEST = 3, CHANGE_NOTE = 4, CHANGE = 4, PROJECT = 5, ORDERS = 5,
             NUCLEUS_BOM_ITEM = 8, BOM_USAGE_DTL = 8, PROJECT_ORDER_TYPE = 11, ISSUE = 70,
             ORDERITEMS_MASTER = 33, NUCLEUS_PROJECT_TYPE = 33, PART_GROUP = 34, PROJ_SYS_BREAKDOWN = 34,
             BOM_USAGE_HDR = 35, NUCLEUS_BOM_USAGE = 35,
