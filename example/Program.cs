@@ -48,7 +48,15 @@ static class Program
             case "frmObjClassLink": Application.Run(new frmObjClassLink("", ref oTools)); break;
             case "frmObjectCharecterSecurity": Application.Run(new frmObjectCharecterSecurity(ref oTools)); break;
             case "frmObjectCharecterLOVSecurity": Application.Run(new frmObjectCharecterLOVSecurity(ref oTools)); break;
-            case "frmSearchClass": Application.Run(new frmSearchClass(ref oTools)); break;
+            case "frmSearchClass":
+                {
+                    // A pick dialog (it hides on Select, Exit and close): the host shows it and reads the picked classes.
+                    frmSearchClass oSearch = new frmSearchClass(ref oTools);
+                    oSearch.ShowDialog();
+                    if (oSearch.coDs != null && oSearch.coDs.Tables.Count > 0)
+                        foreach (DataRow oRow in oSearch.coDs.Tables[0].Rows) Console.WriteLine("selected: " + oRow["CL_ID"] + " " + oRow["CL_DESCR"]);
+                    break;
+                }
             case "values":
                 {
                     int iKind = (int)(Enumerators.Objects)Enum.Parse(typeof(Enumerators.Objects), args[1], true);

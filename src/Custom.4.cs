@@ -80,7 +80,7 @@ namespace CustomProperties
                 iRetVal = oTools.GetData(oTools.Native, strArrSql, ref dsAssigned, ref sErr);
                 if (iRetVal != -1)
                 {
-                    if (dsAssigned != null && dsAssigned.Tables.Count > 2)
+                    if (dsAssigned != null && dsAssigned.Tables.Count > 1)
                     {
                         if (dsAssigned.Tables[0].Rows.Count > 0 && oTools.ConvertToInt(dsAssigned.Tables[0].Rows[0]["CNT"].ToString()) > 0)
                         {

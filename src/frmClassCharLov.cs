@@ -518,7 +518,8 @@ namespace CustomProperties
 
             try
             {
-                switch (Convert.ToInt32(sDataType))
+                // Callers pass DATA_TYPE (0-3) or its name (frmSearchLOV); a name is kept as it is.
+                switch (int.TryParse(sDataType, out int iDataType) ? iDataType : -1)
                 {
                     //number = 0;
                     //text = 1;
@@ -1139,7 +1140,7 @@ namespace CustomProperties
                 }
 
                 int iRes = 0;
-                iRes = oTools.GetData(oTools.ApplicationPath, sSQL, ref oDs, ref sRR);
+                iRes = oTools.GetData(oTools.Native, sSQL, ref oDs, ref sRR);
                 if (iRes == -1)
                 {
                     return iRes;

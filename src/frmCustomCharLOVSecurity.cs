@@ -1741,14 +1741,15 @@ namespace CustomProperties
             try
             {
 
-                // The value id is always read from xtlListOFvalues, so this check applies on both
-                // tabs.
-                if (xtlListOFvalues.Selection.Count <= 0)
+                // The value id is read from the value list of the open tab: xtlListOFvalues for
+                // groups, grdUserLov for users.
+                DevExpress.XtraTreeList.TreeList oLovList = tabLOV.SelectedIndex == 1 ? grdUserLov : xtlListOFvalues;
+                if (oLovList.Selection.Count <= 0)
                 {
                     MessageBox.Show(WMsg.MsgManager.GetMessage("M_3279"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                iLovId = Convert.ToInt32((xtlListOFvalues.Selection[0]["LOV_ID"]).ToString());
+                iLovId = Convert.ToInt32((oLovList.Selection[0]["LOV_ID"]).ToString());
                 if (tabLOV.SelectedIndex == 0)
                 {
                     // Group rights are saved only when a row of the rights tree is selected. Every
@@ -1802,6 +1803,7 @@ namespace CustomProperties
                     foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oNode in (xtlUserRights.Nodes))
                     {
                         iRet = -1;
+                        sUserName = oNode["LOGIN_NAME"].ToString();
                         iAdd = Convert.ToInt32((oNode["CAN_ADD"]).ToString());
                         iModify = Convert.ToInt32((oNode["CAN_MODIFY"]).ToString());
                         iView = Convert.ToInt32((oNode["CAN_VIEW"]).ToString());
@@ -2260,9 +2262,40 @@ namespace CustomProperties
             catch { }
         }
 
+        /// <summary>
+        /// Removes the first selected group of the rights tree from the selected value: at once from
+        /// CUSTOM_LOV_SEC_USER_GRP (a staged, unsaved group has no row there) and from oDsRights.
+        /// </summary>
         private void btnLeft_Click(object sender, EventArgs e)
         {
-            
+            string sErr = string.Empty;
+            string[] sSql = new string[1];
+            string[] sRet = new string[1];
+            try
+            {
+                if (xtlListOFvalues.Selection.Count <= 0 || xtlLOVSeelectedgrp.Selection.Count <= 0) return;
+                int iLov = Convert.ToInt32((xtlListOFvalues.Selection[0]["LOV_ID"]).ToString());
+                int iUsergrpId = Convert.ToInt32((xtlLOVSeelectedgrp.Selection[0]["USER_GROUP_ID"]).ToString());
+                sSql[0] = "DELETE FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID = " + iLov + " AND USER_GROUP_ID = " + iUsergrpId;
+                if (oTools.ExecuteSQL(oTools.Native, sSql, ref sRet, ref sErr) == -1)
+                {
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                xtlLOVSeelectedgrp.DataSource = null;
+                foreach (DataRow dr in oDsRights.Tables[0].Select("USER_GROUP_ID = " + iUsergrpId)) oDsRights.Tables[0].Rows.Remove(dr);
+                oDsRights.AcceptChanges();
+                xtlLOVSeelectedgrp.KeyFieldName = "USER_GROUP_Id";
+                xtlLOVSeelectedgrp.DataSource = oDsRights.Tables[0].DefaultView;
+            }
+            catch (Exception exp)
+            {
+                try
+                {
+                    oTools.ErrorLog(exp.ToString(), exp.Message, "", this.Name, "CustomProperties");
+                }
+                catch { }
+            }
         }
 
         private void xtlLovUserObjects_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)

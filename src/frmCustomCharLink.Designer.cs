@@ -486,6 +486,7 @@ namespace CustomProperties{
 		{
 			try
 			{
+				LoadCharDetails();
 				LoadClass();
 				
 				CWEIManager oManager=new CWEIManager(ref oTools);

@@ -742,7 +742,7 @@ namespace CustomProperties
 					bFailed = true;
 				}
 
-				if (!bFailed)
+				if (bFailed)
 				{
 	                iRet = -1;
 				}

@@ -94,7 +94,7 @@ public class CharacteristicMasterTests
     }
 
     [Fact]
-    public void EditAndRemove_RefusedWhileValuesExist()
+    public void EditAndRemove_RefusedWhileValuesExist_ViewStillShowsIt()
     {
         string sName = Unique("Serial");
         int iCharId = Create(sName, 1, 20);
@@ -116,6 +116,18 @@ public class CharacteristicMasterTests
             Assert.DoesNotContain("M_334", ui.Messages);
             Assert.Equal(1, CountRows("CHAR_ID = " + iCharId));
             Assert.Equal("character varying(20)|character varying(20)", ColumnTypes(iCharId));
+
+            string sView = null;
+            ui.OnDialog<frmNewCustomChar>(d =>
+            {
+                sView = Ui.Field<TextBox>(d, "txtName").Text + "," + Ui.Field<TextBox>(d, "txtWidth").Text + "," +
+                    Ui.Field<Button>(d, "btnOk").Enabled + "," + Ui.Field<TextBox>(d, "txtName").Enabled;
+                d.BeginInvoke((Action)d.Close);
+            });
+            FocusChar(f, iCharId);
+            Ui.Click(f, "gvChar_DoubleClick");
+            Assert.Equal($"{sName},20,False,False", sView);
+            Assert.DoesNotContain("M_7837", ui.Messages);
             f.Close();
         }
     }
@@ -201,6 +213,13 @@ public class CharacteristicMasterTests
             Ui.Click(f, "tsbEdit_Click");
             Assert.Equal("integer|integer", ColumnTypes(iCharId));
             Assert.Equal(1, CountRows($"CHAR_ID = {iCharId} AND DATA_TYPE = 0 AND FIELD_SIZE = 6"));
+
+            FocusChar(f, iCharId);
+            ui.OnDialog<frmNewCustomChar>(d => { Fill(d, sName, "Date", ""); Later(d, "btnOk_Click"); });
+            Ui.Click(f, "tsbEdit_Click");
+            Assert.Equal("timestamp without time zone|timestamp without time zone", ColumnTypes(iCharId));
+            Assert.Equal(1, CountRows($"CHAR_ID = {iCharId} AND DATA_TYPE = 3 AND FIELD_SIZE = 0"));
+            Assert.Equal(3, ui.Messages.Count(m => m == "M_535"));
             f.Close();
         }
     }
@@ -230,6 +249,82 @@ public class CharacteristicMasterTests
             Assert.Equal("", Ui.Field<ToolStripComboBox>(f, "tsLookFor").Text);
             f.Close();
             Assert.Contains(sPrefix, Ui.Field<ToolStripComboBox>(Master(oTools), "tsLookFor").Items.Cast<string>());
+        }
+    }
+    [Fact]
+    public void ViewLov_OpensTheClassListOnlyForAListCharacteristicInAClass()
+    {
+        string sName = Unique("Material");
+        int iInClass = Create(sName, 1, 50, 1), iLoose = Create(Unique("Coating"), 1, 50, 1), iFree = Create(Unique("Remark"), 1, 50);
+        oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({iInClass}, N'Class of {sName}')",
+            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({iInClass}, {iInClass})");
+        Shared.Tools oTools = oDb.NewTools();
+        string sOpened = null;
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharMaster f = Master(oTools);
+            ui.OnDialog<frmClassCharLov>(d =>
+            {
+                sOpened = Ui.Field<int?>(d, "iClassId") + "," + Ui.Field<int?>(d, "iCharId") + "," + Ui.Field<string>(d, "sCharName") + "," + d.sDataType + "," + d.iWidth;
+                d.BeginInvoke((Action)d.Close);
+            });
+            FocusChar(f, iInClass);
+            Ui.Click(f, "tbsViewLOV_Click");
+            Assert.Equal($"{iInClass},{iInClass},{sName},Text,50", sOpened);
+
+            FocusChar(f, iLoose);
+            Ui.Click(f, "tbsViewLOV_Click");
+            FocusChar(f, iFree);
+            Ui.Click(f, "tbsViewLOV_Click");
+            Assert.Equal(new[] { "M_4116", "M_4118" }, ui.Messages);
+            f.Close();
+        }
+    }
+
+    [Fact]
+    public void ValidateQuery_RunsTheQueryOnTheDatabaseAndChecksItsShape()
+    {
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui())
+        {
+            frmNewCustomChar d = Ui.Show(new frmNewCustomChar(ref oTools));
+            Ui.Field<ComboBox>(d, "cmbCharType").SelectedIndex = 2;
+            RichTextBox rtbSql = Ui.Field<RichTextBox>(d, "rtbSql");
+            Fill(d, Unique("Order type"), "Text", "50");
+            foreach (string sQuery in new[] { "SELECT ORDER_TYPE_DESC FROM ORDER_TYPE_MSTR", "SELECT ORDER_TYPE_DESC FROM NO_SUCH_TABLE",
+                "SELECT ORDER_TYPE_ID, ORDER_TYPE_DESC, 1 AS X FROM ORDER_TYPE_MSTR" })
+            {
+                rtbSql.Text = sQuery;
+                Ui.Click(d, "btnValidate_Click");
+            }
+            Fill(d, Unique("Order type"), "Number", "5");
+            rtbSql.Text = "SELECT ORDER_TYPE_DESC FROM ORDER_TYPE_MSTR";
+            Ui.Click(d, "btnValidate_Click");
+            Assert.Equal(new[] { "Query validated successfully.", "M_17575", "M_17577", "M_17578" }, ui.Messages);
+            d.Close();
+        }
+    }
+
+    [Fact]
+    public void Rights_LoginWithoutRightsIsRefused_NothingOpensOrGoes()
+    {
+        int iCharId = Create(Unique("Voltage"), 0, 5);
+        Shared.Tools oTools = oDb.NewTools("guest");
+        bool bOpened = false;
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharMaster f = Master(oTools);
+            ui.OnDialog<frmNewCustomChar>(d => { bOpened = true; d.BeginInvoke((Action)d.Close); });
+            Ui.Click(f, "tbsNew_Click");
+            FocusChar(f, iCharId);
+            Ui.Click(f, "tsbEdit_Click");
+            ui.Answer = DialogResult.Yes;
+            Ui.Click(f, "tsbRemove_Click");
+            Assert.False(bOpened);
+            Assert.Equal(new[] { "Add", "Modify", "Delete" }, ui.Messages.Select(m => m.Split(' ')[4]));
+            Assert.Equal(1, CountRows("CHAR_ID = " + iCharId));
+            Assert.Equal("integer|integer", ColumnTypes(iCharId));
+            f.Close();
         }
     }
 }

@@ -17,7 +17,12 @@ using Xunit;
 public class RightsTests
 {
     readonly DatabaseFixture oDb;
-    public RightsTests(DatabaseFixture oDb) { this.oDb = oDb; }
+    public RightsTests(DatabaseFixture oDb)
+    {
+        this.oDb = oDb;
+        // a form left open by a failed test would be taken for this test's dialog
+        foreach (Form oForm in Application.OpenForms.Cast<Form>().ToList()) oForm.Dispose();
+    }
 
     /// <summary>A document genealogy node n00 (under ENG) with class n00 holding characteristics n01, n02,
     /// linked to the node as O_C_LINK_ID n00 (and through CUSTOM_GENEALOGY_AND_CLASS), LOV values n01-n03 on n01.</summary>
@@ -25,7 +30,7 @@ public class RightsTests
     {
         int k = n * 100;
         oDb.Execute(
-            $"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, LVL_CODE_DISP_STRING) VALUES ({k}, 2, 0, 1, N'N{k}', N'Node {k}', N'N{k} - Node {k}')",
+            $"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, LVL_CODE_DISP_STRING, GENEALOGY_STRING) VALUES ({k}, 2, 0, 1, N'N{k}', N'Node {k}', N'N{k} - Node {k}', N'Documents\\ENG\\N{k}')",
             $"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({k}, N'Class {k}')",
             $"INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, DATA_TYPE, FIELD_SIZE, LOV_TYPE, FIELD_NAME) VALUES ({k + 1}, N'Size {k}', 1, 20, 1, N'CHAR_{k + 1}'), ({k + 2}, N'Scale {k}', 1, 20, 0, N'CHAR_{k + 2}')",
             $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({k}, {k + 1}), ({k}, {k + 2})",
@@ -63,27 +68,126 @@ public class RightsTests
     static string Rights(DataTable oDt) =>
         string.Join(";", oDt.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(v => v.ToString()))));
 
+    /// <summary>Opens the characteristic rights form and walks to characteristic k+1 of node k on the tab given
+    /// (0 groups, 1 users), as the user does: object kind, node, characteristic row.</summary>
+    static frmCustomCharSecurity OpenCharRights(ref Shared.Tools oTools, int k, int iTab)
+    {
+        frmCustomCharSecurity f = Ui.Show(new frmCustomCharSecurity(ref oTools));
+        if (iTab == 1) { Ui.Field<TabControl>(f, "tabControl1").SelectedIndex = 1; Application.DoEvents(); }
+        Pick(f, iTab == 0 ? "cboObjectType" : "cmbUserSec", "Document");
+        Focus(f, iTab == 0 ? "xtlExplorer" : "xtlUserExplorer", "GENO_KEY", k);
+        FocusRow(f, iTab == 0 ? "gridView1" : "gridView2", "CHAR_ID", k + 1);
+        return f;
+    }
+
+    string GroupRights(int k) => Rights(oDb.Query($"SELECT O_C_LINK_ID, CHAR_ID, USER_GROUP_ID, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_CHAR_SEC_USER_GRP WHERE O_C_LINK_ID = {k} ORDER BY CHAR_ID, USER_GROUP_ID"));
+    string UserRights(int k) => Rights(oDb.Query($"SELECT O_C_LINK_ID, CHAR_ID, LOGIN_NAME, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_CHAR_SEC_USER WHERE O_C_LINK_ID = {k} ORDER BY CHAR_ID, LOGIN_NAME"));
+
     [Fact]
-    public void CharRights_GroupTab_StagedGroupIsSavedAndShownOnReopen()
+    public void CharRights_GroupStagedTickedSaved_ShownOnReopen_IconsCached()
     {
         Seed(11);
+        oDb.Execute("UPDATE GENEALOGY SET LEVEL_NUMBER = 11 WHERE GENO_KEY = 1100",
+            "INSERT INTO LEVEL_MASTER (OBJECT, LEVEL_NUMBER, LARGE_ICON_FILE_ID, SMALL_ICON_FILE_ID) VALUES (0, 11, 1101, 1102)");
         Shared.Tools oTools = oDb.NewTools();
         using (Ui ui = new Ui())
         {
-            frmCustomCharSecurity f = Ui.Show(new frmCustomCharSecurity(ref oTools));
-            Pick(f, "cboObjectType", "Document");
-            Focus(f, "xtlExplorer", "GENO_KEY", 1100);
-            FocusRow(f, "gridView1", "CHAR_ID", 1101);
+            frmCustomCharSecurity f = OpenCharRights(ref oTools, 1100, 0);
+            // the node kind's icons came through FileManager into the Cache folder
+            Assert.True(System.IO.File.Exists(oTools.ApplicationPath + @"\Cache\1101") && System.IO.File.Exists(oTools.ApplicationPath + @"\Cache\1102"));
             Focus(f, "xtlGroups", "GROUP_CODE", 2);
             Ui.Click(f, "btnRight_Click");
-            TreeListNode oNode = Focus(f, "treeList1", "USER_GROUP_ID", 2);
-            oNode["CAN_MODIFY"] = 1;
-            Ui.Click(f, "ricCanModifyG_CheckStateChanged");
+            Focus(f, "treeList1", "USER_GROUP_ID", 2)["CAN_MODIFY"] = 1;
+            Ui.Click(f, "ricCanModifyG_CheckStateChanged");          // modify implies view
             Ui.Click(f, "cmdOk_Click");
-            Assert.Equal("1100,1101,2,0,1,1", Rights(oDb.Query("SELECT O_C_LINK_ID, CHAR_ID, USER_GROUP_ID, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_CHAR_SEC_USER_GRP WHERE O_C_LINK_ID = 1100")));
-            Assert.Single(ui.Messages);
+            Assert.Equal(new[] { "M_1813" }, ui.Messages);
+            Assert.Equal("1100,1101,2,0,1,1", GroupRights(1100));
+            f.Close();
+
+            f = OpenCharRights(ref oTools, 1100, 0);
+            TreeListNode oNode = Focus(f, "treeList1", "USER_GROUP_ID", 2);
+            Assert.Equal("Users 0 1 1", oNode["GROUP_DESC"] + " " + oNode["CAN_ADD"] + " " + oNode["CAN_MODIFY"] + " " + oNode["CAN_VIEW"]);
             f.Close();
         }
+    }
+
+    [Fact]
+    public void CharRights_SaveAgainUpdatesTheRow_RemoveDeletesGroupAndUserRights()
+    {
+        Seed(12);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui { Answer = DialogResult.No })
+        {
+            frmCustomCharSecurity f = OpenCharRights(ref oTools, 1200, 0);
+            foreach (int iGroup in new[] { 1, 2 })
+            {
+                Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Click(f, "btnRight_Click");
+            }
+            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
+            Ui.Click(f, "cmdOk_Click");
+            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_ADD"] = 1;
+            Ui.Click(f, "cmdOk_Click");
+            Assert.Equal("1200,1201,1,1,0,1;1200,1201,2,0,0,0", GroupRights(1200));
+            Focus(f, "treeList1", "USER_GROUP_ID", 2);
+            Ui.Click(f, "btnLeft_Click");
+            Assert.Equal("1200,1201,1,1,0,1", GroupRights(1200));
+            Assert.Null(Ui.Field<TreeList>(f, "treeList1").FindNodeByFieldValue("USER_GROUP_ID", 2));
+            f.Close();
+
+            f = OpenCharRights(ref oTools, 1200, 1);
+            Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
+            Ui.Click(f, "button1_Click");
+            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Ui.Click(f, "btnSave_Click");
+            Assert.Equal("1200,1201,guest,0,0,1", UserRights(1200));
+            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest");
+            Ui.Click(f, "btnRemoveUSec_Click");
+            Assert.Equal("", UserRights(1200));
+            // moving in a rights tree with unsaved ticks asks to save first (M_3556, answered No here)
+            Assert.Equal(new[] { "M_1813", "M_1813", "M_4403" }, ui.Messages.Where(m => m != "M_3556"));
+            f.Close();
+        }
+    }
+
+    [Fact]
+    public void CharRights_ViewRightDecidesWhatAnotherLoginGets_GuestMaySaveNothing()
+    {
+        Seed(13);
+        Shared.Tools oTools = oDb.NewTools();
+        Func<string, string> Visible = sLogin => string.Join(",", oDb.Query($"GET_CUSTOM_CHAR_DETAILS 1300,0, N'{sLogin}'", sLogin).Rows.Cast<DataRow>().Select(r => r["CHAR_ID"]));
+        Assert.Equal("1301,1302", Visible("guest"));               // no right rows yet: nobody is restricted
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharSecurity f = OpenCharRights(ref oTools, 1300, 0);
+            foreach (int iGroup in new[] { 1, 2 })
+            {
+                Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Click(f, "btnRight_Click");
+            }
+            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;   // Administrators view, Users (guest) not
+            Ui.Click(f, "cmdOk_Click");
+            f.Close();
+        }
+        Assert.Equal("1302", Visible("guest"));
+        Assert.Equal("1301,1302", Visible("admin"));
+
+        Shared.Tools oGuest = oDb.NewTools("guest");
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharSecurity f = OpenCharRights(ref oGuest, 1300, 1);
+            Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
+            Ui.Click(f, "button1_Click");
+            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Ui.Click(f, "btnSave_Click");
+            Assert.Single(ui.Messages);
+            Assert.StartsWith("User 'guest' has no", ui.Messages[0]);
+            Assert.Equal("", UserRights(1300));
+            f.Close();
+        }
+        // the login's own view right wins over its groups'
+        oDb.Execute("ADD_CHARACTER_SEC_USER 1300,1301, N'guest',0,0,1");
+        Assert.Equal("1301,1302", Visible("guest"));
     }
 
     /// <summary>Runs act on the dialog of type T when it opens, posted to its message loop (a message box
@@ -103,7 +207,7 @@ public class RightsTests
     }
 
     [Fact]
-    public void LovRights_NewOpensEditor_StagedGroupIsSavedAndListed()
+    public void LovRights_NewOpensEditor_StagedGroupIsSavedListedAndFound()
     {
         Seed(21);
         Shared.Tools oTools = oDb.NewTools();
@@ -118,14 +222,104 @@ public class RightsTests
                 Focus(d, "xtlListOFvalues", "LOV_ID", 2102);
                 Focus(d, "xtlGroups", "GROUP_CODE", 2);
                 Ui.Click(d, "btnRight_Click");
-                TreeListNode oNode = Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
-                oNode["CAN_VIEW"] = 1;
+                Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2)["CAN_VIEW"] = 1;
                 Ui.Click(d, "btnSave_Click");
             });
             Ui.Click(f, "tsbNew_Click");
             oDlg.Check();
-            Assert.Equal("2102,2,0,0,1", Rights(oDb.Query("SELECT LOV_ID, USER_GROUP_ID, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID BETWEEN 2100 AND 2199")));
             Assert.Equal(new[] { "M_1812" }, ui.Messages);
+            Assert.Equal("2102,2,0,0,1", Rights(oDb.Query("SELECT LOV_ID, USER_GROUP_ID, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID BETWEEN 2100 AND 2199")));
+
+            // the list shows it under its group once the editor is closed, and the search finds it by LOV
+            TreeListNode oNode = Ui.Field<TreeList>(f, "xtlActionItem").FindNodeByFieldValue("LOV_DESCRIPTION", "A3 sheet 2100");
+            Assert.Equal("Users|Class 2100|Size 2100|Documents\\ENG\\N2100|1", oNode.ParentNode["GROUP_DESC"] + "|" + oNode["CLASS_NAME"] + "|" + oNode["CHAR_NAME"] + "|" + oNode["OBJECT_TYPE"] + "|" + oNode["CAN_VIEW"]);
+            Ui.Field<ToolStripComboBox>(f, "tscbSearchCriteria").SelectedItem = "Lov";
+            Ui.Field<ToolStripComboBox>(f, "tscbLookFor").Text = "A3 sheet 21";
+            Ui.Click(f, "tsbSearch_Click");
+            TreeList oFound = Ui.Field<TreeList>(f, "xtlActionItem");
+            Assert.Equal("Users", Assert.Single(oFound.Nodes.Cast<TreeListNode>())["GROUP_DESC"]);
+            Assert.Equal("A3 sheet 2100", Assert.Single(oFound.Nodes[0].Nodes.Cast<TreeListNode>())["LOV_DESCRIPTION"]);
+            f.Close();
+        }
+    }
+
+    [Fact]
+    public void LovRights_UserTab_SavesTheValueAndUsersOfThatTab()
+    {
+        Seed(22);
+        Shared.Tools oTools = oDb.NewTools();
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharLOVSecurity d = Ui.Show(new frmCustomCharLOVSecurity(ref oTools));
+            Ui.Field<TabControl>(d, "tabLOV").SelectedIndex = 1;
+            Application.DoEvents();
+            Pick(d, "cmbObjectType", "Document");
+            Focus(d, "xtlUserseclevels", "GENO_KEY", 2200);
+            FocusRow(d, "gridView2", "CHAR_ID", 2201);
+            Focus(d, "grdUserLov", "LOV_ID", 2203);
+            foreach (string sLogin in new[] { "guest", "admin" })
+            {
+                Focus(d, "xtlUsers", "LOGIN_NAME", sLogin);
+                Ui.Click(d, "button1_Click");
+            }
+            Focus(d, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Focus(d, "xtlUserRights", "LOGIN_NAME", "admin")["CAN_ADD"] = 1;
+            Ui.Click(d, "btnSave_Click");
+            Assert.Equal(new[] { "M_1812" }, ui.Messages);
+            Assert.Equal("2203,admin,1,0,0;2203,guest,0,0,1", Rights(oDb.Query("SELECT LOV_ID, LOGIN_NAME, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER WHERE LOV_ID BETWEEN 2200 AND 2299 ORDER BY LOGIN_NAME")));
+            d.Close();
+        }
+    }
+
+    [Fact]
+    public void LovRights_RemoveDropsStagedAndSavedGroups_NoValueChosenWritesNothing_GuestCannotOpenEditor()
+    {
+        Seed(23);
+        Shared.Tools oTools = oDb.NewTools();
+        Func<string> Saved = () => Rights(oDb.Query("SELECT LOV_ID, USER_GROUP_ID, CAN_VIEW FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID BETWEEN 2300 AND 2399 ORDER BY USER_GROUP_ID"));
+        using (Ui ui = new Ui())
+        {
+            frmCustomCharLOVSecurity d = Ui.Show(new frmCustomCharLOVSecurity(ref oTools));
+            Focus(d, "xtlGroups", "GROUP_CODE", 2);
+            Ui.Click(d, "btnRight_Click");                           // no value chosen yet
+            Ui.Click(d, "btnSave_Click");
+            Assert.Equal(new[] { "M_3211", "M_3279" }, ui.Messages);
+            Assert.Equal("", Saved());
+
+            Pick(d, "cboObjectType", "Document");
+            Focus(d, "xtlExplorer", "GENO_KEY", 2300);
+            FocusRow(d, "gridView1", "CHAR_ID", 2301);
+            Focus(d, "xtlListOFvalues", "LOV_ID", 2301);
+            foreach (int iGroup in new[] { 1, 2 })
+            {
+                Focus(d, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Click(d, "btnRight_Click");
+            }
+            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
+            Ui.Click(d, "btnSave_Click");
+            Assert.Equal("2301,1,1;2301,2,0", Saved());
+            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
+            Ui.Click(d, "btnLeft_Click");                            // saved right: gone from the database and the tree
+            Assert.Equal("2301,1,1", Saved());
+            TreeList oGroups = Ui.Field<TreeList>(d, "xtlLOVSeelectedgrp");
+            Assert.Equal(1, oGroups.Nodes.Count);
+
+            Focus(d, "xtlGroups", "GROUP_CODE", 2);
+            Ui.Click(d, "btnRight_Click");
+            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
+            Ui.Click(d, "btnLeft_Click");                            // staged right: dropped, not saved later
+            Ui.Click(d, "btnSave_Click");
+            Assert.Equal("2301,1,1", Saved());
+            Assert.Equal(1, oGroups.Nodes.Count);
+            d.Close();
+        }
+
+        Shared.Tools oGuest = oDb.NewTools("guest");
+        using (Ui ui = new Ui())
+        {
+            frmCustomLovSecurity f = Ui.Show(new frmCustomLovSecurity(ref oGuest));
+            Assert.False(Ui.Field<ToolStripButton>(f, "tsbNew").Enabled || Ui.Field<ToolStripButton>(f, "tsbEdit").Enabled);
+            Assert.NotNull(Ui.Field<TreeList>(f, "xtlActionItem").FindNodeByFieldValue("LOV_DESCRIPTION", "A1 sheet 2300"));
             f.Close();
         }
     }

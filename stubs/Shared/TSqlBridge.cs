@@ -10,12 +10,13 @@
 // DATETIME -> timestamp; a number glued to a word gets a blank; STUFF((SELECT [DISTINCT] x .. FOR XML
 // PATH('')..).value(..),1,1,'') -> STUFF((SELECT string_agg(..)),1,1,''); TOP n -> LIMIT n (a UNION branch
 // is put in brackets); CROSS APPLY -> CROSS JOIN LATERAL, OUTER APPLY (..) a -> LEFT JOIN LATERAL (..) a
-// ON true; WITH -> WITH RECURSIVE; #t / tempdb..#t -> pg_temp.t, INTO #t -> INTO TEMP t,
+// ON true; UNION .. ORDER BY c, where the first branch selects t.c under an alias -> ORDER BY that alias
+// (SQL Server binds c there, PostgreSQL knows only output names); WITH -> WITH RECURSIVE; #t / tempdb..#t -> pg_temp.t, INTO #t -> INTO TEMP t,
 // IF OBJECT_ID('tempdb..#t') IS NOT NULL DROP TABLE #t -> DROP TABLE IF EXISTS pg_temp.t; select item
 // COL = NULL -> NULL AS COL; columns named *_ID, *_KEY, CAN_*, IS_* are integers: NULL AS *_ID/*_KEY
 // -> NULL::integer (a SELECT DISTINCT branch of a UNION would make it text), and '' against *_ID or as
 // CAN_*/IS_*/*_ID in a select list -> 0 (SQL Server turns '' into 0 for integers); IF [NOT] EXISTS (..) a [ELSE b] -> DO block;
-// ALTER COLUMN c t -> ALTER COLUMN c TYPE t USING c::t; ADD CONSTRAINT DF_x DEFAULT v FOR c and
+// ALTER COLUMN c t -> ALTER COLUMN c TYPE t USING c::text::t (SQL Server converts numbers and dates both ways); ADD CONSTRAINT DF_x DEFAULT v FOR c and
 // DROP CONSTRAINT DF_x -> tsql_add_default/tsql_drop_default (bridge.sql); a string holding several
 // statements is split on ';'.
 //
@@ -113,9 +114,10 @@ namespace Shared
             s = Top(s);
             s = Regex.Replace(s, @"\bCROSS\s+APPLY\b", "CROSS JOIN LATERAL", RX);
             s = OuterApply(s);
+            s = UnionOrderBy(s);
             s = Regex.Replace(s, @"^WITH\s+(?!RECURSIVE\b)", "WITH RECURSIVE ", RX);
             // DDL
-            s = Regex.Replace(s, @"^(ALTER\s+TABLE\s+\w+\s+ALTER\s+COLUMN\s+)(\w+)\s+(.+?)(?:\s+NULL)?$", "$1$2 TYPE $3 USING $2::$3", RX);
+            s = Regex.Replace(s, @"^(ALTER\s+TABLE\s+\w+\s+ALTER\s+COLUMN\s+)(\w+)\s+(.+?)(?:\s+NULL)?$", "$1$2 TYPE $3 USING $2::text::$3", RX);
             s = Regex.Replace(s, @"^ALTER\s+TABLE\s+(\w+)\s+ADD\s+CONSTRAINT\s+DF_\w+\s+DEFAULT\s+(.+?)\s+FOR\s+(\w+)$", "SELECT tsql_add_default('$1', '$3', ($2)::text)", RX);
             s = Regex.Replace(s, @"^ALTER\s+TABLE\s+(\w+)\s+DROP\s+CONSTRAINT\s+(DF_\w+)$", "SELECT tsql_drop_default('$1', '$2')", RX);
             // IF [NOT] EXISTS (..) a [ELSE b]
@@ -203,6 +205,18 @@ namespace Shared
                 s = s.Substring(0, m.Index) + "LEFT JOIN LATERAL " + s.Substring(m.Index + m.Length - 1, iAfter - (m.Index + m.Length - 1)) + " ON true" + s.Substring(iAfter);
             }
             return s;
+        }
+
+        static string UnionOrderBy(string s)
+        {
+            Match mOrder = Regex.Match(s, @"\bORDER\s+BY\s+([\w\s,]+)$", RX), mUnion = Regex.Match(s, @"\bUNION\b", RX);
+            if (!mOrder.Success || !mUnion.Success || mUnion.Index > mOrder.Index) return s;
+            string sFirst = s.Substring(0, mUnion.Index);
+            return s.Substring(0, mOrder.Groups[1].Index) + Regex.Replace(mOrder.Groups[1].Value, @"\w+", m =>
+            {
+                Match mAlias = Regex.Match(sFirst, @"\w\." + m.Value + @"\s+(?:AS\s+)?(?!FROM\b)(" + LIT + @"|\w+)\s*(?:,|\bFROM\b)", RX);
+                return mAlias.Success ? mAlias.Groups[1].Value : m.Value;
+            });
         }
 
         // index of the ')' matching the '(' at iOpen (or the end)
