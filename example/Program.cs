@@ -43,7 +43,14 @@ static class Program
             case "frmObjectGenelogy": Application.Run(new frmObjectGenelogy("", ref oTools)); break;
             case "frmCustomCharSecurity": Application.Run(new frmCustomCharSecurity(ref oTools)); break;
             case "frmCustomLovSecurity": Application.Run(new frmCustomLovSecurity(ref oTools)); break;
-            case "frmSearchLOV": Application.Run(new frmSearchLOV(ref oTools, Arg(args, 1), Arg(args, 2))); break;
+            case "frmSearchLOV":
+                {
+                    // The picker hides itself on Select; its caller reads the pick from sLOVIDs, sLOVvalues and coDs.
+                    frmSearchLOV oPicker = new frmSearchLOV(ref oTools, Arg(args, 1), Arg(args, 2));
+                    oPicker.ShowDialog();
+                    Console.WriteLine(oPicker.DialogResult + " LOV_IDs: " + oPicker.sLOVIDs + " values: " + oPicker.sLOVvalues + " rows: " + oPicker.coDs.Tables[0].Rows.Count);
+                    break;
+                }
             case "frmLinkClassProperty": Application.Run(new frmLinkClassProperty(ref oTools)); break;
             case "frmObjClassLink": Application.Run(new frmObjClassLink("", ref oTools)); break;
             case "frmObjectCharecterSecurity": Application.Run(new frmObjectCharecterSecurity(ref oTools)); break;

@@ -1668,9 +1668,10 @@ namespace CustomProperties
 					this.mcl_id = System.Convert.ToInt32(dr["CL_ID"].ToString());
 					this.mchr_id = System.Convert.ToInt32(dr["CH_ID"].ToString());
 					this.mchr_value = dr["CH_VALUE"].ToString();
-					// Type checks run only on non-empty values. Type 1 is checked for length, 2
-					// for numeric text and 3 for a date. Type 0 gets no check here.
-					if(this.mchr_value != "")
+					// Type checks run only on non-empty values the user may view (the save skips
+					// the marker text). Type 1 is checked for length, 2 for numeric text and 3 for
+					// a date. Type 0 gets no check here.
+					if(this.mchr_value != "" && this.mchr_value != "<View Restricted>")
 					{
 						int iDataType = Convert.ToInt32(dr["DATA_TYPE"].ToString());
 						int iDataWidth = Convert.ToInt32(dr["DATA_WIDTH"].ToString());

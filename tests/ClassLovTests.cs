@@ -58,11 +58,13 @@ public class ClassLovTests
         return iId;
     }
 
-    /// <summary>A document on genealogy node 3 (Drawings), with the class assigned to that node (ASSIGN_CLASS_TO_OBJECTS).</summary>
+    /// <summary>A document on a genealogy node of its own (under Documents\ENG), with the class assigned to that node
+    /// (ASSIGN_CLASS_TO_OBJECTS, frmCustomObjectClassLink's call).</summary>
     int NewDocumentOfClass(int iClass)
     {
-        int iDoc = NextId("DOC_INFO", "IDOC_ID");
-        oDb.Execute($"INSERT INTO DOC_INFO (IDOC_ID, GENO_KEY, DOC_NO, INT_REV_NO) VALUES ({iDoc}, 3, N'DWG-{sTag}', 0)", $"ASSIGN_CLASS_TO_OBJECTS 3,0,{iClass}");
+        int iDoc = NextId("DOC_INFO", "IDOC_ID"), iNode = NextId("GENEALOGY", "GENO_KEY") + 60000;
+        oDb.Execute($"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, GENEALOGY_STRING) VALUES ({iNode}, 2, 0, 1, N'T{sTag}', N'Documents\\ENG\\T{sTag}')",
+            $"INSERT INTO DOC_INFO (IDOC_ID, GENO_KEY, DOC_NO, INT_REV_NO) VALUES ({iDoc}, {iNode}, N'DWG-{sTag}', 0)", $"ASSIGN_CLASS_TO_OBJECTS {iNode},0,{iClass}");
         return iDoc;
     }
 
@@ -223,7 +225,7 @@ public class ClassLovTests
             ClickCell(Ui.Field<TreeList>(f, "xtlChDetails"), iFlow, "IS_SELECTED");
             Ui.Click(f, "bok_Click");
             // the error grid lists where the value is held (CHAR_ID and OBJECT_TYPE dropped); nothing written, the dialog stays
-            Assert.Equal($"Flow {sTag},Documents\\ENG\\DWG,1", oHost.Shown.Single());
+            Assert.Equal($"Flow {sTag},Documents\\ENG\\T{sTag},1", oHost.Shown.Single());
             Assert.False(f.Bok);
             Assert.Equal(2, oDb.Query($"SELECT CHAR_ID FROM CUSTOM_CLASS_CHAR_MSTR WHERE CLASS_ID = {iClass}").Rows.Count);
             f.Close();

@@ -83,6 +83,7 @@ public class LegacyTests
                 ui.OnDialog<frmLOVSelect>(d => { Focus(d, "xtlLOVValues", "LOV_ID", k + 21); Ui.Click(d, "btnSelect_Click"); });
                 Ui.Click(f, "btnLOV_Click");
                 Ui.Click(f, "btnSave_Click");
+                if (f.Visible) f.Close();   // a refused save leaves the dialog open
             });
             Assert.Equal(1, new Functions(ref oTools).SetOrderProperties(k, 1, ref sErr));
             Assert.Empty(ui.Messages);
@@ -123,14 +124,14 @@ public class LegacyTests
     }
 
     [Fact]
-    public void PropertyValues_EditPermitLocksValue_ViewPermitMasksIt_TooWideValueIsRefused()
+    public void PropertyValues_EditPermitLocksValue_TooWideValueIsRefused_MaskedValueIsKeptOnSave()
     {
         int k = Seed(3);
-        // Length may not be viewed by group 1: its stored value is masked and Save leaves it alone.
+        // Length may not be viewed by group 1: its stored value shows masked, and Save neither checks nor writes it.
         oDb.Execute($"INSERT INTO OT_CLS_CHR_SECURITY (LINK_ID, CL_ID, CH_ID, LOGIN_GROUP, VIEW_PERMIT, EDIT_PERMIT) VALUES ({k}, {k}, {k + 10}, 1, 0, 0)",
             $"INSERT INTO CHR_VALUES_PROJECT (ORDER_ID, CL_ID, CH_ID, CH_VALUE) VALUES ({k}, {k}, {k + 10}, N'secret')");
         Shared.Tools oTools = oDb.NewTools();
-        string sErr = "";
+        string sErr = "", sSql = $"SELECT CH_ID, CH_VALUE FROM CHR_VALUES_PROJECT WHERE ORDER_ID = {k} ORDER BY CH_ID";
         using (Ui ui = new Ui())
         {
             bool? bWeightEditable = null, bColourEditable = null;
@@ -151,7 +152,17 @@ public class LegacyTests
             Assert.True(bColourEditable);
             Assert.Equal("<View Restricted>", oMasked);
             Assert.Contains("M_5671", Assert.Single(ui.Messages));
-            Assert.Equal($"{k + 10},secret", Rows($"SELECT CH_ID, CH_VALUE FROM CHR_VALUES_PROJECT WHERE ORDER_ID = {k}"));
+            Assert.Equal($"{k + 10},secret", Rows(sSql));
+
+            ui.OnDialog<frmPropertyValuesNew>(f =>
+            {
+                Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"] = "RED";
+                Ui.Click(f, "btnSave_Click");
+                if (f.Visible) f.Close();   // a refused save leaves the dialog open
+            });
+            Assert.Equal(1, new Functions(ref oTools).SetOrderProperties(k, 1, ref sErr));
+            Assert.Single(ui.Messages);
+            Assert.Equal($"{k + 10},secret;{k + 11},RED", Rows(sSql));
         }
     }
 
@@ -243,10 +254,10 @@ public class LegacyTests
         using (Ui ui = new Ui())
         {
             frmObjectCharecterSecurity f = Ui.Show(new frmObjectCharecterSecurity(ref oTools));
+            Ui.Click(f, "btnRight_Click");
+            Assert.Contains("Object Type not selected", Assert.Single(ui.Messages));
             Pick(f, "Document");
             Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Ui.Click(f, "btnRight_Click");
-            Assert.Contains("Class and property not selected", Assert.Single(ui.Messages));
 
             Focus(f, "xtlChar", "CH_ID", k + 10);
             Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);

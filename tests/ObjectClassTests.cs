@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using CustomProperties;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -65,7 +65,7 @@ public class ObjectClassTests
     static int FocusRow(object oForm, string sView, string sField, object oValue)
     {
         GridView oView = Ui.Field<GridView>(oForm, sView);
-        int iRow = oView.LocateByValue(0, oView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().First(c => c.FieldName == sField), oValue);
+        int iRow = oView.LocateByValue(0, oView.Columns.Cast<GridColumn>().First(c => c.FieldName == sField), oValue);
         Assert.True(iRow >= 0, sView + ": no row " + sField + " = " + oValue);
         oView.FocusedRowHandle = iRow;
         Application.DoEvents();
@@ -77,7 +77,7 @@ public class ObjectClassTests
     {
         GridView oView = Ui.Field<GridView>(oForm, "gvClasses");
         int h = FocusRow(oForm, "gvClasses", "CLASS_ID", iClassId);
-        var oCol = oView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().First(c => c.FieldName == "IS_SELECTED");
+        GridColumn oCol = oView.Columns.Cast<GridColumn>().First(c => c.FieldName == "IS_SELECTED");
         Ui.Click(oForm, "gvClasses_CellValueChanging", new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(h, oCol, iValue));
         oView.SetRowCellValue(h, oCol, iValue);
     }
