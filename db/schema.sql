@@ -30,8 +30,6 @@ CREATE TABLE custom_object_char_details (object_type integer NOT NULL, object_id
 CREATE TABLE custom_object_char_details_rev (object_type integer NOT NULL, object_id integer NOT NULL, object_rev_no integer NOT NULL DEFAULT 0,
   PRIMARY KEY (object_type, object_id, object_rev_no));
 CREATE TABLE class_char_dependencies (class_id integer, char_id integer, dep_char_ids citext, position integer, value citext);
-CREATE TABLE custom_genealogy_and_class (geno_key integer, class_id integer);
-CREATE TABLE custom_object_and_class (object_id integer, class_id integer);
 CREATE TABLE custom_class_workflow_link (
   o_c_link_id integer, class_id integer, char_id integer, wf_id integer, wf_team_id integer,
   source_stage_id integer, destination_stage_id integer, is_mandatory integer);
@@ -112,3 +110,9 @@ CREATE TABLE wf_team_stage_det (wf_team_id integer, stage_id integer, stage_name
 CREATE TABLE wf_link_det (wf_id integer, source_stage_id integer, destination_stage_id integer);
 CREATE TABLE wf_team_link_det (wf_team_id integer, source_stage_id integer, destination_stage_id integer);
 CREATE TABLE wf_module_manger (wf_team_id integer, module_id integer);
+-- Read-only relations that nothing in the code writes: the classes linked to genealogy nodes, and those linked
+-- to rows of the list kinds (project type, system, ...), both from the links of CUSTOM_OBJ_TYPE_CLASS_LINK.
+CREATE VIEW custom_genealogy_and_class AS SELECT l.obj_type_id AS geno_key, l.class_id FROM custom_obj_type_class_link l
+  WHERE EXISTS (SELECT 1 FROM genealogy g WHERE g.geno_key = l.obj_type_id AND g.object = l.obj_type);
+CREATE VIEW custom_object_and_class AS SELECT l.obj_type_id AS object_id, l.class_id FROM custom_obj_type_class_link l
+  WHERE NOT EXISTS (SELECT 1 FROM genealogy g WHERE g.geno_key = l.obj_type_id AND g.object = l.obj_type);

@@ -35,7 +35,6 @@ public class RightsTests
             $"INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, DATA_TYPE, FIELD_SIZE, LOV_TYPE, FIELD_NAME) VALUES ({k + 1}, N'Size {k}', 1, 20, 1, N'CHAR_{k + 1}'), ({k + 2}, N'Scale {k}', 1, 20, 0, N'CHAR_{k + 2}')",
             $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({k}, {k + 1}), ({k}, {k + 2})",
             $"INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE, OBJ_TYPE_ID, CLASS_ID) VALUES ({k}, 0, {k}, {k})",
-            $"INSERT INTO CUSTOM_GENEALOGY_AND_CLASS (GENO_KEY, CLASS_ID) VALUES ({k}, {k})",
             $"INSERT INTO CUSTOM_LOV_MSTR (LOV_ID, CLASS_ID, CHAR_ID, LOV_VALUE, LOV_DESCRIPTION, LOV_DISPLAY) VALUES ({k + 1}, {k}, {k + 1}, N'A1', N'A1 sheet {k}', N'A1'), ({k + 2}, {k}, {k + 1}, N'A3', N'A3 sheet {k}', N'A3'), ({k + 3}, {k}, {k + 1}, N'A4', N'A4 sheet {k}', N'A4')");
     }
 
