@@ -89,7 +89,8 @@ public class ClassLovTests
         Application.DoEvents();
     }
 
-    static int Row(GridView oView, string sKey, object oKey) => Enumerable.Range(0, oView.RowCount).First(h => oView.GetDataRow(h)[sKey].Equals(oKey));
+    // data row handles are 0..n-1 (RowCount counts the shown rows: group rows too, not those in collapsed groups)
+    static int Row(GridView oView, string sKey, object oKey) => Enumerable.Range(0, int.MaxValue).TakeWhile(h => oView.GetDataRow(h) != null).First(h => oView.GetDataRow(h)[sKey].Equals(oKey));
 
     /// <summary>A click on the check box of a grid row whose sKey column holds oKey.</summary>
     static void ClickGridCheck(GridView oView, string sKey, object oKey, string sField)

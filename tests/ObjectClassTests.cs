@@ -117,7 +117,8 @@ public class ObjectClassTests
     static List<string> ListRows(frmObjectGenelogy oForm)
     {
         GridView oView = Ui.Field<GridView>(oForm, "gvCustomPropObjLink");
-        return Enumerable.Range(0, oView.RowCount).Select(oView.GetDataRow)
+        // data row handles are 0..n-1 (RowCount counts the shown rows: group rows too, not those in collapsed groups)
+        return Enumerable.Range(0, int.MaxValue).Select(oView.GetDataRow).TakeWhile(r => r != null)
             .Select(r => r["OBJECT"] + "|" + r["GENEALOGY_STRING"] + "|" + r["GENO_KEY"]).ToList();
     }
 

@@ -1,7 +1,9 @@
 // Replaces DevExpress.XtraGrid.Views.Base on WinForms: BaseView/ColumnView drive the DataGridView inside
 // GridControl. Rows come from the DataSource (DataTable/DataView/DataSet/IListSource/IList); a row handle
 // is the index of the row in the view's own sorted list (SortInfo), the optional new-item row has
-// NewItemRowHandle. The DataGridView runs in virtual mode and never edits itself: cells are edited
+// NewItemRowHandle. With grouping (GridView.GroupCount: the first SortInfo columns) group rows get
+// handles -1, -2, ... in display order and show "Caption: value" across the row; oRows maps the
+// DataGridView rows to the handles of the rows that are not hidden in collapsed groups. The DataGridView runs in virtual mode and never edits itself: cells are edited
 // through the column's RepositoryItem (see the hook notes in Editors/Repository.cs) and the value is
 // written into the DataRow (or list item), raising CellValueChanging/CellValueChanged.
 using System;
@@ -82,6 +84,21 @@ namespace DevExpress.XtraGrid.Views.Base
         private BaseEdit oEditor;
         private readonly RepositoryItemTextEdit oDefText = new RepositoryItemTextEdit();
         private readonly RepositoryItemCheckEdit oDefCheck = new RepositoryItemCheckEdit();
+        private List<int> oRows = new List<int>();
+        private List<GroupNode> oGroups = new List<GroupNode>();
+        private List<GridColumn> oGrpCols = new List<GridColumn>();
+        private readonly HashSet<string> oOpen = new HashSet<string>();
+        private Font oBold;
+
+        /// <summary>A group row: its level, data handles iFirst..iLast, key (values down from the top) and state.</summary>
+        private class GroupNode
+        {
+            public int iHandle, iLevel, iFirst, iLast;
+            public string sKey;
+            public bool bExpanded;
+            public GroupNode oParent;
+            public List<GroupNode> oSubs = new List<GroupNode>();
+        }
 
         public ColumnView() { oColumns = new GridColumnCollection(this); oSortInfo = new GridColumnSortInfoCollection(this); }
 
@@ -107,12 +124,15 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void OnDoubleClick() { }
 
         private bool NewRowShown { get { return HasNewItemRow && oList is DataView; } }
-        private int NewRowIndex { get { return NewRowShown ? (NewItemRowTop ? 0 : oMap.Count) : -1; } }
-        private int RowOf(int h) { return h == GridControl.NewItemRowHandle ? NewRowIndex : h >= 0 && h < oMap.Count ? h + (NewRowShown && NewItemRowTop ? 1 : 0) : -1; }
-        private int HandleOf(int r) { return r < 0 ? GridControl.InvalidRowHandle : r == NewRowIndex ? GridControl.NewItemRowHandle : r - (NewRowShown && NewItemRowTop ? 1 : 0); }
+        protected virtual int GroupLevels { get { return 0; } }
+        private int RowOf(int h) { return oRows.IndexOf(h); }
+        private int HandleOf(int r) { return r >= 0 && r < oRows.Count ? oRows[r] : GridControl.InvalidRowHandle; }
         private bool IsDataRow(int h) { return h >= 0 && h < oMap.Count; }
+        internal bool IsGroup(int h) { return h < 0 && h >= -oGroups.Count; }
+        private GroupNode GroupOf(int h) { return IsGroup(h) ? oGroups[-h - 1] : null; }
 
-        public override int RowCount { get { return oMap.Count; } }
+        /// <summary>Rows shown: group and data rows not hidden in collapsed groups (the new-item row not counted).</summary>
+        public override int RowCount { get { return oRows.Count(h => h != GridControl.NewItemRowHandle); } }
 
         #region data
         internal override void SetDataSource(object oSource, string sMember)
@@ -148,6 +168,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (iSortLock > 0 || (oGrid != null && oGrid.iUpdate > 0)) { bDirty = true; return; }
             bDirty = false;
             if (oEditor != null && iEditRow != GridControl.NewItemRowHandle) CloseEditor(false);
+            string sGrp = IsGroup(iFocused) && !bReset ? GroupOf(iFocused).sKey : null;
+            if (bReset) oOpen.Clear();
             oMap = new List<int>();
             if (oList != null) for (int i = 0; i < oList.Count; i++) oMap.Add(i);
             List<GridColumnSortInfo> oSorts = oSortInfo.Where(s => s.Column != null && s.SortOrder != ColumnSortOrder.None).ToList();
@@ -161,13 +183,81 @@ namespace DevExpress.XtraGrid.Views.Base
                     }
                     return a.CompareTo(b);
                 })).ToList();
+            oGrpCols = oSorts.Take(Math.Min(GroupLevels, oSorts.Count)).Select(s => s.Column).ToList();
+            oGroups = new List<GroupNode>();
+            if (oGrpCols.Count > 0) AddGroups(null, 0, oMap.Count - 1);
+            GroupNode oG = sGrp == null ? null : oGroups.Find(g => g.sKey == sGrp);
             int iNew = oFocusedRow == null ? -1 : oMap.FindIndex(i => RowKey(oList[i]) == oFocusedRow);
-            if (iNew < 0) iNew = bReset ? 0 : iFocused;
+            if (iNew < 0) iNew = bReset ? (oGroups.Count > 0 ? -1 : 0) : oG != null ? oG.iHandle : sGrp != null ? 0 : iFocused;
             bReset = false;
-            if (iNew != GridControl.NewItemRowHandle || !NewRowShown)
+            if (!IsGroup(iNew) && (iNew != GridControl.NewItemRowHandle || !NewRowShown))
                 iNew = oMap.Count == 0 ? (NewRowShown ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle) : Math.Max(0, Math.Min(iNew, oMap.Count - 1));
+            iNew = VisibleOf(iNew);
             SyncGrid();
             SetFocus(iNew, false);
+        }
+
+        /// <summary>Group rows of one level over data handles iFirst..iLast (pre-order, so handles follow the display order).</summary>
+        private void AddGroups(GroupNode oParent, int iFirst, int iLast)
+        {
+            int iLevel = oParent == null ? 0 : oParent.iLevel + 1;
+            string sField = oGrpCols[iLevel].FieldName;
+            for (int i = iFirst; i <= iLast; )
+            {
+                object v = GetValue(oList[oMap[i]], sField);
+                int j = i;
+                while (j < iLast && CompareValues(GetValue(oList[oMap[j + 1]], sField), v) == 0) j++;
+                GroupNode g = new GroupNode { iHandle = -oGroups.Count - 1, iLevel = iLevel, iFirst = i, iLast = j, oParent = oParent, sKey = (oParent == null ? "" : oParent.sKey) + "\n" + Convert.ToString(v) };
+                g.bExpanded = oOpen.Contains(g.sKey);
+                oGroups.Add(g);
+                if (oParent != null) oParent.oSubs.Add(g);
+                if (iLevel + 1 < oGrpCols.Count) AddGroups(g, i, j);
+                i = j + 1;
+            }
+        }
+
+        /// <summary>The DataGridView rows: the new-item row and the group/data rows not inside collapsed groups.</summary>
+        private void BuildRows()
+        {
+            oRows = new List<int>();
+            if (NewRowShown && NewItemRowTop) oRows.Add(GridControl.NewItemRowHandle);
+            if (oGroups.Count == 0) oRows.AddRange(Enumerable.Range(0, oMap.Count));
+            foreach (GroupNode g in oGroups.Where(x => x.oParent == null)) AddShown(g);
+            if (NewRowShown && !NewItemRowTop) oRows.Add(GridControl.NewItemRowHandle);
+        }
+
+        private void AddShown(GroupNode g)
+        {
+            oRows.Add(g.iHandle);
+            if (!g.bExpanded) return;
+            if (g.oSubs.Count > 0) foreach (GroupNode x in g.oSubs) AddShown(x);
+            else oRows.AddRange(Enumerable.Range(g.iFirst, g.iLast - g.iFirst + 1));
+        }
+
+        /// <summary>The groups holding a row, from its parent up.</summary>
+        private IEnumerable<GroupNode> Parents(int h)
+        {
+            for (GroupNode g = IsGroup(h) ? GroupOf(h).oParent : oGroups.Find(x => x.oSubs.Count == 0 && x.iFirst <= h && h <= x.iLast); g != null; g = g.oParent) yield return g;
+        }
+
+        /// <summary>The row itself, or the outermost collapsed group that hides it.</summary>
+        private int VisibleOf(int h) { GroupNode g = Parents(h).LastOrDefault(x => !x.bExpanded); return g == null ? h : g.iHandle; }
+
+        /// <summary>Expands (or collapses) the group rows (all when iHandle is 0); a row hidden by it passes the focus to its group.</summary>
+        internal void ExpandGroups(int iHandle, bool bOpen)
+        {
+            foreach (GroupNode g in oGroups.Where(x => iHandle == 0 || x.iHandle == iHandle)) { g.bExpanded = bOpen; if (bOpen) oOpen.Add(g.sKey); else oOpen.Remove(g.sKey); }
+            SyncGrid();
+            if (VisibleOf(iFocused) != iFocused) SetFocus(VisibleOf(iFocused), false);
+        }
+
+        internal int ChildCount(int h) { GroupNode g = GroupOf(h); return g == null ? 0 : g.oSubs.Count > 0 ? g.oSubs.Count : g.iLast - g.iFirst + 1; }
+
+        internal int ChildHandle(int h, int i)
+        {
+            GroupNode g = GroupOf(h);
+            if (g == null || i < 0 || i >= ChildCount(h)) return GridControl.InvalidRowHandle;
+            return g.oSubs.Count > 0 ? g.oSubs[i].iHandle : g.iFirst + i;
         }
 
         private static int CompareValues(object a, object b)
@@ -206,17 +296,21 @@ namespace DevExpress.XtraGrid.Views.Base
             return col.ColumnEdit ?? (FieldType(col) == typeof(bool) ? (RepositoryItem)oDefCheck : oDefText);
         }
 
+        /// <summary>The row's DataRow; for a group row the first data row in the group (as GetRow).</summary>
         public DataRow GetDataRow(int rowHandle)
         {
-            object o = RowObject(rowHandle);
+            object o = GetRow(rowHandle);
             return o is DataRowView ? ((DataRowView)o).Row : o as DataRow;
         }
 
-        public object GetRow(int rowHandle) { return RowObject(rowHandle); }
+        public object GetRow(int rowHandle) { return RowObject(IsGroup(rowHandle) ? GroupOf(rowHandle).iFirst : rowHandle); }
 
+        /// <summary>A cell's value; for a group row the value of its group column (or an outer one), else null.</summary>
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
-            return column == null ? null : GetValue(RowObject(rowHandle), column.FieldName);
+            GroupNode g = GroupOf(rowHandle);
+            if (g != null && !(oGrpCols.IndexOf(column) >= 0 && oGrpCols.IndexOf(column) <= g.iLevel)) return null;
+            return column == null ? null : GetValue(GetRow(rowHandle), column.FieldName);
         }
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
@@ -261,7 +355,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public int FocusedRowHandle
         {
             get { return iFocused; }
-            set { if (IsDataRow(value) || (value == GridControl.NewItemRowHandle && NewRowShown)) SetFocus(value, true); }
+            set
+            {
+                if (!IsDataRow(value) && !IsGroup(value) && !(value == GridControl.NewItemRowHandle && NewRowShown)) return;
+                foreach (GroupNode g in Parents(value).Where(x => !x.bExpanded).ToList()) ExpandGroups(g.iHandle, true);
+                SetFocus(value, true);
+            }
         }
 
         public GridColumn FocusedColumn
@@ -274,8 +373,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int[] GetSelectedRows()
         {
-            if (!IsMultiSelect || oDgv == null || !oDgv.IsHandleCreated) return IsDataRow(iFocused) ? new[] { iFocused } : new int[0];
-            return oDgv.SelectedRows.Cast<DataGridViewRow>().Select(r => HandleOf(r.Index)).Where(IsDataRow).OrderBy(h => h).ToArray();
+            if (!IsMultiSelect || oDgv == null || !oDgv.IsHandleCreated) return IsDataRow(iFocused) || IsGroup(iFocused) ? new[] { iFocused } : new int[0];
+            return oDgv.SelectedRows.Cast<DataGridViewRow>().Select(r => HandleOf(r.Index)).Where(h => IsDataRow(h) || IsGroup(h)).OrderBy(h => h).ToArray();
         }
 
         public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
@@ -296,9 +395,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (h != iPrev)
             {
                 CloseEditor(true);
-                if (IsDataRow(iPrev) && BeforeLeaveRow != null) BeforeLeaveRow(this, new RowAllowEventArgs(iPrev));
+                if ((IsDataRow(iPrev) || IsGroup(iPrev)) && BeforeLeaveRow != null) BeforeLeaveRow(this, new RowAllowEventArgs(iPrev));
                 iFocused = h;
-                oFocusedRow = RowKey(RowObject(h));
+                oFocusedRow = RowKey(RowObject(h));   // null for a group row
                 if (iPrev == GridControl.NewItemRowHandle && oNewRow != null) CommitNewRow();
             }
             SyncCurrentCell();
@@ -449,9 +548,45 @@ namespace DevExpress.XtraGrid.Views.Base
                 sLastSel = sSel;
                 if (SelectionChanged != null) InDgv(() => SelectionChanged(this, new SelectionChangedEventArgs()));
             };
-            dgv.CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && RowOf(iFocused) == e.RowIndex) InDgv(() => StartEdit(e.ColumnIndex)); };
+            dgv.CellMouseClick += (s, e) =>
+            {
+                GroupNode g = e.RowIndex >= 0 && e.ColumnIndex >= 0 ? GroupOf(HandleOf(e.RowIndex)) : null;
+                int x = g == null ? 0 : dgv.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).X + e.X - GroupTextX(g);
+                if (g != null && e.Button == MouseButtons.Left && x >= 0 && x < 20) InDgv(() => ExpandGroups(g.iHandle, !g.bExpanded));
+                else if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && RowOf(iFocused) == e.RowIndex) InDgv(() => StartEdit(e.ColumnIndex));
+            };
+            dgv.CellMouseDoubleClick += (s, e) =>
+            {
+                GroupNode g = e.RowIndex >= 0 ? GroupOf(HandleOf(e.RowIndex)) : null;
+                int x = g == null || e.ColumnIndex < 0 ? 99 : dgv.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).X + e.X - GroupTextX(g);
+                if (g != null && e.Button == MouseButtons.Left && (x < 0 || x >= 20)) InDgv(() => ExpandGroups(g.iHandle, !g.bExpanded));
+            };
+            dgv.CellPainting += (s, e) =>
+            {
+                GroupNode g = e.RowIndex >= 0 && e.ColumnIndex >= 0 ? GroupOf(HandleOf(e.RowIndex)) : null;
+                if (g == null) return;
+                bool bSel = (e.State & DataGridViewElementStates.Selected) != 0;
+                using (SolidBrush oBr = new SolidBrush(bSel ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor)) e.Graphics.FillRectangle(oBr, e.CellBounds);
+                using (Pen oPen = new Pen(dgv.GridColor)) e.Graphics.DrawLine(oPen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
+                if (oBold == null) oBold = new Font(dgv.Font, FontStyle.Bold);
+                GridColumn c = oGrpCols[g.iLevel];
+                string sText = (g.bExpanded ? "[-] " : "[+] ") + c.Caption + ": " + Convert.ToString(ItemOf(c).GetDisplayValue(GetRowCellValue(g.iHandle, c)));
+                Rectangle rc = new Rectangle(GroupTextX(g), e.CellBounds.Y, 4000, e.CellBounds.Height);
+                e.Graphics.SetClip(e.CellBounds);
+                TextRenderer.DrawText(e.Graphics, sText, oBold, rc, bSel ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+                e.Graphics.ResetClip();
+                e.Handled = true;
+            };
             dgv.KeyDown += (s, e) =>
             {
+                GroupNode g = GroupOf(iFocused);
+                bool bOpen = e.KeyCode == Keys.Add || e.KeyCode == Keys.Oemplus || e.KeyCode == Keys.Right;
+                if (g != null && (bOpen || e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus || e.KeyCode == Keys.Left))
+                {
+                    e.Handled = true;
+                    InDgv(() => ExpandGroups(g.iHandle, bOpen));
+                    return;
+                }
                 if (dgv.CurrentCell == null || !(e.KeyCode == Keys.F2 || e.KeyCode == Keys.Space)) return;
                 e.Handled = true;
                 InDgv(() => StartEdit(dgv.CurrentCell.ColumnIndex));
@@ -466,11 +601,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (e.Button != MouseButtons.Left || c.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
                 GridColumnSortInfo o = oSortInfo.Find(x => x.Column == c);
                 ColumnSortOrder eOrd = o != null && o.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
-                ((List<GridColumnSortInfo>)oSortInfo).Clear();
+                int iKeep = Math.Min(GroupLevels, oSortInfo.Count);   // the group columns keep their sorting
+                ((List<GridColumnSortInfo>)oSortInfo).RemoveRange(iKeep, oSortInfo.Count - iKeep);
                 InDgv(() => oSortInfo.AddRange(new[] { new GridColumnSortInfo(c, eOrd) }));
             };
             RefreshData();
         }
+
+        /// <summary>Left edge of a group row's text ([+]/[-] first), indented by its level.</summary>
+        private int GroupTextX(GroupNode g) { return (oDgv.RowHeadersVisible ? oDgv.RowHeadersWidth : 0) - oDgv.HorizontalScrollingOffset + 4 + g.iLevel * 16; }
 
         /// <summary>Runs a DataGridView event's work; grid rebuilds it causes are posted to run after the event.</summary>
         private void InDgv(Action a) { iInDgv++; try { a(); } finally { iInDgv--; } }
@@ -490,6 +629,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Rebuilds the DataGridView columns and row count from the view.</summary>
         private void SyncGrid()
         {
+            BuildRows();
             if (oDgv == null || iInit > 0) return;
             if (iInDgv > 0 && oDgv.IsHandleCreated)
             {
@@ -505,7 +645,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 oDgv.AutoSizeColumnsMode = AutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 oDgv.RowCount = 0;
                 oDgv.Columns.Clear();
-                oShown = oColumns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ThenByDescending(c => c.iStamp).ToList();
+                oShown = oColumns.Where(c => c.Visible && !oGrpCols.Contains(c)).OrderBy(c => c.VisibleIndex).ThenByDescending(c => c.iStamp).ToList();
                 foreach (GridColumn c in oShown)
                 {
                     DataGridViewColumn dc = ItemOf(c).CreateColumn();
@@ -515,7 +655,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (o != null) dc.HeaderCell.SortGlyphDirection = o.SortOrder == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.Ascending;
                     oDgv.Columns.Add(dc);
                 }
-                if (oShown.Count > 0) oDgv.RowCount = oMap.Count + (NewRowShown ? 1 : 0);
+                if (oShown.Count > 0) oDgv.RowCount = oRows.Count;
             }
             finally { bSync = false; }
             SyncCurrentCell();

@@ -1,7 +1,7 @@
 // Replaces DevExpress.XtraGrid.Views.Grid (GridView, its option holders and events) on WinForms. The
 // behaviour lives in ColumnView.cs; GridView adds the options that the DataGridView honours
 // (Editable, MultiSelect, ShowIndicator, ColumnAutoWidth, NewItemRowPosition) and stores the
-// looks-only ones. Grouping is shown as sorting by the group columns (no group rows).
+// looks-only ones. GroupCount groups the rows by the first SortInfo columns (group rows: see ColumnView.cs).
 using System;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
@@ -64,7 +64,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
         public GridOptionsFilter OptionsFilter { get; } = new GridOptionsFilter();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
-        public int GroupCount { get; set; }
+        private int iGroupCount;
+        public int GroupCount { get { return iGroupCount; } set { iGroupCount = value; RefreshData(); } }
         public int DetailHeight { get; set; }
         public event InitNewRowEventHandler InitNewRow;
         public event EventHandler DoubleClick;
@@ -75,14 +76,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override bool AutoWidth { get { return OptionsView.ColumnAutoWidth; } }
         protected override bool HasNewItemRow { get { return OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.Editable; } }
         protected override bool NewItemRowTop { get { return OptionsView.NewItemRowPosition == NewItemRowPosition.Top; } }
+        protected override int GroupLevels { get { return iGroupCount; } }
         protected override void OnInitNewRow(int rowHandle) { if (InitNewRow != null) InitNewRow(this, new InitNewRowEventArgs(rowHandle)); }
         protected override void OnDoubleClick() { if (DoubleClick != null) DoubleClick(this, EventArgs.Empty); }
 
-        /// <summary>No group rows are built, so no handle is a group row.</summary>
-        public bool IsGroupRow(int rowHandle) { return false; }
-        public int GetChildRowCount(int rowHandle) { return 0; }
-        public int GetChildRowHandle(int rowHandle, int childIndex) { return GridControl.InvalidRowHandle; }
-        public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
+        public bool IsGroupRow(int rowHandle) { return IsGroup(rowHandle); }
+        /// <summary>Rows directly under a group row: its subgroups, or its data rows on the last level.</summary>
+        public int GetChildRowCount(int rowHandle) { return ChildCount(rowHandle); }
+        public int GetChildRowHandle(int rowHandle, int childIndex) { return ChildHandle(rowHandle, childIndex); }
+        public void ExpandAllGroups() { ExpandGroups(0, true); }
+        public void CollapseAllGroups() { ExpandGroups(0, false); }
     }
 }
