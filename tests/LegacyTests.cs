@@ -43,16 +43,6 @@ public class LegacyTests
 
     string Rows(string sSql) => string.Join(";", oDb.Query(sSql).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
 
-    static TreeListNode Focus(object oForm, string sTree, string sField, object oValue)
-    {
-        TreeList oTree = Ui.Field<TreeList>(oForm, sTree);
-        TreeListNode oNode = oTree.FindNodeByFieldValue(sField, oValue);
-        Assert.True(oNode != null, sTree + ": no node " + sField + " = " + oValue);
-        oTree.FocusedNode = oNode;
-        Application.DoEvents();
-        return oNode;
-    }
-
     /// <summary>Clicks a cell of the focused node as the user does (a check cell toggles, raising CellValueChanging/Changed).</summary>
     static void ClickCell(object oForm, string sTree, string sField)
     {
@@ -78,9 +68,9 @@ public class LegacyTests
         {
             ui.OnDialog<frmPropertyValuesNew>(f =>
             {
-                Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] = "12cm";
-                Focus(f, "xtlProperty", "CH_ID", k + 11);
-                ui.OnDialog<frmLOVSelect>(d => { Focus(d, "xtlLOVValues", "LOV_ID", k + 21); Ui.Click(d, "btnSelect_Click"); });
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] = "12cm";
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 11);
+                ui.OnDialog<frmLOVSelect>(d => { Ui.Focus(d, "xtlLOVValues", "LOV_ID", k + 21); Ui.Click(d, "btnSelect_Click"); });
                 Ui.Click(f, "btnLOV_Click");
                 Ui.Click(f, "btnSave_Click");
                 if (f.Visible) f.Close();   // a refused save leaves the dialog open
@@ -93,7 +83,7 @@ public class LegacyTests
             string sShown = null;
             ui.OnDialog<frmPropertyValuesNew>(f =>
             {
-                sShown = Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] + "," + Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"];
+                sShown = Ui.Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] + "," + Ui.Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"];
                 f.Close();
             });
             new Functions(ref oTools).SetOrderProperties(k, 1, ref sErr);
@@ -113,7 +103,7 @@ public class LegacyTests
             ui.OnDialog<frmPropertyValuesNew>(f =>
             {
                 iNodes = Ui.Field<TreeList>(f, "xtlProperty").Nodes.Count;
-                Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] = "55mm";
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] = "55mm";
                 Ui.Click(f, "btnSave_Click");
             });
             Assert.Equal(1, new Functions(ref oTools).SetOrderSystemProperties(k, 7, $"G{k}", ref sErr));
@@ -139,11 +129,11 @@ public class LegacyTests
             ui.OnDialog<frmPropertyValuesNew>(f =>
             {
                 TreeList oTree = Ui.Field<TreeList>(f, "xtlProperty");
-                Focus(f, "xtlProperty", "CH_ID", k + 12);
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 12);
                 bWeightEditable = oTree.Columns["CH_VALUE"].OptionsColumn.AllowEdit;
-                Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"] = "TOO-WIDE-VALUE";
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"] = "TOO-WIDE-VALUE";
                 bColourEditable = oTree.Columns["CH_VALUE"].OptionsColumn.AllowEdit;
-                oMasked = Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"];
+                oMasked = Ui.Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"];
                 Ui.Click(f, "btnSave_Click");
                 f.Close();
             });
@@ -156,7 +146,7 @@ public class LegacyTests
 
             ui.OnDialog<frmPropertyValuesNew>(f =>
             {
-                Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"] = "RED";
+                Ui.Focus(f, "xtlProperty", "CH_ID", k + 11)["CH_VALUE"] = "RED";
                 Ui.Click(f, "btnSave_Click");
                 if (f.Visible) f.Close();   // a refused save leaves the dialog open
             });
@@ -195,21 +185,21 @@ public class LegacyTests
         using (Ui ui = new Ui())
         {
             frmLinkClassProperty f = Ui.Show(new frmLinkClassProperty(ref oTools));
-            Focus(f, "xtlClass", "CL_ID", k + 1);
-            Assert.Equal(1, Convert.ToInt32(Focus(f, "xtlChDetails", "CH_ID", k + 10)["CHK"]));
-            TreeListNode oNode = Focus(f, "xtlChDetails", "CH_ID", k + 12);
+            Ui.Focus(f, "xtlClass", "CL_ID", k + 1);
+            Assert.Equal(1, Convert.ToInt32(Ui.Focus(f, "xtlChDetails", "CH_ID", k + 10)["CHK"]));
+            TreeListNode oNode = Ui.Focus(f, "xtlChDetails", "CH_ID", k + 12);
             ClickCell(f, "xtlChDetails", "CHK");
             Assert.Equal("U", oNode["ROWSTATUS"]);
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal($"{k + 10};{k + 12}", Rows($"SELECT CH_ID FROM CLASS_CHAR_MSTR WHERE CL_ID = {k + 1} ORDER BY CH_ID"));
             Assert.Equal("O", oNode["ROWSTATUS"]);
 
-            Focus(f, "xtlChDetails", "CH_ID", k + 10);
+            Ui.Focus(f, "xtlChDetails", "CH_ID", k + 10);
             ClickCell(f, "xtlChDetails", "CHK");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal($"{k + 12}", Rows($"SELECT CH_ID FROM CLASS_CHAR_MSTR WHERE CL_ID = {k + 1}"));
 
-            Focus(f, "xtlChDetails", "CH_ID", k + 11);
+            Ui.Focus(f, "xtlChDetails", "CH_ID", k + 11);
             Ui.Click(f, "btnViewLOV_Click");
             frmListOfValues d = Application.OpenForms.OfType<frmListOfValues>().Single();
             Assert.Equal(new[] { "RED", "BLUE" }, Ui.Field<TreeList>(d, "xtlLOV").Nodes.Cast<TreeListNode>().Select(n => n["LOV_VALUE"].ToString()));
@@ -231,12 +221,12 @@ public class LegacyTests
             Assert.Contains("M_3236", Assert.Single(ui.Messages));
 
             oDb.Execute($"DELETE FROM OBJ_TYPE_CLASS WHERE LINK_ID = {k + 2}");
-            Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Focus(f, "xtlClass_char_View", "CL_ID", k);
+            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
+            Ui.Focus(f, "xtlClass_char_View", "CL_ID", k);
             ClickCell(f, "xtlClass_char_View", "CHK");
             Ui.Click(f, "btnAddClass_Click");
             Assert.Equal($"{k}", Rows($"SELECT CL_ID FROM OBJ_TYPE_CLASS WHERE DOCTYP_CODE = N'T{k}'"));
-            Assert.Equal(1, Convert.ToInt32(Focus(f, "xtlClass_char_View", "CL_ID", k)["CHK"]));
+            Assert.Equal(1, Convert.ToInt32(Ui.Focus(f, "xtlClass_char_View", "CL_ID", k)["CHK"]));
 
             Ui.Click(f, "btnDeleteClass_Click");
             Assert.Equal("", Rows($"SELECT CL_ID FROM OBJ_TYPE_CLASS WHERE DOCTYP_CODE = N'T{k}'"));
@@ -257,23 +247,23 @@ public class LegacyTests
             Ui.Click(f, "btnRight_Click");
             Assert.Contains("Object Type not selected", Assert.Single(ui.Messages));
             Pick(f, "Document");
-            Focus(f, "xtlObjectType", "ID", $"T{k}");
+            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
 
-            Focus(f, "xtlChar", "CH_ID", k + 10);
-            Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Ui.Focus(f, "xtlChar", "CH_ID", k + 10);
+            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
             Ui.Click(f, "btnRight_Click");
-            Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             ClickCell(f, "xtlSelectedGroups", "VIEW_PERMIT");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("2,1,0", Rows(sSql));
 
-            TreeListNode oNode = Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            TreeListNode oNode = Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             ClickCell(f, "xtlSelectedGroups", "EDIT_PERMIT");
             Assert.Equal("U", oNode["ROW_STATUS"]);
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("2,1,1", Rows(sSql));
 
-            Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             Ui.Click(f, "btnLeft_Click");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("", Rows(sSql));
@@ -292,20 +282,20 @@ public class LegacyTests
         {
             frmObjectCharecterLOVSecurity f = Ui.Show(new frmObjectCharecterLOVSecurity(ref oTools));
             Pick(f, "Document");
-            Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Focus(f, "xtlChar", "CH_ID", k + 11);
-            Focus(f, "xtlLOV", "LOV_ID", k + 21);
-            Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
+            Ui.Focus(f, "xtlChar", "CH_ID", k + 11);
+            Ui.Focus(f, "xtlLOV", "LOV_ID", k + 21);
+            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
             Ui.Click(f, "btnRight_Click");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal($"{k + 2},{k + 11},{k + 21},2", Rows(sSql));
 
             Pick(f, "Document");
-            Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Focus(f, "xtlChar", "CH_ID", k + 11);
-            Focus(f, "xtlLOV", "LOV_ID", k + 21);
-            Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
-            Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
+            Ui.Focus(f, "xtlChar", "CH_ID", k + 11);
+            Ui.Focus(f, "xtlLOV", "LOV_ID", k + 21);
+            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             Ui.Click(f, "btnLeft_Click");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("", Rows(sSql));
@@ -325,7 +315,7 @@ public class LegacyTests
             Ui.Field<TextBox>(f, "txtClassDesc").Text = $"Trim {k}";
             Ui.Click(f, "btnSearch_Click");
             Assert.Equal(1, Ui.Field<TreeList>(f, "xtlClass").Nodes.Count);
-            Focus(f, "xtlClass", "CL_ID", k + 1);
+            Ui.Focus(f, "xtlClass", "CL_ID", k + 1);
             Ui.Click(f, "btnSelect_Click");
             Assert.False(f.Visible);
             Assert.Equal($"{k + 1},Trim {k}", string.Join(";", f.coDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["CL_ID"] + "," + r["CL_DESCR"])));

@@ -53,14 +53,6 @@ public class ObjectClassTests
         Application.DoEvents();
     }
 
-    static void Focus(object oForm, string sTree, string sField, object oValue)
-    {
-        TreeList oTree = Ui.Field<TreeList>(oForm, sTree);
-        TreeListNode oNode = oTree.FindNodeByFieldValue(sField, oValue);
-        Assert.True(oNode != null, sTree + ": no node " + sField + " = " + oValue);
-        oTree.FocusedNode = oNode;
-        Application.DoEvents();
-    }
 
     static int FocusRow(object oForm, string sView, string sField, object oValue)
     {
@@ -202,7 +194,7 @@ public class ObjectClassTests
             ui.OnDialog<frmCustomObjectClassLink>(f =>
             {
                 Pick(f, "cboObjectType", "Document");
-                Focus(f, "xtlExplorer", "GENO_KEY", k);
+                Ui.Focus(f, "xtlExplorer", "GENO_KEY", k);
                 Tick(f, k, 1);
                 Tick(f, k + 50, 1);
                 Ui.Click(f, "btnOk_Click");
@@ -335,7 +327,7 @@ public class ObjectClassTests
         {
             frmCustomObjectClassLink f = Ui.Show(new frmCustomObjectClassLink("", ref oTools));
             Pick(f, "cboObjectType", "Project Type");
-            Focus(f, "xtlObjectType", "ID", 2);
+            Ui.Focus(f, "xtlObjectType", "ID", 2);
             Tick(f, k, 1);
             Tick(f, k + 50, 1);
             Assign(2, 33, k + 50);
@@ -343,8 +335,8 @@ public class ObjectClassTests
             Assert.Equal(new[] { "M_7044" }, ui.Messages);
             Assert.Equal($"{k + 50}:2", Links(2, 33));
 
-            Focus(f, "xtlObjectType", "ID", 1);
-            Focus(f, "xtlObjectType", "ID", 2);
+            Ui.Focus(f, "xtlObjectType", "ID", 1);
+            Ui.Focus(f, "xtlObjectType", "ID", 2);
             Tick(f, k, 1);
             Tick(f, k + 50, 0);
             Ui.Click(f, "btnOk_Click");

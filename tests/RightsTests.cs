@@ -38,16 +38,6 @@ public class RightsTests
             $"INSERT INTO CUSTOM_LOV_MSTR (LOV_ID, CLASS_ID, CHAR_ID, LOV_VALUE, LOV_DESCRIPTION, LOV_DISPLAY) VALUES ({k + 1}, {k}, {k + 1}, N'A1', N'A1 sheet {k}', N'A1'), ({k + 2}, {k}, {k + 1}, N'A3', N'A3 sheet {k}', N'A3'), ({k + 3}, {k}, {k + 1}, N'A4', N'A4 sheet {k}', N'A4')");
     }
 
-    static TreeListNode Focus(object oForm, string sTree, string sField, object oValue)
-    {
-        TreeList oTree = Ui.Field<TreeList>(oForm, sTree);
-        TreeListNode oNode = oTree.FindNodeByFieldValue(sField, oValue);
-        Assert.True(oNode != null, sTree + ": no node " + sField + " = " + oValue);
-        oTree.FocusedNode = oNode;
-        Application.DoEvents();
-        return oNode;
-    }
-
     static void FocusRow(object oForm, string sView, string sField, object oValue)
     {
         GridView oView = Ui.Field<GridView>(oForm, sView);
@@ -74,7 +64,7 @@ public class RightsTests
         frmCustomCharSecurity f = Ui.Show(new frmCustomCharSecurity(ref oTools));
         if (iTab == 1) { Ui.Field<TabControl>(f, "tabControl1").SelectedIndex = 1; Application.DoEvents(); }
         Pick(f, iTab == 0 ? "cboObjectType" : "cmbUserSec", "Document");
-        Focus(f, iTab == 0 ? "xtlExplorer" : "xtlUserExplorer", "GENO_KEY", k);
+        Ui.Focus(f, iTab == 0 ? "xtlExplorer" : "xtlUserExplorer", "GENO_KEY", k);
         FocusRow(f, iTab == 0 ? "gridView1" : "gridView2", "CHAR_ID", k + 1);
         return f;
     }
@@ -94,9 +84,9 @@ public class RightsTests
             frmCustomCharSecurity f = OpenCharRights(ref oTools, 1100, 0);
             // the node kind's icons came through FileManager into the Cache folder
             Assert.True(System.IO.File.Exists(oTools.ApplicationPath + @"\Cache\1101") && System.IO.File.Exists(oTools.ApplicationPath + @"\Cache\1102"));
-            Focus(f, "xtlGroups", "GROUP_CODE", 2);
+            Ui.Focus(f, "xtlGroups", "GROUP_CODE", 2);
             Ui.Click(f, "btnRight_Click");
-            Focus(f, "treeList1", "USER_GROUP_ID", 2)["CAN_MODIFY"] = 1;
+            Ui.Focus(f, "treeList1", "USER_GROUP_ID", 2)["CAN_MODIFY"] = 1;
             Ui.Click(f, "ricCanModifyG_CheckStateChanged");          // modify implies view
             Ui.Click(f, "cmdOk_Click");
             Assert.Equal(new[] { "M_1813" }, ui.Messages);
@@ -104,7 +94,7 @@ public class RightsTests
             f.Close();
 
             f = OpenCharRights(ref oTools, 1100, 0);
-            TreeListNode oNode = Focus(f, "treeList1", "USER_GROUP_ID", 2);
+            TreeListNode oNode = Ui.Focus(f, "treeList1", "USER_GROUP_ID", 2);
             Assert.Equal("Users 0 1 1", oNode["GROUP_DESC"] + " " + oNode["CAN_ADD"] + " " + oNode["CAN_MODIFY"] + " " + oNode["CAN_VIEW"]);
             f.Close();
         }
@@ -120,27 +110,27 @@ public class RightsTests
             frmCustomCharSecurity f = OpenCharRights(ref oTools, 1200, 0);
             foreach (int iGroup in new[] { 1, 2 })
             {
-                Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
                 Ui.Click(f, "btnRight_Click");
             }
-            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
+            Ui.Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
             Ui.Click(f, "cmdOk_Click");
-            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_ADD"] = 1;
+            Ui.Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_ADD"] = 1;
             Ui.Click(f, "cmdOk_Click");
             Assert.Equal("1200,1201,1,1,0,1;1200,1201,2,0,0,0", GroupRights(1200));
-            Focus(f, "treeList1", "USER_GROUP_ID", 2);
+            Ui.Focus(f, "treeList1", "USER_GROUP_ID", 2);
             Ui.Click(f, "btnLeft_Click");
             Assert.Equal("1200,1201,1,1,0,1", GroupRights(1200));
             Assert.Null(Ui.Field<TreeList>(f, "treeList1").FindNodeByFieldValue("USER_GROUP_ID", 2));
             f.Close();
 
             f = OpenCharRights(ref oTools, 1200, 1);
-            Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
+            Ui.Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
             Ui.Click(f, "button1_Click");
-            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Ui.Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
             Ui.Click(f, "btnSave_Click");
             Assert.Equal("1200,1201,guest,0,0,1", UserRights(1200));
-            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest");
+            Ui.Focus(f, "xtlUserRights", "LOGIN_NAME", "guest");
             Ui.Click(f, "btnRemoveUSec_Click");
             Assert.Equal("", UserRights(1200));
             // moving in a rights tree with unsaved ticks asks to save first (M_3556, answered No here)
@@ -161,10 +151,10 @@ public class RightsTests
             frmCustomCharSecurity f = OpenCharRights(ref oTools, 1300, 0);
             foreach (int iGroup in new[] { 1, 2 })
             {
-                Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Focus(f, "xtlGroups", "GROUP_CODE", iGroup);
                 Ui.Click(f, "btnRight_Click");
             }
-            Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;   // Administrators view, Users (guest) not
+            Ui.Focus(f, "treeList1", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;   // Administrators view, Users (guest) not
             Ui.Click(f, "cmdOk_Click");
             f.Close();
         }
@@ -175,9 +165,9 @@ public class RightsTests
         using (Ui ui = new Ui())
         {
             frmCustomCharSecurity f = OpenCharRights(ref oGuest, 1300, 1);
-            Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
+            Ui.Focus(f, "xtlUsers", "LOGIN_NAME", "guest");
             Ui.Click(f, "button1_Click");
-            Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Ui.Focus(f, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
             Ui.Click(f, "btnSave_Click");
             Assert.Single(ui.Messages);
             Assert.StartsWith("User 'guest' has no", ui.Messages[0]);
@@ -216,12 +206,12 @@ public class RightsTests
             var oDlg = new Dialog<frmCustomCharLOVSecurity>(ui, d =>
             {
                 Pick(d, "cboObjectType", "Document");
-                Focus(d, "xtlExplorer", "GENO_KEY", 2100);
+                Ui.Focus(d, "xtlExplorer", "GENO_KEY", 2100);
                 FocusRow(d, "gridView1", "CHAR_ID", 2101);
-                Focus(d, "xtlListOFvalues", "LOV_ID", 2102);
-                Focus(d, "xtlGroups", "GROUP_CODE", 2);
+                Ui.Focus(d, "xtlListOFvalues", "LOV_ID", 2102);
+                Ui.Focus(d, "xtlGroups", "GROUP_CODE", 2);
                 Ui.Click(d, "btnRight_Click");
-                Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2)["CAN_VIEW"] = 1;
+                Ui.Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2)["CAN_VIEW"] = 1;
                 Ui.Click(d, "btnSave_Click");
             });
             Ui.Click(f, "tsbNew_Click");
@@ -253,16 +243,16 @@ public class RightsTests
             Ui.Field<TabControl>(d, "tabLOV").SelectedIndex = 1;
             Application.DoEvents();
             Pick(d, "cmbObjectType", "Document");
-            Focus(d, "xtlUserseclevels", "GENO_KEY", 2200);
+            Ui.Focus(d, "xtlUserseclevels", "GENO_KEY", 2200);
             FocusRow(d, "gridView2", "CHAR_ID", 2201);
-            Focus(d, "grdUserLov", "LOV_ID", 2203);
+            Ui.Focus(d, "grdUserLov", "LOV_ID", 2203);
             foreach (string sLogin in new[] { "guest", "admin" })
             {
-                Focus(d, "xtlUsers", "LOGIN_NAME", sLogin);
+                Ui.Focus(d, "xtlUsers", "LOGIN_NAME", sLogin);
                 Ui.Click(d, "button1_Click");
             }
-            Focus(d, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
-            Focus(d, "xtlUserRights", "LOGIN_NAME", "admin")["CAN_ADD"] = 1;
+            Ui.Focus(d, "xtlUserRights", "LOGIN_NAME", "guest")["CAN_VIEW"] = 1;
+            Ui.Focus(d, "xtlUserRights", "LOGIN_NAME", "admin")["CAN_ADD"] = 1;
             Ui.Click(d, "btnSave_Click");
             Assert.Equal(new[] { "M_1812" }, ui.Messages);
             Assert.Equal("2203,admin,1,0,0;2203,guest,0,0,1", Rights(oDb.Query("SELECT LOV_ID, LOGIN_NAME, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER WHERE LOV_ID BETWEEN 2200 AND 2299 ORDER BY LOGIN_NAME")));
@@ -279,33 +269,33 @@ public class RightsTests
         using (Ui ui = new Ui())
         {
             frmCustomCharLOVSecurity d = Ui.Show(new frmCustomCharLOVSecurity(ref oTools));
-            Focus(d, "xtlGroups", "GROUP_CODE", 2);
+            Ui.Focus(d, "xtlGroups", "GROUP_CODE", 2);
             Ui.Click(d, "btnRight_Click");                           // no value chosen yet
             Ui.Click(d, "btnSave_Click");
             Assert.Equal(new[] { "M_3211", "M_3279" }, ui.Messages);
             Assert.Equal("", Saved());
 
             Pick(d, "cboObjectType", "Document");
-            Focus(d, "xtlExplorer", "GENO_KEY", 2300);
+            Ui.Focus(d, "xtlExplorer", "GENO_KEY", 2300);
             FocusRow(d, "gridView1", "CHAR_ID", 2301);
-            Focus(d, "xtlListOFvalues", "LOV_ID", 2301);
+            Ui.Focus(d, "xtlListOFvalues", "LOV_ID", 2301);
             foreach (int iGroup in new[] { 1, 2 })
             {
-                Focus(d, "xtlGroups", "GROUP_CODE", iGroup);
+                Ui.Focus(d, "xtlGroups", "GROUP_CODE", iGroup);
                 Ui.Click(d, "btnRight_Click");
             }
-            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
+            Ui.Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 1)["CAN_VIEW"] = 1;
             Ui.Click(d, "btnSave_Click");
             Assert.Equal("2301,1,1;2301,2,0", Saved());
-            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
+            Ui.Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
             Ui.Click(d, "btnLeft_Click");                            // saved right: gone from the database and the tree
             Assert.Equal("2301,1,1", Saved());
             TreeList oGroups = Ui.Field<TreeList>(d, "xtlLOVSeelectedgrp");
             Assert.Equal(1, oGroups.Nodes.Count);
 
-            Focus(d, "xtlGroups", "GROUP_CODE", 2);
+            Ui.Focus(d, "xtlGroups", "GROUP_CODE", 2);
             Ui.Click(d, "btnRight_Click");
-            Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
+            Ui.Focus(d, "xtlLOVSeelectedgrp", "USER_GROUP_ID", 2);
             Ui.Click(d, "btnLeft_Click");                            // staged right: dropped, not saved later
             Ui.Click(d, "btnSave_Click");
             Assert.Equal("2301,1,1", Saved());

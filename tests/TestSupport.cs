@@ -127,6 +127,17 @@ public class Ui : IDisposable
         return oRet;
     }
 
+    /// <summary>Focuses the node of the form's tree whose field has the value, as a click on it does.</summary>
+    public static DevExpress.XtraTreeList.Nodes.TreeListNode Focus(object oForm, string sTree, string sField, object oValue)
+    {
+        DevExpress.XtraTreeList.TreeList oTree = Field<DevExpress.XtraTreeList.TreeList>(oForm, sTree);
+        DevExpress.XtraTreeList.Nodes.TreeListNode oNode = oTree.FindNodeByFieldValue(sField, oValue);
+        Assert.True(oNode != null, sTree + ": no node " + sField + " = " + oValue);
+        oTree.FocusedNode = oNode;
+        Application.DoEvents();
+        return oNode;
+    }
+
     /// <summary>A field (control or value) of the form.</summary>
     public static T Field<T>(object oForm, string sName) =>
         (T)oForm.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oForm);
