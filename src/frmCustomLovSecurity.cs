@@ -269,7 +269,7 @@ namespace CustomProperties
 			// 
 			resources.ApplyResources(this.treeListColumn9, "treeListColumn9");
 			this.treeListColumn9.ColumnEdit = this.rpicEdit;
-			this.treeListColumn9.FieldName = "CAN_EDIT";
+			this.treeListColumn9.FieldName = "CAN_MODIFY";
 			this.treeListColumn9.Name = "treeListColumn9";
 			this.treeListColumn9.OptionsColumn.AllowMove = false;
 			// 
@@ -360,7 +360,7 @@ namespace CustomProperties
 			// 
 			resources.ApplyResources(this.treeListColumn19, "treeListColumn19");
 			this.treeListColumn19.ColumnEdit = this.rpicEdit;
-			this.treeListColumn19.FieldName = "CAN_EDIT";
+			this.treeListColumn19.FieldName = "CAN_MODIFY";
 			this.treeListColumn19.Name = "treeListColumn19";
 			this.treeListColumn19.OptionsColumn.AllowMove = false;
 			// 

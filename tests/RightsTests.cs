@@ -222,6 +222,7 @@ public class RightsTests
             // the list shows it under its group once the editor is closed, and the search finds it by LOV
             TreeListNode oNode = Ui.Field<TreeList>(f, "xtlActionItem").FindNodeByFieldValue("LOV_DESCRIPTION", "A3 sheet 2100");
             Assert.Equal("Users|Class 2100|Size 2100|Documents\\ENG\\N2100|1", oNode.ParentNode["GROUP_DESC"] + "|" + oNode["CLASS_NAME"] + "|" + oNode["CHAR_NAME"] + "|" + oNode["OBJECT_TYPE"] + "|" + oNode["CAN_VIEW"]);
+            Assert.Equal(0, oNode[Ui.Field<DevExpress.XtraTreeList.Columns.TreeListColumn>(f, "treeListColumn9")]);   // the Modify column shows CAN_MODIFY
             Ui.Field<ToolStripComboBox>(f, "tscbSearchCriteria").SelectedItem = "Lov";
             Ui.Field<ToolStripComboBox>(f, "tscbLookFor").Text = "A3 sheet 21";
             Ui.Click(f, "tsbSearch_Click");
