@@ -62,7 +62,8 @@ CREATE TABLE obj_type_class (
   link_id integer PRIMARY KEY, cl_id integer, doctyp_code citext, tsktyp_id integer, ordtyp_id integer,
   partgroup_code citext, part_number citext, iswbs integer DEFAULT 0, isorder integer DEFAULT 0);
 CREATE TABLE ot_cls_chr_security (link_id integer, cl_id integer, ch_id integer, login_group integer, view_permit integer DEFAULT 0, edit_permit integer DEFAULT 0);
-CREATE TABLE ot_cls_chr_lov_security (link_id integer, char_id integer, lov_id integer, login_group integer, view_permit integer DEFAULT 0, edit_permit integer DEFAULT 0);
+CREATE TABLE ot_cls_chr_lov_security (link_id integer, char_id integer, lov_id integer, login_group integer, view_permit integer DEFAULT 0, edit_permit integer DEFAULT 0,
+  PRIMARY KEY (link_id, lov_id, login_group));
 CREATE TABLE lov (lov_id integer PRIMARY KEY, lov_value citext, lov_descr citext, ch_id integer);
 CREATE TABLE chr_values_doc (idoc_id integer, cl_id integer, ch_id integer, ch_value citext, last_edited_by citext, last_edited_on timestamp);
 CREATE TABLE chr_values_task (task_id integer, task_char_group_id integer, cl_id integer, ch_id integer, ch_value citext, last_edited_by citext, last_edited_on timestamp);

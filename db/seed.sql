@@ -1,5 +1,6 @@
 -- Reference rows of the host that the jobs start from (loaded last by stubs/db.sh; the tests start from them too).
--- No custom characteristics, classes or LOVs: the jobs create them.
+-- The host's class and property masters, which nothing in src/ writes, get a few rows below. Custom characteristics
+-- and their LOVs are not seeded: the jobs create them.
 
 -- Logins and groups: admin (group 1 Administrators), guest (group 2 Users).
 INSERT INTO user_mstr (login_id, login_name) VALUES (1, 'admin'), (2, 'guest');
@@ -58,6 +59,14 @@ INSERT INTO wf_module_manger (wf_team_id, module_id) VALUES (2, 0), (2, 1), (2, 
 INSERT INTO doc_type_mstr (doc_type_code, descr) VALUES ('DWG', 'Drawing'), ('SPEC', 'Specification');
 INSERT INTO wbs_task_char_group (task_char_group_id, task_char_group) VALUES (1, 'General');
 INSERT INTO class_type_mstr (ct_code, ct_desc) VALUES ('GEN', 'General');
+
+-- Class masters of the host: custom classes (CUSTOM_CLASS_MSTR); legacy classes (CLASS_MSTR) and properties (CHAR_MSTR,
+-- DATA_TYPE 0 number, 1 text; LOV = 1 picks from the LOV rows of its CH_ID).
+INSERT INTO custom_class_mstr (class_id, class_name) VALUES (1, 'Drawing data'), (2, 'Paint');
+INSERT INTO class_mstr (cl_id, cl_descr, ct_code) VALUES (1, 'Dimensions', 'GEN'), (2, 'Finish', 'GEN');
+INSERT INTO char_mstr (ch_id, caption, data_type, data_width, default_value, decimal_width, mandatory, lov) VALUES
+  (1, 'Length', 1, 20, '', 0, 0, 0), (2, 'Weight', 0, 8, '', 0, 0, 0), (3, 'Colour', 1, 10, '', 0, 0, 1);
+INSERT INTO lov (lov_id, lov_value, lov_descr, ch_id) VALUES (1, 'RED', 'Red', 3), (2, 'BLUE', 'Blue', 3);
 
 -- Counters and configuration.
 INSERT INTO counters_master (next_custom_lov_id) VALUES (1);

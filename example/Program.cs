@@ -24,6 +24,9 @@ static class Program
         string sLogin = Environment.GetEnvironmentVariable("CUSTOMPROPS_LOGIN") ?? "admin";
         string sHome = Environment.GetEnvironmentVariable("CUSTOMPROPS_HOME") ?? Path.Combine(Path.GetTempPath(), "customprops-home");
         Tools oTools = new Tools(sLogin, sDb, sHome);
+        // The host sets these when its part and BOM modules are in use: the forms then offer Part, BOM Usage and BOM Item.
+        oTools.IntegratePart = 1;
+        oTools.IntegrateBOM = 1;
         Application.EnableVisualStyles();
         // Mono leaves the other forms disabled when a dialog shown with ShowDialog ends by Hide() (frmLOVSelect,
         // frmSearchClass do), also inside another dialog: a modal dialog that hides without a result gets Cancel,

@@ -808,6 +808,7 @@ namespace CustomProperties
             // 
             resources.ApplyResources(this.button2, "button2");
             this.button2.Name = "button2";
+            this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // label2
             // 

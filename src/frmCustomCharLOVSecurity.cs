@@ -2298,6 +2298,54 @@ namespace CustomProperties
             }
         }
 
+        /// <summary>
+        /// Removes the first selected user of the rights tree from the value focused on the user tab: at once from
+        /// CUSTOM_LOV_SEC_USER (a staged, unsaved user has no row there) and from oDsUserRights.
+        /// </summary>
+        private void button2_Click(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            string[] sSql = new string[1];
+            string[] sRet = new string[1];
+            DataSet oDsLogins = null;
+            try
+            {
+                if (grdUserLov.Selection.Count <= 0 || xtlUserRights.Selection.Count <= 0) return;
+                int iLov = Convert.ToInt32((grdUserLov.Selection[0]["LOV_ID"]).ToString());
+                string sLogin = (xtlUserRights.Selection[0]["LOGIN_NAME"]).ToString();
+                // The statement names the login by its number, LOGIN_ID of USER_MSTR.
+                sSql[0] = "*,SELECT LOGIN_ID, LOGIN_NAME FROM USER_MSTR";
+                if (oTools.GetData(oTools.Native, sSql, ref oDsLogins, ref sErr) == -1)
+                {
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                foreach (DataRow drLogin in oDsLogins.Tables[0].Rows)
+                {
+                    if (string.Compare(drLogin["LOGIN_NAME"].ToString(), sLogin, true) != 0) continue;
+                    sSql[0] = "DELETE FROM CUSTOM_LOV_SEC_USER WHERE LOV_ID = " + iLov + " AND LOGIN_NAME = (SELECT LOGIN_NAME FROM USER_MSTR WHERE LOGIN_ID = " + Convert.ToInt32(drLogin["LOGIN_ID"].ToString()) + ")";
+                    if (oTools.ExecuteSQL(oTools.Native, sSql, ref sRet, ref sErr) == -1)
+                    {
+                        MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return;
+                    }
+                }
+                xtlUserRights.DataSource = null;
+                foreach (DataRow dr in oDsUserRights.Tables[0].Select()) if (string.Compare(dr["LOGIN_NAME"].ToString(), sLogin, true) == 0) oDsUserRights.Tables[0].Rows.Remove(dr);
+                oDsUserRights.AcceptChanges();
+                xtlUserRights.KeyFieldName = "LOGIN_NAMe";
+                xtlUserRights.DataSource = oDsUserRights.Tables[0].DefaultView;
+            }
+            catch (Exception exp)
+            {
+                try
+                {
+                    oTools.ErrorLog(exp.ToString(), exp.Message, "", this.Name, "CustomProperties");
+                }
+                catch { }
+            }
+        }
+
         private void xtlLovUserObjects_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
         {
             int iRet = -1;

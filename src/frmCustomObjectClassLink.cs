@@ -1763,7 +1763,8 @@ namespace CustomProperties
                             // collected for the closing message, the two flags choose the reason
                             // given, and IS_SELECTED is set back to 1 so the web API removal pass
                             // below skips the row. Only a result other than SUCCESS queues the
-                            // delete.
+                            // delete. sName starts empty for each class: the call appends this class's fields.
+                            sName = string.Empty;
                             if (oCust.CheckClassCanbeDelinked(iGenKey.Value, iClassId, iObjectType.Value, ref sName, ref bClassLinkedToMailConfig, ref bClassHasDocuments, ref sError) == (int)eFunctionResultStatus.SUCCESS)
                             {
                                 if (sClassName == string .Empty)

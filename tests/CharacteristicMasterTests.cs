@@ -137,8 +137,8 @@ public class CharacteristicMasterTests
     {
         string sName = Unique("Grade");
         int iCharId = Create(sName, 1, 10);
-        oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({iCharId}, N'Class of {sName}')",
-            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({iCharId}, {iCharId})");
+        oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({iCharId + 100000}, N'Class of {sName}')",
+            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({iCharId + 100000}, {iCharId})");
         Shared.Tools oTools = oDb.NewTools();
         string sShown = null;
         using (Ui ui = new Ui())
@@ -256,8 +256,8 @@ public class CharacteristicMasterTests
     {
         string sName = Unique("Material");
         int iInClass = Create(sName, 1, 50, 1), iLoose = Create(Unique("Coating"), 1, 50, 1), iFree = Create(Unique("Remark"), 1, 50);
-        oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({iInClass}, N'Class of {sName}')",
-            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({iInClass}, {iInClass})");
+        oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({iInClass + 100000}, N'Class of {sName}')",
+            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES ({iInClass + 100000}, {iInClass})");
         Shared.Tools oTools = oDb.NewTools();
         string sOpened = null;
         using (Ui ui = new Ui())
@@ -270,7 +270,7 @@ public class CharacteristicMasterTests
             });
             FocusChar(f, iInClass);
             Ui.Click(f, "tbsViewLOV_Click");
-            Assert.Equal($"{iInClass},{iInClass},{sName},Text,50", sOpened);
+            Assert.Equal($"{iInClass + 100000},{iInClass},{sName},Text,50", sOpened);
 
             FocusChar(f, iLoose);
             Ui.Click(f, "tbsViewLOV_Click");

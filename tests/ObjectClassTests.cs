@@ -292,11 +292,19 @@ public class ObjectClassTests
     }
 
     [Fact]
-    public void Untick_ClassWhoseCharacteristicsHoldValuesIsKept()
+    public void Untick_ClassWhoseCharacteristicsHoldValuesIsKept_OnlyTheRemovedClassLosesItsMailMappings()
     {
+        // Node k keeps class k (a value in Weight) and loses k+50; node k+1 the other way round. The classes come in
+        // the same order on both, so on one of them the kept class is checked before the removed one.
         int k = Seed(5);
-        Assign(k, 0, k);
-        oDb.Execute($"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, CHAR_{k + 2}) VALUES (0, {k}, 12)");
+        oDb.Execute($"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING) VALUES ({k + 1}, 2, 0, 1, N'M{k}', N'Node {k + 1}', N'Documents\\ENG\\M{k}')",
+            $"INSERT INTO DOC_INFO (IDOC_ID, GENO_KEY, DOC_NO) VALUES ({k + 1}, {k + 1}, N'DOC-{k + 1}')",
+            $"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, CHAR_{k + 2}, CHAR_{k + 3}) VALUES (0, {k}, 12, NULL), (0, {k + 1}, NULL, N'A')");
+        Assign(k, 0, k, k + 50);
+        Assign(k + 1, 0, k, k + 50);
+        Func<string> Mappings = () => string.Join(",", oDb.Query($"SELECT FIELD_NAME FROM MAPPING_MASTER WHERE FIELD_NAME IN ('CHAR_{k + 1}', 'CHAR_{k + 2}', 'CHAR_{k + 3}') ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0]));
+        string sMapAll = $"INSERT INTO MAPPING_MASTER (FIELD_NAME, TABLE_NAME) VALUES (N'CHAR_{k + 1}', N'CUSTOM_OBJECT_CHAR_DETAILS'), (N'CHAR_{k + 2}', N'CUSTOM_OBJECT_CHAR_DETAILS'), (N'CHAR_{k + 3}', N'CUSTOM_OBJECT_CHAR_DETAILS')";
+        oDb.Execute(sMapAll);
         using (Ui ui = new Ui())
         using (Picks oPicks = new Picks { Confirm = DialogResult.No })
         {
@@ -304,6 +312,7 @@ public class ObjectClassTests
             frmObjectGenelogy oMaster = Properties(ui, k, f =>
             {
                 Tick(f, k, 0);
+                Tick(f, k + 50, 0);
                 Ui.Click(f, "btnOk_Click");
                 eFirst = f.DialogResult;
                 oPicks.Confirm = DialogResult.Yes;
@@ -314,7 +323,13 @@ public class ObjectClassTests
             Assert.Equal($"CustomProperty|M_17672|False,Weight {k},1", oPicks.Shown[0]);
             Assert.Equal("The selected class(s) is linked/delinked to the object.Since values are already assigned to the characters, following class(s) cannot be removed from the object:Tagging " + k, ui.Messages.Single());
             Assert.Equal($"{k}:{k}", Links(k, 0));
+            Assert.Equal($"CHAR_{k + 1},CHAR_{k + 2}", Mappings());      // only the removed class's field loses its mail mapping
             oMaster.Close();
+
+            oDb.Execute($"DELETE FROM MAPPING_MASTER WHERE FIELD_NAME IN ('CHAR_{k + 1}', 'CHAR_{k + 2}')", sMapAll);
+            Properties(ui, k + 1, f => { Tick(f, k, 0); Tick(f, k + 50, 0); Ui.Click(f, "btnOk_Click"); }).Close();
+            Assert.Equal($"{k + 50}:{k + 1}", Links(k + 1, 0));
+            Assert.Equal($"CHAR_{k + 3}", Mappings());
         }
     }
 

@@ -333,6 +333,22 @@ public class ObjectValuesTests
     }
 
     [Fact]
+    public void LoadForAnExistingObjectGivesTheLoginOnlyWhatGetCustomCharDetailsGivesIt()
+    {
+        int k = Seed(10), d = k + 10;
+        Store(k, d, 0, "Red", 12, "");
+        oDb.Execute($"ADD_CHARACTER_SEC_USER_GROUP {k},{k + 2},1,0,1,1");        // Weight: a right for Administrators only
+        Shared.Tools oGuest = oDb.NewTools("guest");
+        DataSet oDs = null;
+        string sErr = "";
+        Assert.True(new Custom(ref oGuest).LoadCustomCharValues(k, d, Doc, 0, ref oDs, 1, 0, false, ref sErr) == 1, sErr);
+        string sExpected = string.Join(",", oDb.Query($"GET_CUSTOM_CHAR_DETAILS {k},0,N'guest'", "guest").Rows.Cast<DataRow>().Select(r => r["CHAR_ID"] + ":" + r["CAN_MODIFY"]));
+        Assert.Equal($"{k + 1}:1,{k + 3}:1,{k + 4}:1,{k + 5}:1", sExpected);
+        Assert.Equal(sExpected, string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["CHAR_ID"] + ":" + r["CAN_MODIFY"])));
+        Assert.Equal("Red", Row(oDs, k + 1)["CHAR_VALUE"]);
+    }
+
+    [Fact]
     public void ReviseKeepsOnlyInheritOnReviseValuesAndTheirPicks()
     {
         int k = Seed(7), d = k + 10, d2 = k + 11;

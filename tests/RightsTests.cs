@@ -234,7 +234,7 @@ public class RightsTests
     }
 
     [Fact]
-    public void LovRights_UserTab_SavesTheValueAndUsersOfThatTab()
+    public void LovRights_UserTab_SavesTheValueAndUsersOfThatTab_RemoveUserDeletesTheRight()
     {
         Seed(22);
         Shared.Tools oTools = oDb.NewTools();
@@ -257,6 +257,11 @@ public class RightsTests
             Ui.Click(d, "btnSave_Click");
             Assert.Equal(new[] { "M_1812" }, ui.Messages);
             Assert.Equal("2203,admin,1,0,0;2203,guest,0,0,1", Rights(oDb.Query("SELECT LOV_ID, LOGIN_NAME, CAN_ADD, CAN_MODIFY, CAN_VIEW FROM CUSTOM_LOV_SEC_USER WHERE LOV_ID BETWEEN 2200 AND 2299 ORDER BY LOGIN_NAME")));
+
+            Ui.Focus(d, "xtlUserRights", "LOGIN_NAME", "guest");             // Remove User: out of the list and the table
+            Ui.Click(d, "button2_Click");
+            Assert.Equal("admin", Assert.Single(Ui.Field<TreeList>(d, "xtlUserRights").Nodes.Cast<TreeListNode>())["LOGIN_NAME"]);
+            Assert.Equal("2203,admin", Rights(oDb.Query("SELECT LOV_ID, LOGIN_NAME FROM CUSTOM_LOV_SEC_USER WHERE LOV_ID BETWEEN 2200 AND 2299")));
             d.Close();
         }
     }

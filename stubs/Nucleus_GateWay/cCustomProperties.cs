@@ -51,7 +51,7 @@ namespace Nucleus_GateWay
             {
                 DataTable oChars = HostData.Query(oTools, "SELECT CHAR_ID, FIELD_NAME, LOV_TYPE FROM CUSTOM_CHAR_MSTR", ref rsErr);
                 if (oChars == null) return RC.RETURN_FAIL;
-                var oSql = new List<string>();
+                var oSql = new List<KeyValuePair<string, object[]>>();
                 foreach (DataRow oMain in roDs.Tables["INPUT_MAIN"].Rows)
                 {
                     int iType = Int(oMain["OBJECT_TYPE"]), iId = Int(oMain["OBJECT_ID"]);
@@ -59,7 +59,7 @@ namespace Nucleus_GateWay
                     string sKey = " WHERE OBJECT_TYPE = " + iType + " AND OBJECT_ID = " + iId + " AND OBJECT_REV_NO = " + iRev;
                     var oFields = roDs.Tables["INPUT_PROPERTIES"].Rows.Cast<DataRow>()
                         .Where(r => Int(r["PROCESS_ID"]) == Int(oMain["PROCESS_ID"])).GroupBy(r => r["CHAR_FIELD"].ToString().Trim());
-                    var oSets = new List<KeyValuePair<string, string>>();
+                    var oSets = new List<KeyValuePair<string, object>>();
                     foreach (var oField in oFields)
                     {
                         DataRow oChar = oChars.Rows.Cast<DataRow>().FirstOrDefault(c => string.Equals(c["FIELD_NAME"].ToString().Trim(), oField.Key, StringComparison.OrdinalIgnoreCase));
@@ -68,23 +68,25 @@ namespace Nucleus_GateWay
                         bool bLov = Int(oChar["LOV_TYPE"]) == 1;
                         string sValue = string.Join(",", oField.Select(r => r["CHAR_VALUE"].ToString()).Where(v => v.Trim().Length > 0));
                         if (bLov && sValue.Length > 98) sValue = sValue.Substring(0, 98) + "..";
-                        oSets.Add(new KeyValuePair<string, string>(oField.Key, sValue.Length == 0 ? "NULL" : HostData.Quote(oTools, sValue)));
+                        oSets.Add(new KeyValuePair<string, object>(oField.Key, sValue.Length == 0 ? null : sValue));
                         if (!bLov) continue;
-                        oSql.Add("DELETE FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey + " AND CHAR_ID = " + Int(oChar["CHAR_ID"]));
+                        oSql.Add(Statement("DELETE FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey + " AND CHAR_ID = " + Int(oChar["CHAR_ID"])));
                         foreach (DataRow oLov in oField.Where(r => r["LOV_ID"] != DBNull.Value))
-                            oSql.Add("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) VALUES (" +
-                                iType + ", " + iId + ", " + iRev + ", " + Int(oChar["CHAR_ID"]) + ", " + Int(oLov["LOV_ID"]) + ")");
+                            oSql.Add(Statement("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) VALUES (" +
+                                iType + ", " + iId + ", " + iRev + ", " + Int(oChar["CHAR_ID"]) + ", " + Int(oLov["LOV_ID"]) + ")"));
                     }
                     string sTable = oTools.GetCustomObjectTableName(iType, false);
                     DataTable oCount = HostData.Query(oTools, "SELECT COUNT(*) AS ROW_COUNT FROM " + sTable + sKey, ref rsErr);
                     if (oCount == null) return RC.RETURN_FAIL;
+                    // the values go as the parameters @p0, @p1, ... in the order of oSets
+                    object[] aValues = oSets.Select(s => s.Value).ToArray();
                     if (Int(oCount.Rows[0][0]) > 0)
                     {
-                        if (oSets.Count > 0) oSql.Insert(0, "UPDATE " + sTable + " SET " + string.Join(", ", oSets.Select(s => s.Key + " = " + s.Value)) + sKey);
+                        if (oSets.Count > 0) oSql.Insert(0, Statement("UPDATE " + sTable + " SET " + string.Join(", ", oSets.Select((s, i) => s.Key + " = @p" + i)) + sKey, aValues));
                     }
                     else
-                        oSql.Insert(0, "INSERT INTO " + sTable + " (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO" + string.Concat(oSets.Select(s => ", " + s.Key)) +
-                            ") VALUES (" + iType + ", " + iId + ", " + iRev + string.Concat(oSets.Select(s => ", " + s.Value)) + ")");
+                        oSql.Insert(0, Statement("INSERT INTO " + sTable + " (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO" + string.Concat(oSets.Select(s => ", " + s.Key)) +
+                            ") VALUES (" + iType + ", " + iId + ", " + iRev + string.Concat(oSets.Select((s, i) => ", @p" + i)) + ")", aValues));
                 }
                 return Exec(oSql, ref rsErr);
             }
@@ -96,16 +98,16 @@ namespace Nucleus_GateWay
         {
             try
             {
-                var oSql = new List<string>();
+                var oSql = new List<KeyValuePair<string, object[]>>();
                 foreach (DataRow oMain in roDs.Tables["INPUT_MAIN"].Rows)
                 {
                     int iType = Int(oMain["OBJECT_TYPE"]);
                     string sKey = " WHERE OBJECT_TYPE = " + iType + " AND OBJECT_ID = " + Int(oMain["OBJECT_ID"]);
                     string sCurrent = oTools.GetCustomObjectTableName(iType, false), sRevision = oTools.GetCustomObjectTableName(iType, true);
-                    oSql.Add("INSERT INTO " + sRevision + " SELECT * FROM " + sCurrent + sKey);
-                    oSql.Add("UPDATE " + sCurrent + " SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey);
-                    oSql.Add("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES_REV (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) SELECT OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey);
-                    oSql.Add("UPDATE CUSTOM_OBJECT_CHAR_LOV_VALUES SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey);
+                    oSql.Add(Statement("INSERT INTO " + sRevision + " SELECT * FROM " + sCurrent + sKey));
+                    oSql.Add(Statement("UPDATE " + sCurrent + " SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey));
+                    oSql.Add(Statement("INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES_REV (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID) SELECT OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_ID, LOV_ID FROM CUSTOM_OBJECT_CHAR_LOV_VALUES" + sKey));
+                    oSql.Add(Statement("UPDATE CUSTOM_OBJECT_CHAR_LOV_VALUES SET OBJECT_REV_NO = OBJECT_REV_NO + 1" + sKey));
                 }
                 return Exec(oSql, ref rsErr);
             }
@@ -128,13 +130,13 @@ namespace Nucleus_GateWay
                 DataTable oPicks = HostData.Query(oTools, "SELECT V.OBJECT_TYPE, V.OBJECT_ID, V.OBJECT_REV_NO, L.LOV_DISPLAY FROM CUSTOM_OBJECT_CHAR_LOV_VALUES V " +
                     "INNER JOIN CUSTOM_LOV_MSTR L ON L.LOV_ID = V.LOV_ID WHERE V.CHAR_ID = " + iCharId + " ORDER BY V.OBJECT_TYPE, V.OBJECT_ID, V.OBJECT_REV_NO, V.LOV_ID", ref rsErr);
                 if (oPicks == null) return RC.RETURN_FAIL;
-                var oSql = new List<string>();
+                var oSql = new List<KeyValuePair<string, object[]>>();
                 foreach (var oObject in oPicks.Rows.Cast<DataRow>().GroupBy(r => new { T = Int(r[0]), I = Int(r[1]), R = Int(r[2]) }))
                 {
                     string sValue = string.Join(",", oObject.Select(r => r["LOV_DISPLAY"].ToString()));
                     if (sValue.Length > 98) sValue = sValue.Substring(0, 98) + "..";
-                    oSql.Add("UPDATE " + oTools.GetCustomObjectTableName(oObject.Key.T, false) + " SET " + sField + " = " + HostData.Quote(oTools, sValue) +
-                        " WHERE OBJECT_TYPE = " + oObject.Key.T + " AND OBJECT_ID = " + oObject.Key.I + " AND OBJECT_REV_NO = " + oObject.Key.R);
+                    oSql.Add(Statement("UPDATE " + oTools.GetCustomObjectTableName(oObject.Key.T, false) + " SET " + sField + " = @p0" +
+                        " WHERE OBJECT_TYPE = " + oObject.Key.T + " AND OBJECT_ID = " + oObject.Key.I + " AND OBJECT_REV_NO = " + oObject.Key.R, sValue));
                 }
                 return Exec(oSql, ref rsErr);
             }
@@ -142,10 +144,10 @@ namespace Nucleus_GateWay
         }
 
         /// <summary>
-        /// The characteristics of the classes linked to the object type (one row per CHAR_ID, the shape of
-        /// GET_CUSTOM_CHAR_DETAILS) with the object's stored values in CHAR_VALUE (for LOV picks the LOV_DISPLAY
-        /// texts, their LOV_IDs in CHAR_VALUE_ID). iSUCCESS with an empty table when there are none. A document, task,
-        /// part or project takes only the classes linked to its own genealogy node.
+        /// The characteristics that GET_CUSTOM_CHAR_DETAILS gives the session's login, with its rights, for the classes
+        /// linked to the object type (one row per CHAR_ID) with the object's stored values in CHAR_VALUE (for LOV picks
+        /// the LOV_DISPLAY texts, their LOV_IDs in CHAR_VALUE_ID). iSUCCESS with an empty table when there are none. A
+        /// document, task, part or project takes only the classes linked to its own genealogy node.
         /// </summary>
         public RC GetCustomProperties(int iObjectType, int iObjectId, int iObjectRev, ref DataSet roDs, ref string rsErr)
         {
@@ -154,28 +156,30 @@ namespace Nucleus_GateWay
                 string sKey = " OBJECT_TYPE = " + iObjectType + " AND OBJECT_ID = " + iObjectId + " AND OBJECT_REV_NO = " + iObjectRev;
                 string sNode = iObjectType == 0 ? "DOC_INFO WHERE IDOC_ID" : iObjectType == 1 ? "WBS_DETAILS WHERE TASK_ID" :
                     iObjectType == 2 ? "PART_MASTER WHERE PART_ID" : iObjectType == 5 ? "ORDER_MASTER WHERE ORDER_ID" : null;
+                DataTable oDefinitions = HostData.Run(oTools, "SELECT D.CHAR_ID, D.CLASS_ID, D.CHAR_NAME, D.FIELD_NAME, D.TABLE_ID, D.DATA_TYPE, D.FIELD_SIZE, " +
+                    "D.DECIMAL_SIZE, D.LOV_TYPE, D.IS_MANDATORY, D.IS_OBSOLETE, D.CAN_ADD, D.CAN_MODIFY, D.CAN_VIEW, D.DEFAULT_VALUE, D.OBJ_TYPE_ID " +
+                    "FROM (SELECT DISTINCT OBJ_TYPE_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE OBJ_TYPE = @p0" +
+                    (sNode == null ? "" : " AND OBJ_TYPE_ID = (SELECT GENO_KEY FROM " + sNode + " = @p1)") +
+                    ") CL CROSS JOIN LATERAL GET_CUSTOM_CHAR_DETAILS(CL.OBJ_TYPE_ID, @p0, @p2) D ORDER BY D.CHAR_ID, D.CLASS_ID",
+                    ref rsErr, iObjectType, iObjectId, oTools.LoginName ?? "");
+                if (oDefinitions == null) return RC.iERROR;
                 string[] sSql =
                 {
-                    "*,SELECT CM.CHAR_ID, CCM.CLASS_ID, CM.CHAR_NAME, CM.FIELD_NAME, CM.TABLE_ID, CM.DATA_TYPE, CM.FIELD_SIZE, CM.DECIMAL_SIZE, CM.LOV_TYPE, " +
-                    "CCM.IS_MANDATORY, CCM.IS_OBSOLETE, 1 AS CAN_VIEW, CM.DEFAULT_VALUE, CL.OBJ_TYPE_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK CL " +
-                    "INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCM ON CCM.CLASS_ID = CL.CLASS_ID INNER JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CCM.CHAR_ID " +
-                    "WHERE CL.OBJ_TYPE = " + iObjectType + (sNode == null ? "" : " AND CL.OBJ_TYPE_ID = (SELECT GENO_KEY FROM " + sNode + " = " + iObjectId + ")") +
-                    " ORDER BY CM.CHAR_ID, CCM.CLASS_ID",
                     "*,SELECT * FROM " + oTools.GetCustomObjectTableName(iObjectType, false) + " WHERE" + sKey,
                     "*,SELECT V.CHAR_ID, V.LOV_ID, L.LOV_DISPLAY FROM CUSTOM_OBJECT_CHAR_LOV_VALUES V INNER JOIN CUSTOM_LOV_MSTR L ON L.LOV_ID = V.LOV_ID WHERE V." +
                     sKey.Trim().Replace(" AND ", " AND V.") + " ORDER BY V.LOV_ID"
                 };
                 DataSet oDs = null;
-                if (oTools.GetData(oTools.Native, sSql, ref oDs, ref rsErr) != 1 || oDs == null || oDs.Tables.Count < 3) return RC.iERROR;
-                DataTable oChars = oDs.Tables[0].Clone();
+                if (oTools.GetData(oTools.Native, sSql, ref oDs, ref rsErr) != 1 || oDs == null || oDs.Tables.Count < 2) return RC.iERROR;
+                DataTable oChars = oDefinitions.Clone();
                 oChars.Columns.Add("CHAR_VALUE", typeof(string));
                 oChars.Columns.Add("CHAR_VALUE_ID", typeof(string));
-                DataRow oValues = oDs.Tables[1].Rows.Count > 0 ? oDs.Tables[1].Rows[0] : null;
-                foreach (DataRow oRow in oDs.Tables[0].Rows)
+                DataRow oValues = oDs.Tables[0].Rows.Count > 0 ? oDs.Tables[0].Rows[0] : null;
+                foreach (DataRow oRow in oDefinitions.Rows)
                 {
                     if (oChars.Select("CHAR_ID = " + Int(oRow["CHAR_ID"])).Length > 0) continue;
                     DataRow oNew = oChars.Rows.Add(oRow.ItemArray.Concat(new object[] { DBNull.Value, DBNull.Value }).ToArray());
-                    DataRow[] oPicks = oDs.Tables[2].Select("CHAR_ID = " + Int(oRow["CHAR_ID"]));
+                    DataRow[] oPicks = oDs.Tables[1].Select("CHAR_ID = " + Int(oRow["CHAR_ID"]));
                     string sField = oRow["FIELD_NAME"].ToString().Trim();
                     if (Int(oRow["LOV_TYPE"]) == 1 && oPicks.Length > 0)
                     {
@@ -195,12 +199,11 @@ namespace Nucleus_GateWay
 
         private static int Int(object oValue) => oValue == null || oValue == DBNull.Value ? 0 : Convert.ToInt32(oValue);
 
-        private RC Exec(List<string> oSql, ref string rsErr)
-        {
-            if (oSql.Count == 0) return RC.iSUCCESS;
-            string[] sSql = oSql.ToArray(), sStatus = new string[sSql.Length];
-            return oTools.ExecuteSQL(oTools.Native, sSql, ref sStatus, ref rsErr) == 1 ? RC.iSUCCESS : RC.RETURN_FAIL;
-        }
+        private static KeyValuePair<string, object[]> Statement(string sSql, params object[] aValues) => new KeyValuePair<string, object[]>(sSql, aValues);
+
+        /// <summary>The statements in one transaction (HostData.Run).</summary>
+        private RC Exec(List<KeyValuePair<string, object[]>> oSql, ref string rsErr) =>
+            oSql.Count == 0 || HostData.Run(oTools, oSql, ref rsErr) != null ? RC.iSUCCESS : RC.RETURN_FAIL;
 
         private RC Fail(Exception oEx, string sProcedure, ref string rsErr)
         {

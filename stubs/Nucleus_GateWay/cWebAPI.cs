@@ -49,6 +49,7 @@ namespace Nucleus_GateWay
         private List<Dictionary<string, object>> UnlicensedModules(List<FilterCriteria> oFilter, ref string rsErr)
         {
             string sWhere = "";
+            List<object> oValues = new List<object>();
             foreach (FilterCriteria oCrit in oFilter ?? new List<FilterCriteria>())
             {
                 if (oCrit.OPERATOR != 1 || !Regex.IsMatch(oCrit.PROPERTY ?? "", "^[A-Za-z_][A-Za-z0-9_]*$"))
@@ -56,9 +57,10 @@ namespace Nucleus_GateWay
                     rsErr = "Unsupported filter: " + oCrit.PROPERTY;
                     return null;
                 }
-                sWhere += (sWhere.Length == 0 ? " WHERE " : " AND ") + oCrit.PROPERTY + " = " + HostData.Quote(oTools, oCrit.PROPERTY_VALUE);
+                sWhere += (sWhere.Length == 0 ? " WHERE " : " AND ") + oCrit.PROPERTY + " = @p" + oValues.Count;
+                oValues.Add(oCrit.PROPERTY_VALUE ?? "");
             }
-            DataTable oDt = HostData.Query(oTools, "SELECT MODULE_ID, MODULE_NAME, 0 AS LICENSED FROM LICENSE_MODULES" + sWhere + " ORDER BY MODULE_ID", ref rsErr);
+            DataTable oDt = HostData.Run(oTools, "SELECT MODULE_ID, MODULE_NAME, 0 AS LICENSED FROM LICENSE_MODULES" + sWhere + " ORDER BY MODULE_ID", ref rsErr, oValues.ToArray());
             return oDt?.Rows.Cast<DataRow>().Select(r => oDt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => r[c])).ToList();
         }
 

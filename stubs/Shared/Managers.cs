@@ -25,14 +25,8 @@ namespace Shared
         /// <summary>Raises the cache version of sTable by one (a new row starts at 1), so clients reload it: 1 or -1.</summary>
         public int UpdateCacheVersion(string sTable, ref string rsErr)
         {
-            string sName = HostData.Quote(oTools, (sTable ?? "").Trim().ToUpperInvariant());
-            string[] sSql =
-            {
-                "UPDATE CACHE_VERSION SET VERSION = VERSION + 1 WHERE TABLE_NAME = " + sName,
-                "INSERT INTO CACHE_VERSION (TABLE_NAME, VERSION) SELECT " + sName + ", 1 WHERE NOT EXISTS (SELECT 1 FROM CACHE_VERSION WHERE TABLE_NAME = " + sName + ")"
-            };
-            string[] sStatus = new string[sSql.Length];
-            return oTools.ExecuteSQL(oTools.Native, sSql, ref sStatus, ref rsErr) == 1 ? 1 : -1;
+            return HostData.Run(oTools, "INSERT INTO CACHE_VERSION (TABLE_NAME, VERSION) VALUES (@p0, 1) ON CONFLICT (TABLE_NAME) DO UPDATE SET VERSION = CACHE_VERSION.VERSION + 1",
+                ref rsErr, (sTable ?? "").Trim().ToUpperInvariant()) != null ? 1 : -1;
         }
     }
 }

@@ -39,11 +39,11 @@ namespace Shared
         {
             string sSql = "SELECT T.WF_TEAM_ID, T.WF_TEAM_NAME, T.WF_ID, M.WF_NAME FROM WF_TEAM_MST T LEFT OUTER JOIN WF_MST M ON M.WF_ID = T.WF_ID WHERE T.STATUS = 1";
             if (iTranLevel >= 0) sSql += " AND T.WF_TEAM_ID IN (SELECT WF_TEAM_ID FROM WF_MODULE_MANGER WHERE MODULE_ID = " + iTranLevel + ")";
-            if (!string.IsNullOrWhiteSpace(sCriteria)) sSql += " AND M.WF_NAME = " + HostData.Quote(oTools, sCriteria.Trim());
+            if (!string.IsNullOrWhiteSpace(sCriteria)) sSql += " AND M.WF_NAME = @p0";
             if (!bIncludeLocalWF) sSql += " AND T.WF_ID > 0";
             if (iId > 0) sSql += " AND T.WF_TEAM_ID = " + iId;
             string sKey = "";
-            return Pick("Select Workflow Team", sSql + " ORDER BY T.WF_TEAM_NAME", "WF_TEAM_ID", ref sKey, ref roDs, ref rsErr);
+            return Pick("Select Workflow Team", sSql + " ORDER BY T.WF_TEAM_NAME", "WF_TEAM_ID", ref sKey, ref roDs, ref rsErr, (sCriteria ?? "").Trim());
         }
 
         /// <summary>Picks a workflow design (WF_MST). There is no classify flag in WF_MST, so bIsClassify does not filter.</summary>
@@ -76,12 +76,12 @@ namespace Shared
 
         private static DataTable Table(DataSet oDs) => oDs != null && oDs.Tables.Count > 0 ? oDs.Tables[0] : new DataTable();
 
-        /// <summary>Lists the query's rows; OK puts the picked row alone in roDs and its sKeyColumn in rsKey.</summary>
-        private int Pick(string sTitle, string sSql, string sKeyColumn, ref string rsKey, ref DataSet roDs, ref string rsErr)
+        /// <summary>Lists the query's rows (values as @p0, ...); OK puts the picked row alone in roDs and its sKeyColumn in rsKey.</summary>
+        private int Pick(string sTitle, string sSql, string sKeyColumn, ref string rsKey, ref DataSet roDs, ref string rsErr, params object[] aValues)
         {
             try
             {
-                DataTable oDt = HostData.Query(oTools, sSql, ref rsErr);
+                DataTable oDt = HostData.Run(oTools, sSql, ref rsErr, aValues);
                 if (oDt == null) return -1;
                 using (var oDlg = new PickDialog(sTitle, "", oDt, false, ("OK", DialogResult.OK), ("Cancel", DialogResult.Cancel)))
                 {

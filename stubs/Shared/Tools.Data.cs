@@ -178,11 +178,29 @@ namespace Shared
             return (sValue ?? string.Empty).Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_");
         }
 
-        // Runs one statement; returns its rows as a table, or null when it returns no result set.
-        private static DataTable QueryTable(NpgsqlConnection oCon, NpgsqlTransaction oTran, string sStatement)
+        /// <summary>
+        /// Stand-ins' helper (no host member): runs PostgreSQL statements as written, in one transaction, each with its
+        /// values as the parameters @p0, @p1, ... (text goes untyped, so PostgreSQL types it as it would a literal).
+        /// </summary>
+        /// <returns>The rows of the last statement; an empty table when it returns none.</returns>
+        internal DataTable RunWithValues(IEnumerable<KeyValuePair<string, object[]>> oStatements)
+        {
+            using (NpgsqlConnection oCon = OpenDb(Native))
+            using (NpgsqlTransaction oTran = oCon.BeginTransaction())
+            {
+                DataTable oDt = null;
+                foreach (KeyValuePair<string, object[]> oStatement in oStatements)
+                    oDt = QueryTable(oCon, oTran, oStatement.Key, oStatement.Value);
+                oTran.Commit();
+                return oDt ?? new DataTable();
+            }
+        }
+
+        // Runs one statement (values as @p0, @p1, ...); returns its rows as a table, or null when it returns no result set.
+        private static DataTable QueryTable(NpgsqlConnection oCon, NpgsqlTransaction oTran, string sStatement, object[] aValues = null)
         {
             TraceSql(null, sStatement);
-            using (NpgsqlCommand oCmd = new NpgsqlCommand(sStatement, oCon, oTran))
+            using (NpgsqlCommand oCmd = Command(sStatement, oCon, oTran, aValues))
             using (NpgsqlDataReader oReader = oCmd.ExecuteReader())
             {
                 DataTable oDt = null;
@@ -208,6 +226,15 @@ namespace Shared
                 } while (oReader.NextResult());
                 return oDt;
             }
+        }
+
+        private static NpgsqlCommand Command(string sStatement, NpgsqlConnection oCon, NpgsqlTransaction oTran, object[] aValues)
+        {
+            NpgsqlCommand oCmd = new NpgsqlCommand(sStatement, oCon, oTran);
+            for (int i = 0; i < (aValues ?? new object[0]).Length; i++)
+                oCmd.Parameters.Add(aValues[i] is string ? new NpgsqlParameter("p" + i, NpgsqlTypes.NpgsqlDbType.Unknown) { Value = aValues[i] }
+                    : new NpgsqlParameter("p" + i, aValues[i] ?? DBNull.Value));
+            return oCmd;
         }
 
         // With CUSTOMPROPS_SQLTRACE set to a file, every translated statement is appended to it.
