@@ -165,13 +165,13 @@ namespace CustomProperties
                         strCol = strCol.Remove(iLength - 1, 1);
 
                         iMaxTableId = Convert.ToInt32(oDsVal.Tables[1].Rows[0]["MAX_TABLE_ID"].ToString());
-                        // The list gets one entry per table id, from 1 up to MAX_TABLE_ID. If
-                        // MAX_TABLE_ID is 3, there are three join entries and three OBJECT_TYPE
-                        // terms in the filter.
+                        // The list gets a single entry when MAX_TABLE_ID is 1 or more, so the
+                        // table is joined once and the filter has one OBJECT_TYPE term, whatever
+                        // the value of MAX_TABLE_ID.
                         for (int i = 1; i <= iMaxTableId; i++)
                         {
 
-                            sTblName.Add("CUSTOM_OBJECT_CHAR_DETAILS");
+                            if (!sTblName.Contains("CUSTOM_OBJECT_CHAR_DETAILS")) sTblName.Add("CUSTOM_OBJECT_CHAR_DETAILS");
                         }
                         // These ObjType codes select the base table and its key column. They must
                         // match the same codes in the join loop and in the WHERE block below.
