@@ -135,6 +135,7 @@ namespace CustomProperties
                  // oDsCharacters and -1 means no mandatory characteristic.
                  if (!(oDsChars != null && oDsChars.Tables.Count != 0) || oDsChars.Tables[0].Rows.Count == 0) { oDsCharacters = oDsChars; return -1; }
 
+                 oDsCharacters = oDsChars;
                  // A single row with IS_MANDATORY = 1 is enough to return 1.
                  DataRow[] drIsMandatory = oDsChars.Tables[0].Select("IS_MANDATORY = " + Convert.ToInt32(1) + " ");
                      if (drIsMandatory != null && drIsMandatory.Length != 0)
