@@ -455,6 +455,11 @@ namespace CustomProperties
                     }
                     oDsCustomChar.AcceptChanges();
                 }
+                else
+                {
+                    rsErr = sErr;
+                    return -1;
+                }
                 return 1;
             }
             catch (Exception ex)
@@ -744,7 +749,7 @@ namespace CustomProperties
 
                             }
                         }
-                        else if (WorkflowData != null && WorkflowData.Tables.Count > 0 && WorkflowData.Tables[1].Rows.Count > 0)
+                        else if (WorkflowData != null && WorkflowData.Tables.Count > 1 && WorkflowData.Tables[1].Rows.Count > 0)
                         {
                             for (int i = 0; i < WorkflowData.Tables[1].Rows.Count; i++)
                             {
