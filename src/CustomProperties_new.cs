@@ -92,6 +92,8 @@ namespace CustomProperties
                             {
                                 if (dr["CHAR_VALUE"].ToString() != "")
                                     saTextColumns[0] = "UPDATE " + sTableName + " SET " + dr["FIELD_NAME"].ToString() + "= N'" + System.Convert.ToDateTime(dr["CHAR_VALUE"].ToString().Trim()).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) + "'";
+                                else
+                                    saTextColumns[0] = "UPDATE " + sTableName + " SET " + dr["FIELD_NAME"].ToString() + "= null";
                             }
                             else if (dr["CHAR_VALUE"] != DBNull.Value && dr["CHAR_VALUE"].ToString().Trim() != "")
                             {
@@ -118,7 +120,7 @@ namespace CustomProperties
                         if (saTextColumns[0] != string.Empty)
                             saTextColumns[0] = saTextColumns[0] + "," + dr["FIELD_NAME"].ToString();
                         else
-                            saTextColumns[0] = "Insert into CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE,OBJECT_ID,OBJECT_REV_NO," + dr["FIELD_NAME"].ToString();
+                            saTextColumns[0] = "Insert into " + sTableName + " (OBJECT_TYPE,OBJECT_ID,OBJECT_REV_NO," + dr["FIELD_NAME"].ToString();
 
                         if (saQuery[0] != string.Empty)
                         {
@@ -182,7 +184,10 @@ namespace CustomProperties
                 {
                     ArrayList oObjects = new ArrayList(0);
                     if (SaveCustomLovInObjects(ref oObjects, oDsCharValues.Tables["CHAR_LOV"], ObjType, ObjID, iRev_NO, ref rsErr) == -1)
-                        throw new Exception("Failed to save custom LOV collection\n" + sErr);
+                    {
+                        iRetVal = -1;
+                        throw new Exception("Failed to save custom LOV collection\n" + rsErr);
+                    }
                 }                                                        
             }
             catch (Exception ex)
