@@ -82,8 +82,12 @@ namespace CustomProperties
 
             try
             {
-                // The dialog instance is reused until it is disposed, so it keeps the order id and
-                // edit flag it was first built with for this Functions object.
+                // The dialog is built again on each call, so it uses the order id and edit flag
+                // passed in.
+                if (oPropValues != null && !oPropValues.IsDisposed)
+                {
+                    oPropValues.Dispose();
+                }
                 if (oPropValues == null || oPropValues.IsDisposed)
                 {
                     oPropValues = new frmPropertyValuesNew(ref oTools, iOrder_Id, "ORDER", AllowEdit);
@@ -252,6 +256,10 @@ namespace CustomProperties
 
             try
             {
+                if (oPropValues != null && !oPropValues.IsDisposed)
+                {
+                    oPropValues.Dispose();
+                }
                 if (oPropValues == null || oPropValues.IsDisposed)
                 {
                     // This overload always opens the dialog with edit flag 1.
@@ -283,6 +291,10 @@ namespace CustomProperties
 
             try
             {
+                if (oPropValues != null && !oPropValues.IsDisposed)
+                {
+                    oPropValues.Dispose();
+                }
                 if (oPropValues == null || oPropValues.IsDisposed)
                 {
                     oPropValues = new frmPropertyValuesNew(ref oTools, "OrderSystem", OrderId, SystemId, PartGroupCode, iCanEdit);
