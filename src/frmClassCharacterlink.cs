@@ -280,7 +280,7 @@ namespace CustomProperties
         /// <summary>
         /// Builds every statement first and runs them in a single ExecuteSQL call after the user
         /// confirms, so a conflict, a blocked delink or a "No" writes nothing. Returns -1 only when
-        /// validation or the delink check stops the save. Every other path ends with 1 and the
+        /// validation, the delink check or a failed batch stops the save. Every other path ends with 1 and the
         /// caller closes the dialog, including a caught exception or the user answering No.
         /// </summary>
         private int LinkClassChar(int clsId, ref string sErr)
@@ -400,6 +400,11 @@ namespace CustomProperties
                 if (sArr.Length > 0)
                 {
                     iRetVal = oTools.ExecuteSQL(oTools.Native, sArr, ref sArrErr, ref strErrMsg);
+                    if (iRetVal == -1)
+                    {
+                        MessageBox.Show(strErrMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return -1;
+                    }
                 }
                 else
                 {
@@ -599,7 +604,7 @@ namespace CustomProperties
                                 LEFT JOIN DOC_ORG_MSTR O ON O.ID=CL.OBJ_TYPE_ID  and OBJ_TYPE =20
                                 LEFT JOIN PART_GROUP_MSTR PG ON PG.GROUP_ID=CL.OBJ_TYPE_ID  and OBJ_TYPE =34
                                 LEFT JOIN ORDER_TYPE_MSTR OT ON OT.ORDER_TYPE_ID=CL.OBJ_TYPE_ID  and OBJ_TYPE =33
-                                LEFT JOIN BOM_USAGE_MASTER BU ON BU.BOM_USAGE_ID=CL.OBJ_TYPE_ID  and OBJ_TYPE =33
+                                LEFT JOIN BOM_USAGE_MASTER BU ON BU.BOM_USAGE_ID=CL.OBJ_TYPE_ID  and OBJ_TYPE =35
                                 WHERE CL.OBJ_TYPE >14   AND  OBJ_TYPE_ID IN(SELECT OBJ_TYPE_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE CLASS_ID={0})
                                 AND CCM.CHAR_ID IN ({1}) AND CL.CLASS_ID<>{0}
                                 ORDER By OBJ_TYPE ,OBJECT ,CLASS_NAME,CHAR_NAME", iClass_Id, sCharIds);
