@@ -598,7 +598,7 @@ namespace CustomProperties{
 					if ((sOldValue.ToString().ToUpper() == "R")) e.Node["ROW_STATUS"]="O";
 					if ((sOldValue.ToString().ToUpper() == "O"))
 					{
-						e.Node["ROW_STATUS"]="R";
+						e.Node["ROW_STATUS"]="O";
 					}
 					else if ((sOldValue.ToString().Trim() == ""))
 					{
@@ -663,6 +663,11 @@ namespace CustomProperties{
 				
 				if (iResult != -1)
 				{
+					foreach (DevExpress.XtraTreeList.Nodes.TreeListNode tlnRowNode in xtlChDetails.Nodes)
+					{
+						if (tlnRowNode["ROW_STATUS"].ToString().ToUpper()=="A") tlnRowNode["ROW_STATUS"]="O";
+						else if (tlnRowNode["ROW_STATUS"].ToString().ToUpper()=="R") tlnRowNode["ROW_STATUS"]=string.Empty;
+					}
 					//;Details saved successfully.
 					MessageBox.Show(MsgManager.GetMessage("M_571"),oTools.ApplicationName,MessageBoxButtons.OK,MessageBoxIcon.Asterisk );
 				}
