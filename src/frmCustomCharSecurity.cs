@@ -1640,17 +1640,18 @@ namespace CustomProperties
                                     oSQLRet = new string[sLstIn.Count];
                                     foreach (DataRowView oRowL in sLstIn)
                                     {
-                                        // TryParse writes straight into the form fields. After
-                                        // this loop iOCLinkId and iCharId hold the last collected
-                                        // row's ids, not the ids of the row picked in the grid.
-                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iOCLinkId);
-                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iCharId);
+                                        // TryParse writes into locals, so iOCLinkId and iCharId
+                                        // keep the ids of the row picked in the grid.
+                                        int iRowLinkId = 0;
+                                        int iRowCharId = 0;
+                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iRowLinkId);
+                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iRowCharId);
                                         // Only rows whose link and characteristic ids are both
                                         // positive get a call. A failed parse yields 0, so that
                                         // row is skipped.
-                                        if (iOCLinkId > 0 && iCharId > 0)
+                                        if (iRowLinkId > 0 && iRowCharId > 0)
                                         {
-                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER_GROUP " + iOCLinkId + "," + iCharId + "," + Convert.ToInt32(oRow["USER_GROUP_ID"].ToString()) + "," + iAdd + "," + iModify + "," + iView;
+                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER_GROUP " + iRowLinkId + "," + iRowCharId + "," + Convert.ToInt32(oRow["USER_GROUP_ID"].ToString()) + "," + iAdd + "," + iModify + "," + iView;
                                             j += 1;
                                         }
                                     }
@@ -1663,11 +1664,11 @@ namespace CustomProperties
                                             return;
                                         }
 
-                                        sLstIn = new ArrayList();
                                         iRetVal = 1;
                                     
                                 }
                             }
+                            sLstIn = new ArrayList();
                             if (iRetVal != -1)
                             {
 
@@ -1719,11 +1720,13 @@ namespace CustomProperties
                                     oSQLRet = new string[sLstIn.Count];
                                     foreach (DataRowView oRowL in sLstIn)
                                     {
-                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iOCLinkId);
-                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iCharId);
-                                        if (iOCLinkId > 0 && iCharId > 0)
+                                        int iRowLinkId = 0;
+                                        int iRowCharId = 0;
+                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iRowLinkId);
+                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iRowCharId);
+                                        if (iRowLinkId > 0 && iRowCharId > 0)
                                         {
-                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER " + iOCLinkId + "," + iCharId + ", N'" + oTools.CompileSQL(oRow["LOGIN_NAME"].ToString()) + "'," + iAdd + "," + iModify + "," + iView;
+                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER " + iRowLinkId + "," + iRowCharId + ", N'" + oTools.CompileSQL(oRow["LOGIN_NAME"].ToString()) + "'," + iAdd + "," + iModify + "," + iView;
                                             j += 1;
                                         }
                                     }
@@ -2042,7 +2045,8 @@ namespace CustomProperties
                     orow[0] = ((GridView)grdUserChar.FocusedView).GetDataRow(((GridView)grdUserChar.FocusedView).GetSelectedRows()[0]);
                     iCharId = Convert.ToInt32(orow[0]["CHAR_ID"].ToString());
                     iclassId = Convert.ToInt32(orow[0]["CLASS_ID"].ToString());
-                    iGroupId = Convert.ToInt32(xtlGroups.Selection[0]["GROUP_CODE"].ToString());
+                    if (xtlGroups.Selection.Count > 0)
+                        iGroupId = Convert.ToInt32(xtlGroups.Selection[0]["GROUP_CODE"].ToString());
                     iOCLinkId = Convert.ToInt32(orow[0]["O_C_LINK_ID"].ToString());
                     SQL[0] = "*,select * from CUSTOM_CHAR_SEC_USER where O_C_LINK_ID =  " + iOCLinkId + " and CHAR_ID  =  " + iCharId;
 
@@ -2195,11 +2199,13 @@ namespace CustomProperties
                                     oSQLRet = new string[sLstIn.Count];
                                     foreach (DataRowView oRowL in sLstIn)
                                     {
-                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iOCLinkId);
-                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iCharId);
-                                        if (iOCLinkId > 0 && iCharId > 0)
+                                        int iRowLinkId = 0;
+                                        int iRowCharId = 0;
+                                        int.TryParse(oRowL["O_C_LINK_ID"].ToString(), out iRowLinkId);
+                                        int.TryParse(oRowL["CHAR_ID"].ToString(), out iRowCharId);
+                                        if (iRowLinkId > 0 && iRowCharId > 0)
                                         {
-                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER " + iOCLinkId + "," + iCharId + ", N'" + oTools.CompileSQL(oRow["LOGIN_NAME"].ToString()) + "'," + iAdd + "," + iModify + "," + iView;
+                                            oSQL1[j] = "ADD_CHARACTER_SEC_USER " + iRowLinkId + "," + iRowCharId + ", N'" + oTools.CompileSQL(oRow["LOGIN_NAME"].ToString()) + "'," + iAdd + "," + iModify + "," + iView;
                                             j += 1;
                                         }
                                     }
