@@ -2096,14 +2096,14 @@ namespace CustomProperties
                     // Rows found here take the update-or-insert path below. When none are found,
                     // documents, tasks and parts fall through to the subtree search in the else
                     // branch. The other types write nothing further.
-                    sarrQuery[0] = @"*,SELECT O_C_LINK_ID,CLASS_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE IS_MODIFIED = " + iObject + " AND OBJ_TYPE = " + iobject_type + "";
+                    sarrQuery[0] = @"*,SELECT O_C_LINK_ID,CLASS_ID FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE OBJ_TYPE_ID = " + iObject + " AND OBJ_TYPE = " + iobject_type + "";
                     iRetVal = oTools.GetData(oTools.Native, sarrQuery, ref oDsWFData, ref sError);
                     if (oDsWFData != null && oDsWFData.Tables.Count > 0 && oDsWFData.Tables[0].Rows.Count > 0)
                     {
                        
                         if (oDsWorkFlowLink != null && oDsWorkFlowLink.Tables.Count > 0 && oDsWorkFlowLink.Tables[0].Rows.Count > 0)
                         {                            
-                            for (int i1 = 0; i1 < oDsWorkFlowLink.Tables.Count; i1++)
+                            for (int i1 = 0; i1 < oDsWorkFlowLink.Tables[0].Rows.Count; i1++)
                             {
                                 if (Convert.ToString(oDsWorkFlowLink.Tables[0].Rows[i1]["O_C_LINK_ID"]).Length > 0)
                                 {

@@ -3,7 +3,7 @@
 -- Links the class to the node: one CUSTOM_OBJ_TYPE_CLASS_LINK row with the next O_C_LINK_ID, FIELD_OBJECT_TYPE = 0
 -- (Custom.3.cs:228 joins it to CUSTOM_OBJECT_TYPE_CHAR_LINK.OBJECT_TYPE: every kind keeps its values in the one value
 -- table, whose columns CREATE_CUSTOM_CHAR links once, as object type 0) and IS_MODIFIED = genoKey (btnOk_Click then finds the
--- links it has just made by IS_MODIFIED = the node, :2091, to save their workflow stages).
+-- links of the node by OBJ_TYPE_ID, :2099, to save their workflow stages).
 -- A class already linked to the node fails with the text that btnOk_Click turns into message M_7044.
 CREATE FUNCTION assign_class_to_objects(p_geno_key integer, p_obj_type integer, p_class_id integer) RETURNS void
 LANGUAGE plpgsql AS $$
