@@ -588,9 +588,6 @@ namespace CustomProperties
                                             iCH_ID + ",'" + iLoginGroup + "'," + iSelectYN + "," + iEditYN + ")";
 
                                 iFlag = 1;
-                                // Resetting the status to 'O' at once is what stops the 'D' and
-                                // 'U' tests below from matching the same row.
-                                oDsSelectedGroups.Tables[0].Rows[i]["ROW_STATUS"] = "O";
                             }
 
                             if (oDsSelectedGroups.Tables[0].Rows[i]["ROW_STATUS"].ToString() == "D")
@@ -634,6 +631,15 @@ namespace CustomProperties
                             }
                             else
                             {
+                                // Added rows are marked stored only once their INSERT has run.
+                                foreach (DataRow drRow in oDsSelectedGroups.Tables[0].Rows)
+                                {
+                                    if (drRow["ROW_STATUS"].ToString() == "A")
+                                    {
+                                        drRow["ROW_STATUS"] = "O";
+                                    }
+                                }
+                                oDsSelectedGroups.AcceptChanges();
                                 MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_4374"), 500056, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
@@ -655,7 +661,7 @@ namespace CustomProperties
             try
             {
                 DataRow dr = null;
-                dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlAvailableGroups.Selection[0]["GROUP_CODE"].ToString());
+                dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlSelectedGroups.Selection[0]["LOGIN_GROUP"].ToString());
                 if (dr != null)
                 {
                     // Only stored rows ('O' or 'U') are toggled and marked 'U'. An 'A' row keeps
@@ -697,8 +703,8 @@ namespace CustomProperties
         private void rice_EditPermit_CheckStateChanged(object sender, EventArgs e)
         {
             DataRow dr = null;
-            dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlAvailableGroups.Selection[0]["GROUP_CODE"].ToString());
-            if ((dr["ROW_STATUS"].ToString() == "O") || (dr["ROW_STATUS"].ToString() == "U"))
+            dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlSelectedGroups.Selection[0]["LOGIN_GROUP"].ToString());
+            if ((dr != null) && ((dr["ROW_STATUS"].ToString() == "O") || (dr["ROW_STATUS"].ToString() == "U")))
             {
                 int iEditPermit = Convert.ToInt32(dr["EDIT_PERMIT"].ToString());
                 int iViewPermit = Convert.ToInt32(dr["EDIT_PERMIT"].ToString());
