@@ -236,7 +236,7 @@ namespace CustomProperties
             // CheckStateChanged, which reruns the select-all query and can show the duplicate
             // warning. With zero rows, 0 == 0 also checks the box, and the handler then returns
             // early.
-            if (this.oDsLOV.Tables[0].Select("CHK=1").Length == this.oDsLOV.Tables[0].Rows.Count)
+            if (this.oDsLOV.Tables.Count > 0 && this.oDsLOV.Tables[0].Select("CHK=1").Length == this.oDsLOV.Tables[0].Rows.Count)
             {
                 this.chkAll.CheckState = CheckState.Checked;
             }
