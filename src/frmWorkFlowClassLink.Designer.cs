@@ -277,7 +277,7 @@ namespace CustomProperties
 			resources.ApplyResources(this.rpiChkMandatory, "rpiChkMandatory");
 			this.rpiChkMandatory.Name = "rpiChkMandatory";
 			this.rpiChkMandatory.NullStyle = DevExpress.XtraEditors.Controls.StyleIndeterminate.Grayed;
-			this.rpiChkMandatory.ValueChecked = 1;
+			this.rpiChkMandatory.ValueChecked = ((short)(1));
 			this.rpiChkMandatory.ValueUnchecked = ((short)(0));
 			this.rpiChkMandatory.CheckedChanged += new System.EventHandler(this.rpiChkMandatory_CheckedChanged);
 			// 
