@@ -636,7 +636,7 @@ namespace CustomProperties
                     if (Convert.ToString(row["STAGE_ID"]).Length > 0)
 					    GetDestinationDetails(iWFTeamId, Convert.ToInt32(row["STAGE_ID"]), 0);
 				}
-				else if (iWF_id > 1)
+				else if (iWF_id > 0)
 				{
 					strSql[0]= "*," + @"select STAGE_NAME,STAGE_ID,WF_ID from WF_STAGE_DET where WF_ID =" + iWF_id;
 					iReturn = oTools.GetData(oTools.Native, strSql, ref oDsStages, ref error);
@@ -1330,6 +1330,8 @@ namespace CustomProperties
                             {
 							    dr["WF_TEAM_NAME"] = oDsSearch.Tables[0].Rows[0]["WF_TEAM_NAME"].ToString();
 							    dr["WF_TEAM_ID"] = iWFTeamId;
+							    dr["STAGE_NAME"] = DBNull.Value;
+							    dr["STAGE_ID"] = DBNull.Value;
 							    LoadStageComboItems();
                             }
 							dr["WF_TEAM_NAME"] = oDsSearch.Tables[0].Rows[0]["WF_TEAM_NAME"].ToString();
