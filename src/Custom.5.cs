@@ -102,9 +102,8 @@ namespace CustomProperties
 
                 for (int i1 = 1; i1 <= Max_Table_ID; i1++)
                 {
-                    // One entry is added per table id, and each is the same table name. With
-                    // MAX_TABLE_ID = 3 the list holds three identical names.
-                    almtableNames.Add("CUSTOM_OBJECT_CHAR_DETAILS");
+                    // The table is listed once, so it is joined once whatever MAX_TABLE_ID is.
+                    if (!almtableNames.Contains("CUSTOM_OBJECT_CHAR_DETAILS")) almtableNames.Add("CUSTOM_OBJECT_CHAR_DETAILS");
                 }
 
                 //***QUERY***//
@@ -615,7 +614,7 @@ namespace CustomProperties
 
                 for (int i1 = 1; i1 <= Max_Table_ID; i1++)
                 {
-                    almtableNames.Add("CUSTOM_OBJECT_CHAR_DETAILS");
+                    if (!almtableNames.Contains("CUSTOM_OBJECT_CHAR_DETAILS")) almtableNames.Add("CUSTOM_OBJECT_CHAR_DETAILS");
                 }
 
                 if (ObjType == 0)
@@ -846,9 +845,9 @@ namespace CustomProperties
 
                 for (int i1 = 1; i1 <= Max_Table_ID; i1++)
                 {
-                    // This overload repeats the object table from GetCustomObjectTableName, where
-                    // the others repeat CUSTOM_OBJECT_CHAR_DETAILS.
-                    almtableNames.Add(sTempTableName);
+                    // This overload lists the object table from GetCustomObjectTableName, where
+                    // the others list CUSTOM_OBJECT_CHAR_DETAILS, once.
+                    if (!almtableNames.Contains(sTempTableName)) almtableNames.Add(sTempTableName);
                 }
 
                 if (ObjType == 0)
