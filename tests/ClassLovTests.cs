@@ -208,6 +208,27 @@ public class ClassLovTests
     }
 
     [Fact]
+    public void ClassPicker_UpdateLinksTheTickedCharacteristics_ASecondUpdateOnlyWhatWasTickedSince()
+    {
+        int iFlow = NewChar("Flow"), iHead = NewChar("Head", 0, 8, 0);
+        int iClass = NewClass("Pumps");
+        frmCustomCharLink f = Ui.Show(new frmCustomCharLink(ref oTools));
+        using (Ui ui = new Ui())
+        {
+            Focus(Ui.Field<TreeList>(f, "xtlClass"), "CLASS_ID", iClass);
+            Ui.Click(f, "xtlClass_Click");
+            TreeList oChars = Ui.Field<TreeList>(f, "xtlChDetails");
+            ClickCell(oChars, iFlow, "IS_SELECTED");
+            Ui.Click(f, "btnUpdate_Click");
+            ClickCell(oChars, iHead, "IS_SELECTED");
+            Ui.Click(f, "btnUpdate_Click");
+            Assert.Equal(new[] { "M_571", "M_571" }, ui.Messages);
+        }
+        Assert.Equal($"{iFlow},{iHead}", Values($"SELECT CHAR_ID FROM CUSTOM_CLASS_CHAR_MSTR WHERE CLASS_ID = {iClass} ORDER BY CHAR_ID"));
+        f.Close();
+    }
+
+    [Fact]
     public void Delink_RefusedWhileAnObjectHoldsAValue_ElseTheLinkLovsAndOldValuesGo()
     {
         int iFlow = NewChar("Flow"), iSize = NewChar("Size");

@@ -112,7 +112,8 @@ public class ObjectValuesTests
         Assert.Equal($"{k + 3}:{k + 1},{k + 3}:{k + 2}", string.Join(",", oDs.Tables["CHAR_LOV"].Select("", "LOV_ID").Select(r => r["CHAR_ID"] + ":" + r["LOV_ID"])));
         Assert.Equal("0:Red:5::2024-03-05:admin", Values(k, d));                  // the dialog itself writes nothing
 
-        // Not updatable: the value column stays read-only; Cancel hands the set back unchanged.
+        // Not updatable: the value column stays read-only; Cancel hands the set back unchanged. A characteristic
+        // with TABLE_ID 2 (MAX_TABLE_ID 2) still loads the values.
         using (Ui ui = new Ui())
         {
             bool bEditable = true;
@@ -123,7 +124,9 @@ public class ObjectValuesTests
                 Ui.Click(f, "btnCancel_Click");
             });
             oDs = null;
-            Assert.Equal(1, oCustom.ShowCustomCharValues(k, d, Doc, ref oDs, 0, 0, false, ref sErr));
+            oDb.Execute($"UPDATE CUSTOM_CHAR_MSTR SET TABLE_ID = 2 WHERE CHAR_ID = {k + 5}");
+            try { Assert.True(oCustom.ShowCustomCharValues(k, d, Doc, ref oDs, 0, 0, false, ref sErr) == 1, sErr); }
+            finally { oDb.Execute($"UPDATE CUSTOM_CHAR_MSTR SET TABLE_ID = 1 WHERE CHAR_ID = {k + 5}"); }
             Assert.False(bEditable);
         }
         Assert.Equal(0, oCustom.iUpdated);
@@ -147,6 +150,16 @@ public class ObjectValuesTests
         Assert.True(oCustom.SaveCustomChar(d, Doc, 0, ref oDs, ref sErr) == 1, sErr);             // client path: INSERT
         Assert.Equal("0:Red:12:Steel,Copper:2024-03-05:", Values(k, d));
         Assert.Equal($"0:{k + 1},0:{k + 2}", Picks(d));
+
+        DataRow oDate = Row(oDs, k + 4);                                                            // client path: UPDATE
+        DataRow oDateFirst = oDs.Tables[0].NewRow();                                                // a cleared date as the first row
+        oDateFirst.ItemArray = oDate.ItemArray;
+        oDs.Tables[0].Rows.Remove(oDate);
+        oDs.Tables[0].Rows.InsertAt(oDateFirst, 0);
+        oDateFirst["CHAR_VALUE"] = "";
+        Assert.True(oCustom.SaveCustomChar(d, Doc, 0, ref oDs, ref sErr) == 1, sErr);
+        Assert.Equal("0:Red:12:Steel,Copper::", Values(k, d));
+        oDateFirst["CHAR_VALUE"] = "2024-03-05";
 
         oTools.TransactionStatus = 0;                                                               // through the gateway: UPDATE
         Row(oDs, k + 1)["CHAR_VALUE"] = "Blue";
@@ -176,8 +189,10 @@ public class ObjectValuesTests
         Assert.Equal(5, oDs.Tables[0].Rows.Count);
         Assert.True(oDs.Tables[0].Rows.Cast<DataRow>().All(r => r["CHAR_VALUE"] == DBNull.Value));
 
-        oDs = null;                                                           // definitions with the values joined in
-        Assert.Equal(1, oCustom.GetCustomCharValues(k, d, Doc, 0, ref oDs));
+        oDs = null;                                                           // definitions with the values joined in,
+        oDb.Execute($"UPDATE CUSTOM_CHAR_MSTR SET TABLE_ID = 2 WHERE CHAR_ID = {k + 5}"); // also with MAX_TABLE_ID 2
+        try { Assert.Equal(1, oCustom.GetCustomCharValues(k, d, Doc, 0, ref oDs)); }
+        finally { oDb.Execute($"UPDATE CUSTOM_CHAR_MSTR SET TABLE_ID = 1 WHERE CHAR_ID = {k + 5}"); }
         Assert.Equal("Red|12|Steel,Copper", string.Join("|", new[] { 1, 2, 3 }.Select(i => Row(oDs, k + i)["CHAR_VALUE"])));
 
         oDs = null;                                                           // an existing object through the gateway
