@@ -97,6 +97,12 @@ public class LegacyTests
         int k = Seed(2);
         Shared.Tools oTools = oDb.NewTools();
         string sErr = "";
+        Functions oFunctions = new Functions(ref oTools);                     // the order's dialog first, on the same object
+        using (Ui ui = new Ui())
+        {
+            ui.OnDialog<frmPropertyValuesNew>(f => f.Close());
+            Assert.Equal(1, oFunctions.SetOrderProperties(k, 1, ref sErr));
+        }
         using (Ui ui = new Ui())
         {
             int iNodes = -1;
@@ -106,7 +112,7 @@ public class LegacyTests
                 Ui.Focus(f, "xtlProperty", "CH_ID", k + 10)["CH_VALUE"] = "55mm";
                 Ui.Click(f, "btnSave_Click");
             });
-            Assert.Equal(1, new Functions(ref oTools).SetOrderSystemProperties(k, 7, $"G{k}", ref sErr));
+            Assert.Equal(1, oFunctions.SetOrderSystemProperties(k, 7, $"G{k}", ref sErr));
             Assert.Equal(1, iNodes);
             Assert.Equal($"{k},7,G{k},{k + 1},{k + 10},55mm",
                 Rows($"SELECT ORDER_ID, SI_ID, PART_GROUP, CL_ID, CH_ID, CH_VALUE FROM CHR_VALUES_ORDER_SI WHERE ORDER_ID = {k}"));
