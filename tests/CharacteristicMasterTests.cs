@@ -1,4 +1,4 @@
-// Tests of the characteristics master (issue 5): frmCustomCharMaster opened as the example opens it, its New /
+// Tests of the characteristics master: frmCustomCharMaster opened as the example opens it, its New /
 // Edit / View / Remove / Search / View LOV handlers and the frmNewCustomChar dialog, on the PostgreSQL database
 // (CREATE_CUSTOM_CHAR, SP_VALIDATE_CHARACTER_CAN_DELETE, Custom.CharHasValue, ALTER/DROP COLUMN through the bridge).
 // Each test creates its own characteristics with unique names.

@@ -1,4 +1,4 @@
-// Tests of issue 6: class <-> characteristic links (frmClassCharLinkList -> frmCustomCharLink -> frmClassCharacterlink,
+// Tests of class <-> characteristic links (frmClassCharLinkList -> frmCustomCharLink -> frmClassCharacterlink,
 // SP_VALIDATE_CLASS_CHARACTER_CAN_DELINK, CLEAR_CUSTOM_VALUES_CHAR), a class characteristic's LOV (frmClassCharLov with
 // its project subsets through frmSelectLOVs, the Excel template and bulk import) and the LOV picker frmSearchLOV, driven
 // through their handlers on the PostgreSQL database. Each test makes its own class, characteristics and project.
@@ -151,7 +151,7 @@ public class ClassLovTests
     #endregion
 
     [Fact]
-    public void Job1_AddPicksAFreeClassAndLinksTheTickedCharacteristics_EditAndObsoleteChangeTheLink()
+    public void AddPicksAFreeClassAndLinksTheTickedCharacteristics_EditAndObsoleteChangeTheLink()
     {
         int iFlow = NewChar("Flow"), iHead = NewChar("Head", 0, 8, 0);
         int iClass = NewClass("Pumps");
@@ -266,7 +266,7 @@ public class ClassLovTests
     }
 
     [Fact]
-    public void Job2_LovFromTheLinks_AddModifyDeleteClear_WithTheChecksOfEachAction()
+    public void LovFromTheLinks_AddModifyDeleteClear_WithTheChecksOfEachAction()
     {
         int iColour = NewChar("Colour");
         int iClass = NewClass("Paints", iColour);
@@ -407,7 +407,7 @@ public class ClassLovTests
     }
 
     [Fact]
-    public void Job3_PickerListsSelectsAndReturnsValues_OfAProjectOrFolderWhenAsked_NewAddsOne()
+    public void PickerListsSelectsAndReturnsValues_OfAProjectOrFolderWhenAsked_NewAddsOne()
     {
         int iColour = NewChar("Colour");
         int iClass = NewClass("Cables", iColour);

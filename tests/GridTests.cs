@@ -1,4 +1,4 @@
-// Tests of the grid's grouping (issue 4, GridView.GroupCount with the group column from SortInfo) through the forms
+// Tests of the grid's grouping (GridView.GroupCount with the group column from SortInfo) through the forms
 // that group: frmClassCharLinkList (one group row per class, Expand all / Collapse all, Obsolete on a class row) and
 // frmCustomCharSecurity (user rights saved while a class row is selected go to every characteristic of the class,
 // which getChildRows collects through IsGroupRow / GetChildRowCount / GetChildRowHandle). Each test seeds its own

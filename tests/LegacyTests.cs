@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 10, the older property model (CHAR_MSTR, CLASS_MSTR, CLASS_CHAR_MSTR, OBJ_TYPE_CLASS, LOV,
+// Tests of the jobs of the older property model (CHAR_MSTR, CLASS_MSTR, CLASS_CHAR_MSTR, OBJ_TYPE_CLASS, LOV,
 // OT_CLS_CHR_SECURITY, OT_CLS_CHR_LOV_SECURITY, CHR_VALUES_*): order and order-system values through Functions and
 // frmPropertyValuesNew (CHAR_SECURITY_PROJECT, frmLOVSelect), characteristics on classes (frmLinkClassProperty,
 // frmListOfValues), classes on object types (frmObjClassLink), group permits on class characteristics and on LOV values

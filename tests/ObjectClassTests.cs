@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 7: classes on object kinds (frmObjectGenelogy's list, Add / Properties through
+// Tests of the jobs on classes on object kinds (frmObjectGenelogy's list, Add / Properties through
 // frmCustomObjectClassLink saved by ASSIGN_CLASS_TO_OBJECTS, ADD_OBJECT_CLASS and DELETE_CLASS_FROM_OBJECTS, Remove)
 // and the workflow stages of a class's characteristics (frmWorkFlowClassLink, CUSTOM_CLASS_WORKFLOW_LINK), with the
 // rules they rest on: a class whose characteristics hold values on the node's objects stays (Custom.CheckClassCanbeDelinked,

@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 9: an object's custom property values through the public calls of Custom that the host
+// Tests of the jobs on an object's custom property values through the public calls of Custom that the host
 // makes: the dialog (ShowCustomCharValues -> frmCUstomCharValues, with frmSearchLOV as LOV picker), save and revise
 // (SaveCustomChar, ReviseCustomChar), loads without a dialog, LOV look-ups, checks and rules; then the rules they rest
 // on: mandatory refusal, revision inheritance, LOV text collected for several values, the search string finding the
@@ -76,7 +76,7 @@ public class ObjectValuesTests
     }
 
     [Fact]
-    public void Job1_DialogShowsTheValuesAndReturnsTheEditedSetWithLovPicks()
+    public void DialogShowsTheValuesAndReturnsTheEditedSetWithLovPicks()
     {
         int k = Seed(1), d = k + 10;
         Store(k, d, 0, "Red", 5, "");
@@ -134,7 +134,7 @@ public class ObjectValuesTests
     }
 
     [Fact]
-    public void Job2_SaveWritesValuesAndPicksOnBothPaths_ReviseMovesThemToTheRevisionTables()
+    public void SaveWritesValuesAndPicksOnBothPaths_ReviseMovesThemToTheRevisionTables()
     {
         int k = Seed(2), d = k + 10;
         Shared.Tools oTools = oDb.NewTools();
@@ -176,7 +176,7 @@ public class ObjectValuesTests
     }
 
     [Fact]
-    public void Job3_LoadsDefinitionsValuesAndMandatoryRulesWithoutADialog()
+    public void LoadsDefinitionsValuesAndMandatoryRulesWithoutADialog()
     {
         int k = Seed(3), d = k + 10;
         Store(k, d, 0, "Red", 12, "Steel,Copper", k + 1, k + 2);
@@ -221,7 +221,7 @@ public class ObjectValuesTests
     }
 
     [Fact]
-    public void Job4_LovLookUpsResolveCollectAndStorePicks()
+    public void LovLookUpsResolveCollectAndStorePicks()
     {
         int k = Seed(4), d = k + 10, d2 = k + 11;
         Store(k, d, 0, "Red", 12, "Steel,Copper", k + 1, k + 2);
@@ -276,7 +276,7 @@ public class ObjectValuesTests
     }
 
     [Fact]
-    public void Job5_ChecksAndRulesAnswerFromTheLinksAndValues()
+    public void ChecksAndRulesAnswerFromTheLinksAndValues()
     {
         int k = Seed(5), d = k + 10;
         oDb.Execute($"INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES ({k + 50}, N'Spare {k}')",

@@ -1,4 +1,4 @@
-// Tests of the rights jobs (issue 8): rights on characteristics per class link (frmCustomCharSecurity, saved
+// Tests of the rights jobs: rights on characteristics per class link (frmCustomCharSecurity, saved
 // through ADD_CHARACTER_SEC_USER_GROUP / ADD_CHARACTER_SEC_USER) and rights on LOV values (frmCustomLovSecurity
 // listing, frmCustomCharLOVSecurity editing, saved through ADD_LOV_SEC_USER_GROUP / ADD_LOV_SEC_USER), and the
 // rule that GET_CUSTOM_CHAR_DETAILS honours them. Each test puts its own genealogy node, class, characteristics,
