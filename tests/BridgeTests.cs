@@ -43,7 +43,7 @@ public class BridgeTests
         DataTable oApply = oDb.Query("SELECT G.GENO_KEY, C.KIDS, D.DOC_NO FROM GENEALOGY G CROSS APPLY (SELECT COUNT(*) KIDS FROM GENEALOGY K WHERE K.PARENT_GENO_KEY = G.GENO_KEY AND K.GENO_KEY < 100) C " +
             "OUTER APPLY(SELECT DOC_NO FROM DOC_INFO I WHERE I.GENO_KEY = G.GENO_KEY AND I.IDOC_ID = 1)D WHERE G.OBJECT = 0 AND G.GENO_KEY < 100 ORDER BY G.GENO_KEY");
         Assert.Equal("1:1:,2:2:,3:0:DWG-0001,4:0:", string.Join(",", oApply.Rows.Cast<DataRow>().Select(x => x[0] + ":" + x[1] + ":" + x[2])));
-        // STUFF((SELECT DISTINCT .. FOR XML PATH(''), root(..), type).value(..),1,1,'') (Custom.2.cs:533)
+        // STUFF((SELECT DISTINCT .. FOR XML PATH(''), root(..), type).value(..),1,1,'') (Custom.ValueDialog.cs:533)
         DataTable oStuff = oDb.Query("SELECT DISTINCT COBL1.CHAR_ID,STUFF ((SELECT DISTINCT(','+CLM.LOV_VALUE) FROM CUSTOM_LOV_MSTR CLM WITH (NOLOCK) INNER JOIN CUSTOM_OBJECT_CHAR_LOV_VALUES COBL " +
             "ON COBL.LOV_ID=CLM.LOV_ID WHERE COBL.OBJECT_ID=1 AND COBL.CHAR_ID=COBL1.CHAR_ID FOR XML PATH(''), root('sWrench'), type).value('/sWrench[1]','varchar(max)'),1,1,'')AS LOV_VALUE " +
             "FROM CUSTOM_OBJECT_CHAR_LOV_VALUES COBL1 WHERE COBL1.CHAR_ID = 200");

@@ -1,7 +1,7 @@
 -- ASSIGN_CLASS_TO_OBJECTS genoKey, objType, classId  (frmCustomObjectClassLink.cs:1732, btnOk_Click: a class ticked on a
 -- genealogy node of a document, task, part, project, rule or risk kind; ADD_OBJECT_CLASS does the same for list kinds)
 -- Links the class to the node: one CUSTOM_OBJ_TYPE_CLASS_LINK row with the next O_C_LINK_ID, FIELD_OBJECT_TYPE = 0
--- (Custom.3.cs:228 joins it to CUSTOM_OBJECT_TYPE_CHAR_LINK.OBJECT_TYPE: every kind keeps its values in the one value
+-- (Custom.LovValues.cs:228 joins it to CUSTOM_OBJECT_TYPE_CHAR_LINK.OBJECT_TYPE: every kind keeps its values in the one value
 -- table, whose columns CREATE_CUSTOM_CHAR links once, as object type 0) and IS_MODIFIED = genoKey (btnOk_Click then finds the
 -- links of the node by OBJ_TYPE_ID, :2099, to save their workflow stages).
 -- A class already linked to the node fails with the text that btnOk_Click turns into message M_7044.

@@ -1,4 +1,4 @@
--- GET_CUSTOM_CHAR_DETAILS objTypeId, objType, N'login'  (Custom.cs:445/533/655, Custom.2.cs:106, Custom.5.cs:39, Custom.6.cs:105)
+-- GET_CUSTOM_CHAR_DETAILS objTypeId, objType, N'login'  (Custom.cs:445/533/655, Custom.ValueDialog.cs:106, Custom.ValuesAndChecks.cs:39, Custom.MandatoryCheck.cs:105)
 -- One row per characteristic linked, through the classes assigned to the genealogy node / object
 -- (CUSTOM_OBJ_TYPE_CLASS_LINK.OBJ_TYPE_ID = objTypeId, OBJ_TYPE = objType), that the login may view.
 -- A characteristic in several classes comes once per class (the callers de-duplicate on CHAR_ID).

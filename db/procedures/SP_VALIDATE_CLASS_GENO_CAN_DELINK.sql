@@ -1,5 +1,5 @@
 -- SP_VALIDATE_CLASS_GENO_CAN_DELINK classId, genoKey [, objType]  (frmCustomObjectClassLink.cs:1743 with three arguments,
--- before a class unticked on a genealogy node is removed; Custom.5.cs:816 with two, in CheckClassCanbeDelinked)
+-- before a class unticked on a genealogy node is removed; Custom.ValuesAndChecks.cs:816 with two, in CheckClassCanbeDelinked)
 -- One row per characteristic of the class that holds a value (its CHAR_<id> column in CUSTOM_OBJECT_CHAR_DETAILS is
 -- not null) on an object of that node: documents (DOC_INFO), tasks (WBS_DETAILS), parts (PART_MASTER) or projects
 -- (ORDER_MASTER) whose GENO_KEY is genoKey. No row: the class can go. The caller drops CHAR_ID and OBJECT_TYPE and shows

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Nucleus_GateWay
 {
-    /// <summary>Named only by a using alias in src (Custom.4.cs).</summary>
+    /// <summary>Named only by a using alias in src (Custom.ClassAssignmentAndSearch.cs).</summary>
     public class NucleusGateWay { }
 }
 

@@ -23,7 +23,7 @@ namespace Shared
         public enum Objects
         {
             MinusOne = -1, Zero = 0, One = 1, Two = 2, Three = 3, Four = 4, Five = 5,
-            // ShowCustomCharValues (Custom.2.cs) picks the value table's OBJECT_TYPE and base table by the kind's own
+            // ShowCustomCharValues (Custom.ValueDialog.cs) picks the value table's OBJECT_TYPE and base table by the kind's own
             // number (0 DOC_INFO, 1 WBS_DETAILS, 2 PART_MASTER, 3 CR_MST, 4 DCN_MST, 5 ORDER_MASTER, 10 ORDER_SYSTEM,
             // 11 ORDER_TYPE) and maps it for GET_CUSTOM_CHAR_DETAILS, so these kinds carry those numbers.
             Documents = 0, WBSElement = 1, Part = 2, ChangeRequest = 3, DesignChangeNotification = 4, OrderMaster = 5,
