@@ -166,7 +166,7 @@ namespace CustomProperties
             string strLovCharLink = string.Empty;
             string sFromDate = string.Empty;
             string sToDate = string.Empty;
-            int SLCT = 0;
+            int iLovType = 0;
             int length = 0;
             int iOP = 0;
             int iClassCount = 0;
@@ -239,7 +239,7 @@ namespace CustomProperties
                 DataRow dr;
                 DataRow[] dtRowLovAssign = null;
                 string sLovClass = string.Empty;
-                string[] sArror = null;
+                string[] saClassIds = null;
 
                 for (int i = 0; i < dtRow.Length; i++)
                 {
@@ -251,11 +251,11 @@ namespace CustomProperties
                     strTableName = oTools.GetCustomObjectTableName(iObjType, false);
                     if (vsLovCharID != oTools.ConvertToInt(dr["CHAR_ID"].ToString()))
                     {
-                        int.TryParse(dr["LOV_TYPE"].ToString().Trim(), out SLCT);
+                        int.TryParse(dr["LOV_TYPE"].ToString().Trim(), out iLovType);
 
 
 
-                        if (isLOV && SLCT == 1 && !dr["DATA_TYPE"].ToString().Trim().Equals("3"))
+                        if (isLOV && iLovType == 1 && !dr["DATA_TYPE"].ToString().Trim().Equals("3"))
                         {
                             vsLovCharID = oTools.ConvertToInt(dr["CHAR_ID"].ToString());
                             vsTableKEY = oTools.ConvertToInt(dr["CLASS_ID"].ToString());
@@ -275,11 +275,11 @@ namespace CustomProperties
                                 }
                             }
                             sLovClass = sLovClass.Replace("#", "");
-                            sArror = sLovClass.Split(',');
+                            saClassIds = sLovClass.Split(',');
                             // if OR condition for multiple class // start 
-                            for (int iStopSplit = 0; iStopSplit < sArror.Length; iStopSplit++)
+                            for (int iClassIdx = 0; iClassIdx < saClassIds.Length; iClassIdx++)
                             {
-                                dtRowLOV = dtLov.Select("CLASS_ID=" + sArror[iStopSplit] + " AND  CHAR_ID=" + vsLovCharID);
+                                dtRowLOV = dtLov.Select("CLASS_ID=" + saClassIds[iClassIdx] + " AND  CHAR_ID=" + vsLovCharID);
                                 length = dtRowLOV.Length;
                                 if (length <= 0) continue;
 
@@ -334,7 +334,7 @@ namespace CustomProperties
                                         if (strRevField != string.Empty)
                                             vsLovONJoin += " AND " + strLovUD + ".OBJECT_REV_NO = " + strMainTableName + "." + strRevField + " ";
                                         vsEXISTS += strLovUD + ".CHAR_ID=" + vsLovCharID + " AND " + strLovClassLink + ".CLASS_ID="
-                                             + sArror[iStopSplit] + " AND "
+                                             + saClassIds[iClassIdx] + " AND "
                                                 + strLovUD + ".LOV_ID=" + Convert.ToInt32(drLov["LOV_ID"].ToString()) + " AND "
                                                    + strLovUD + ".OBJECT_TYPE=" + iObjType + " AND ";
                                         vsEXISTS += strLovUD + ".LOV_ID=" + Convert.ToInt32(drLov["LOV_ID"].ToString());
@@ -387,7 +387,7 @@ namespace CustomProperties
                                             if (strRevField != string.Empty)
                                                 vsLovONJoin += " AND " + strLovUD + ".OBJECT_REV_NO = " + strMainTableName + "." + strRevField + " ";
                                             vsEXISTS += strLovUD + ".CHAR_ID=" + vsLovCharID + " AND " + strLovUD + ".OBJECT_TYPE=" + iObjType + " AND " + strLovClassLink + ".CLASS_ID="
-                                                  + sArror[iStopSplit] + " AND (";
+                                                  + saClassIds[iClassIdx] + " AND (";
 
                                             iClassCount++;
                                         }
@@ -437,35 +437,35 @@ namespace CustomProperties
                                     {
                                         if (dtRowDate[0]["CHAR_VALUE"].ToString().Trim() != string.Empty)
                                         {
-                                            if (SLCT == 1)
+                                            if (iLovType == 1)
                                                 sFromDate = Convert.ToDateTime(dtRowDate[0]["CHAR_VALUE"].ToString()).ToString("dd-MMM-yyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                             else
                                                 sFromDate = Convert.ToDateTime(dtRowDate[0]["CHAR_VALUE"].ToString()).ToString("yyyy/MMM/dd", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                         }
                                         if (dtRowDate[1]["CHAR_VALUE"].ToString().Trim() != string.Empty)
                                         {
-                                            if (SLCT == 1)
+                                            if (iLovType == 1)
                                                 sToDate = Convert.ToDateTime(dtRowDate[1]["CHAR_VALUE"].ToString()).ToString("dd-MMM-yyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                             else
                                                 sToDate = Convert.ToDateTime(dtRowDate[1]["CHAR_VALUE"].ToString()).ToString("yyyy/MMM/dd", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                         }
                                         if (!sFromDate.Trim().Equals("") && sToDate.Trim().Equals(""))
                                         {
-                                            if (SLCT == 1)
+                                            if (iLovType == 1)
                                                 strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " like N'%" + sFromDate + "%'";
                                             else
                                                 strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " >=  N'" + sFromDate + "'";
                                         }
                                         else if (sFromDate.Trim().Equals("") && !sToDate.Trim().Equals(""))
                                         {
-                                            if (SLCT == 1)
+                                            if (iLovType == 1)
                                                 strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " like N'%" + sToDate + "%'";
                                             else
                                                 strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " <=  N'" + sToDate + "'";
                                         }
                                         else if (!sFromDate.Trim().Equals("") && !sToDate.Trim().Equals(""))
                                         {
-                                            if (SLCT == 1)
+                                            if (iLovType == 1)
                                                 strWhere += "( " + strTableName + "." + dr["FIELD_NAME"] + " like N'%" + sFromDate + "%'" + " OR "
                                                     + strTableName + "." + dr["FIELD_NAME"] + " like N'%" + sToDate + "%')";
                                             else
@@ -476,7 +476,7 @@ namespace CustomProperties
                                     }
                                     else
                                     {
-                                        if (SLCT == 1)
+                                        if (iLovType == 1)
                                             strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " like N'%" + Convert.ToDateTime(dr["CHAR_VALUE"].ToString().Trim()).ToString("dd-MMM-yyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) + "%'";
                                         else
                                             strWhere += " " + strTableName + "." + dr["FIELD_NAME"] + " =  N'" + Convert.ToDateTime(dr["CHAR_VALUE"].ToString().Trim()).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) + "'";

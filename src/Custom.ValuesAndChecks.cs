@@ -279,9 +279,9 @@ namespace CustomProperties
                 {
                     // Result columns are matched to characters by name only. This relies on the
                     // selected "Table.FIELD" columns coming back under their bare FIELD_NAME.
-                    foreach (DataColumn drCustomCharAssignedValue in odsFinalData.Tables[0].Columns)
+                    foreach (DataColumn dcColumn in odsFinalData.Tables[0].Columns)
                     {
-                        alColumns.Add(drCustomCharAssignedValue.ColumnName);
+                        alColumns.Add(dcColumn.ColumnName);
                     }
 
                     if (odsFinalData.Tables[0].Rows.Count > 0)

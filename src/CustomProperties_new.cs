@@ -326,9 +326,9 @@ namespace CustomProperties
                 #endregion
 
                 DataSet oDsCustomProperties = new DataSet();
-                string[] saErr1 = new string[1];
+                string[] saLovQuery = new string[1];
                 string sErr1 = string.Empty;
-                saErr1[0] = string.Format(@"*, SELECT CLM.LOV_ID,CCM.CLASS_ID,CLM.CHAR_ID, CPV.ORDER_ID,CLM.LOV_VALUE, CLM.LOV_DESCRIPTION,CLM.LOV_DISPLAY
+                saLovQuery[0] = string.Format(@"*, SELECT CLM.LOV_ID,CCM.CLASS_ID,CLM.CHAR_ID, CPV.ORDER_ID,CLM.LOV_VALUE, CLM.LOV_DESCRIPTION,CLM.LOV_DISPLAY
                         FROM CUSTOM_LOV_MSTR CLM 
                         INNER JOIN CUSTOM_CHAR_MSTR CM  ON CM.CHAR_ID=CLM.CHAR_ID  
                         INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCM ON CCM.CLASS_ID=CLM.CLASS_ID AND  CCM.CHAR_ID=CLM.CHAR_ID  
@@ -337,7 +337,7 @@ namespace CustomProperties
                         WHERE CM.LOV_TYPE=1", iRelatedObject, iOrderID);
 
 
-                if (oTools.GetData(oTools.Native, saErr1, ref oDsCustomProperties, ref sErr1) != 1)
+                if (oTools.GetData(oTools.Native, saLovQuery, ref oDsCustomProperties, ref sErr1) != 1)
                 {
                     if (sErr1.Trim().Length == 0) { sErr1 = "Failed to retrieve custom property details"; }
                     throw new Exception(sErr1);

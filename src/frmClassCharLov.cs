@@ -1123,13 +1123,13 @@ namespace CustomProperties
 
 
 
-        private int CheckLovDuplicate(string sLov, ref string sRR, string sLovDescr)
+        private int CheckLovDuplicate(string sLov, ref string rsErr, string sLovDescr)
         {
             try
             {
                 string[] sSQL = new string[1];
                 DataSet oDs = new DataSet();
-                sRR = "";
+                rsErr = "";
                 if (iOrderId > 0)
                 {
                     sSQL[0] = "*, SELECT COUNT(*) FROM  CUSTOM_LOV_MSTR CLM  INNER JOIN CUSTOM_PROJECT_LOV CPL ON CPL.LOV_ID=CLM.LOV_ID WHERE (CPL.ORDER_ID=" + iOrderId + ") AND (CLM.CLASS_ID =" + iClassId + ") AND (CLM.CHAR_ID = " + iCharId + ") AND ((CLM.LOV_VALUE =  N'" + oTools.CompileSQL(sLov) + "'))";
@@ -1140,7 +1140,7 @@ namespace CustomProperties
                 }
 
                 int iRes = 0;
-                iRes = oTools.GetData(oTools.Native, sSQL, ref oDs, ref sRR);
+                iRes = oTools.GetData(oTools.Native, sSQL, ref oDs, ref rsErr);
                 if (iRes == -1)
                 {
                     return iRes;
@@ -1148,12 +1148,12 @@ namespace CustomProperties
                 if (oDs == null) throw new Exception();
                 if (oDs.Tables.Count <= 0 && !(oDs.Tables[0].Rows.Count > 0))
                 {
-                    sRR = "Failed to collect the data";
+                    rsErr = "Failed to collect the data";
                     return -1;
                 }
                 if (Convert.ToInt32(oDs.Tables[0].Rows[0][0].ToString()) >= 1)
                 {
-                    sRR = " LOV Value already exists ";
+                    rsErr = " LOV Value already exists ";
                     return -1;
                 }
 
@@ -1161,7 +1161,7 @@ namespace CustomProperties
             }
             catch (Exception ex)
             {
-                sRR = ex.ToString();
+                rsErr = ex.ToString();
                 try
                 {
                     oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "CustomProperties");

@@ -93,11 +93,11 @@ namespace CustomProperties
                         button1.Enabled = false;
 
                     Shared.CWEIManager oWEIMgr = null;
-                    object arAttachParms = null;
+                    object oForm = null;
                     string sMessage = string.Empty;
                     oWEIMgr = new Shared.CWEIManager(ref oTools);
-                    arAttachParms = this;
-                    oWEIMgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref arAttachParms, ref sMessage);
+                    oForm = this;
+                    oWEIMgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oForm, ref sMessage);
                 }
             }
             catch (Exception)

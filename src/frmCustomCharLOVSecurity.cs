@@ -1912,10 +1912,10 @@ namespace CustomProperties
                 object oTarget = null;
                 oCWEIMgr = new CWEIManager(ref oTools);
                 oTarget = this;
-                string sLocaleFileName = string.Empty;
+                string sInitErr = string.Empty;
                 // The lists are filled before this runs. A result other than 1 is ignored, and the
                 // form still opens.
-                if (oCWEIMgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oTarget, ref sLocaleFileName) != 1)
+                if (oCWEIMgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oTarget, ref sInitErr) != 1)
                 {
                 }
             }

@@ -663,7 +663,7 @@ namespace CustomProperties
             string[] sSql = new string[1];
             string sKey = "";
             string sErr = "";
-            DataSet dsCity = new DataSet();
+            DataSet dsSearchResult = new DataSet();
             int iChk = -1;
             sSql[0] = "*, SELECT CUSTOM_CHAR_MSTR.*,CUSTOM_CHAR_MSTR.DATA_TYPE as FIELD_TYPE_NAME, ISNULL(CUSTOM_CLASS_MSTR.CLASS_ID,0) CLASS_ID, CUSTOM_CLASS_MSTR.CLASS_NAME FROM CUSTOM_CHAR_MSTR LEFT JOIN CUSTOM_CLASS_CHAR_MSTR ON CUSTOM_CHAR_MSTR.CHAR_ID = CUSTOM_CLASS_CHAR_MSTR.CHAR_ID LEFT JOIN CUSTOM_CLASS_MSTR ON CUSTOM_CLASS_CHAR_MSTR.CLASS_ID = CUSTOM_CLASS_MSTR.CLASS_ID ";
             // SelectedIndex must follow the item order in FillSearchCriteria: 0 name, 1 data type,
@@ -702,7 +702,7 @@ namespace CustomProperties
 
             }
             sSql[0] = sSql[0] + sKey + " ORDER BY CUSTOM_CLASS_MSTR.CLASS_NAME ";
-            iChk = oTools.GetData(oTools.Native, sSql, ref dsCity, ref sErr);
+            iChk = oTools.GetData(oTools.Native, sSql, ref dsSearchResult, ref sErr);
             // On failure sErr is shown and the grid keeps its current rows.
             if (iChk != 1)
             {
@@ -719,7 +719,7 @@ namespace CustomProperties
                 // The search query has no CASE for missing classes. A null CLASS_NAME, which
                 // ToString gives as empty, is replaced here to match the text LoadCharDetails
                 // shows.
-                foreach (DataRow row in dsCity.Tables[0].Rows)
+                foreach (DataRow row in dsSearchResult.Tables[0].Rows)
                 {
                     if (row["CLASS_NAME"].ToString().Trim() == "")
                     {
@@ -727,9 +727,9 @@ namespace CustomProperties
                     }
 
                 }
-                dsCity.Tables[0].PrimaryKey = new DataColumn[] { 
-                    dsCity.Tables[0].Columns["CHAR_ID"], dsCity.Tables[0].Columns["CLASS_ID"] };
-                grdChar.DataSource = dsCity.Tables[0];
+                dsSearchResult.Tables[0].PrimaryKey = new DataColumn[] { 
+                    dsSearchResult.Tables[0].Columns["CHAR_ID"], dsSearchResult.Tables[0].Columns["CLASS_ID"] };
+                grdChar.DataSource = dsSearchResult.Tables[0];
             }
         }
 
@@ -779,8 +779,8 @@ namespace CustomProperties
             int iCh = -1;
             string sMsg = string.Empty;
             CustomProperties.Custom ocls = new Custom(ref oTools);
-            string s3 = string.Empty;
-            string s4 = string.Empty;
+            string sClassName = string.Empty;
+            string sCharName = string.Empty;
             try
             {
                 DevExpress.XtraGrid.Views.Grid.GridView oGdView = grdChar.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
@@ -815,11 +815,11 @@ namespace CustomProperties
                         MessageBox.Show(WMsg.MsgManager.GetMessage("M_9395"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    s3 = oRow["CLASS_NAME"].ToString();
-                    s4 = oRow["CHAR_NAME"].ToString();
+                    sClassName = oRow["CLASS_NAME"].ToString();
+                    sCharName = oRow["CHAR_NAME"].ToString();
                     // iIsAdmin is set to 1 in the load handler, so the list always opens with that
                     // value.
-                    frmClassCharLov oLov = new frmClassCharLov(iIsAdmin, ref oTools, iCls, iCh, s3, s4);
+                    frmClassCharLov oLov = new frmClassCharLov(iIsAdmin, ref oTools, iCls, iCh, sClassName, sCharName);
                     oLov.StartPosition = FormStartPosition.CenterScreen;
                     oLov.sDataType = oRow["FIELD_TYPE_NAME"].ToString();
                     oLov.iWidth = oTools.ConvertToInt(oRow["FIELD_SIZE"].ToString());

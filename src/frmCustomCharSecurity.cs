@@ -1382,11 +1382,11 @@ namespace CustomProperties
         {
             try
             {
-                string[] oSQLLineItems = new string[1];
+                string[] saQuery = new string[1];
                 int iRetVal = -1;
-                oSQLLineItems[0] = "*,SELECT GENO_KEY AS ID,LEVEL_CODE AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.ISSUE + " AND LEVEL_NUMBER=-1";
+                saQuery[0] = "*,SELECT GENO_KEY AS ID,LEVEL_CODE AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.ISSUE + " AND LEVEL_NUMBER=-1";
 
-                iRetVal = oTools.GetData(oTools.Native, oSQLLineItems, ref oDsCR, ref sErr);
+                iRetVal = oTools.GetData(oTools.Native, saQuery, ref oDsCR, ref sErr);
                 return iRetVal;
             }
             catch
@@ -1402,11 +1402,11 @@ namespace CustomProperties
         {
             try
             {
-                string[] oSQLLineItems = new string[1];
+                string[] saQuery = new string[1];
                 int iRetVal = -1;
-                oSQLLineItems[0] = "*,SELECT GENO_KEY AS ID,LEVEL_CODE AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.CHANGE + " AND LEVEL_NUMBER=-1";
+                saQuery[0] = "*,SELECT GENO_KEY AS ID,LEVEL_CODE AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.CHANGE + " AND LEVEL_NUMBER=-1";
 
-                iRetVal = oTools.GetData(oTools.Native, oSQLLineItems, ref oDsCN, ref sErr);
+                iRetVal = oTools.GetData(oTools.Native, saQuery, ref oDsCN, ref sErr);
                 return iRetVal;
             }
             catch
@@ -1418,12 +1418,12 @@ namespace CustomProperties
         {
             try
             {
-                string[] oSQLLineItems = new string[1];
+                string[] saQuery = new string[1];
                 int iRetVal = -1;
                 // DESCR is always the literal 'BOM Item', so the listed rows differ only by ID.
-                oSQLLineItems[0] = "*,SELECT GENO_KEY AS ID,'BOM Item' AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.NUCLEUS_BOM_ITEM + " AND LEVEL_NUMBER=-1";
+                saQuery[0] = "*,SELECT GENO_KEY AS ID,'BOM Item' AS DESCR,0 AS ROW_STATUS,OBJECT AS OBJECT_TYPE FROM GENEALOGY WHERE OBJECT=" + (int)Shared.NucleusEnumerators.Nucleus_Objects.NUCLEUS_BOM_ITEM + " AND LEVEL_NUMBER=-1";
 
-                iRetVal = oTools.GetData(oTools.Native, oSQLLineItems, ref oDsBOMItem, ref sErr);
+                iRetVal = oTools.GetData(oTools.Native, saQuery, ref oDsBOMItem, ref sErr);
                 return iRetVal;
             }
             catch

@@ -525,12 +525,12 @@ namespace CustomProperties
 				FillSearchCriteria();
 				FillData();
 				Shared.CWEIManager ientmgr = null;
-				System.Object menuSource;
+				System.Object oForm;
 
 				ientmgr = new Shared.CWEIManager(ref oTools);
-				menuSource = this;
-				string setMenuTag = string.Empty;
-				ientmgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref menuSource, ref setMenuTag);
+				oForm = this;
+				string sInitErr = string.Empty;
+				ientmgr.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oForm, ref sInitErr);
 			}
 			catch (System.Exception oException)
 			{

@@ -1814,7 +1814,7 @@ namespace CustomProperties
                 }
                 else
                 {
-                    string docPath = string.Empty;
+                    string sSelectedClassNames = string.Empty;
                     
 
                     foreach (DataRow dr in this.oDsClassAssignedTonode.Tables[0].Rows)
@@ -1822,9 +1822,9 @@ namespace CustomProperties
                         if (Convert.ToInt32(dr["IS_SELECTED"].ToString()) == 1)
                         {
                             iStatus++;
-                            if (docPath.Trim().Length > 0)
-                                docPath += ",";
-                            docPath += dr["CLASS_NAME"].ToString();
+                            if (sSelectedClassNames.Trim().Length > 0)
+                                sSelectedClassNames += ",";
+                            sSelectedClassNames += dr["CLASS_NAME"].ToString();
                         }
                         iClassId = Convert.ToInt32(dr["CLASS_ID"].ToString());
 

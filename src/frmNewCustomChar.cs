@@ -30,8 +30,8 @@ namespace CustomProperties
             int TmpStatus = -1;
             int? iCount = null;
             DataSet dsCharClass = new DataSet();
-            string[] AQMSREPQuery = new string[] { "*,SELECT CUSTOM_CHAR_MSTR.CHAR_ID ,CUSTOM_CHAR_MSTR.CHAR_NAME ,CUSTOM_CLASS_CHAR_MSTR.CLASS_ID  FROM  CUSTOM_CHAR_MSTR INNER JOIN CUSTOM_CLASS_CHAR_MSTR ON CUSTOM_CHAR_MSTR.CHAR_ID = CUSTOM_CLASS_CHAR_MSTR.CHAR_ID WHERE  CUSTOM_CHAR_MSTR.CHAR_ID = " + iCharid };
-            TmpStatus = this.oTools.GetData(this.oTools.Native, AQMSREPQuery, ref dsCharClass, ref rsErr);
+            string[] saQuery = new string[] { "*,SELECT CUSTOM_CHAR_MSTR.CHAR_ID ,CUSTOM_CHAR_MSTR.CHAR_NAME ,CUSTOM_CLASS_CHAR_MSTR.CLASS_ID  FROM  CUSTOM_CHAR_MSTR INNER JOIN CUSTOM_CLASS_CHAR_MSTR ON CUSTOM_CHAR_MSTR.CHAR_ID = CUSTOM_CLASS_CHAR_MSTR.CHAR_ID WHERE  CUSTOM_CHAR_MSTR.CHAR_ID = " + iCharid };
+            TmpStatus = this.oTools.GetData(this.oTools.Native, saQuery, ref dsCharClass, ref rsErr);
             if (TmpStatus != 1)
             {
                 return -1;
@@ -62,8 +62,8 @@ namespace CustomProperties
         {
             int TmpStatus = -1;
             DataSet dsChar = new DataSet();
-            string[] AQMSREPQuery = new string[] { "*,SELECT TABLE_ID FROM CUSTOM_CHAR_MSTR WHERE CHAR_ID = " + iCharId };
-            TmpStatus = this.oTools.GetData(this.oTools.Native, AQMSREPQuery, ref dsChar, ref rsErr);
+            string[] saQuery = new string[] { "*,SELECT TABLE_ID FROM CUSTOM_CHAR_MSTR WHERE CHAR_ID = " + iCharId };
+            TmpStatus = this.oTools.GetData(this.oTools.Native, saQuery, ref dsChar, ref rsErr);
             if (TmpStatus != -1)
             {
                 if (dsChar == null)
@@ -82,8 +82,8 @@ namespace CustomProperties
         private int GetCharDetails(int iCharId, ref DataSet oDsCharDetails, ref string rsErr)
         {
             int TmpStatus = -1;
-            string[] AQMSREPQuery = new string[] { "*,SELECT * FROM CUSTOM_OBJECT_TYPE_CHAR_LINK WHERE CHAR_ID = " + iCharId };
-            TmpStatus = this.oTools.GetData(this.oTools.Native, AQMSREPQuery, ref oDsCharDetails, ref rsErr);
+            string[] saQuery = new string[] { "*,SELECT * FROM CUSTOM_OBJECT_TYPE_CHAR_LINK WHERE CHAR_ID = " + iCharId };
+            TmpStatus = this.oTools.GetData(this.oTools.Native, saQuery, ref oDsCharDetails, ref rsErr);
             if (TmpStatus != -1)
             {
                 if (oDsCharDetails == null)
@@ -206,7 +206,7 @@ namespace CustomProperties
             int? iLOV = null;
             string sDefaultVal = string.Empty;
             string[] QRYArray = new string[1];
-            string[] MsgArray = new string[4];
+            string[] saUpdateSql = new string[4];
             string[] sTablesAffected = new string[1];
             string sAlter = string.Empty;
             string sConstraint = string.Empty;
@@ -999,11 +999,11 @@ namespace CustomProperties
                             }
                             if (sDefaultVal == "")
                             {
-                                MsgArray[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  null";
+                                saUpdateSql[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  null";
                             }
                             else
                             {
-                                MsgArray[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE = " + iDVal;
+                                saUpdateSql[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE = " + iDVal;
                             }
 
                             iStatus = this.GetCharDetails(this.iCharId.Value, ref oDsFields, ref sErrMsg);
@@ -1028,7 +1028,7 @@ namespace CustomProperties
                         else if ((iDatatype == 1) && this.txtDefaultValue.Visible)
                         {
                             sDefaultVal = this.txtDefaultValue.Text.ToString().Trim();
-                            MsgArray[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
+                            saUpdateSql[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
                             iStatus = this.GetCharDetails(this.iCharId.Value, ref oDsFields, ref sErrMsg);
                             if (iStatus != -1)
                             {
@@ -1059,7 +1059,7 @@ namespace CustomProperties
                             if (this.txtDefaultValue.Visible)
                             {
                                 sDefaultVal = this.txtDefaultValue.Text.ToString().Trim();
-                                MsgArray[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
+                                saUpdateSql[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "', DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
                                 iStatus = this.GetCharDetails(this.iCharId.Value, ref oDsFields, ref sErrMsg);
                                 if (iStatus != -1)
                                 {
@@ -1095,7 +1095,7 @@ namespace CustomProperties
                                     sDefaultVal = this.dtpDefault.Text.ToString();
                                 }
                             }
-                            MsgArray[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "',DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
+                            saUpdateSql[0] = "UPDATE CUSTOM_CHAR_MSTR SET CHAR_NAME= N'" + sCharName + "',DATA_TYPE = " + iDatatype + ",FIELD_SIZE =" + iWidth + ",DECIMAL_SIZE = " + iDecimalPlaces + ",IS_MANDATORY = " + iIsMandatory + ",LOV_TYPE =" + iLOV + ",QUERY = N'" + this.oTools.CompileSQL(this.rtbSql.Text) + "',DEFAULT_VALUE =  N'" + this.oTools.CompileSQL(sDefaultVal) + "'";
 
                             iStatus = this.GetCharDetails(this.iCharId.Value, ref oDsFields, ref sErrMsg);
                             if (iStatus != -1)
@@ -1117,15 +1117,15 @@ namespace CustomProperties
                             }
                         }
                     }
-                    MsgArray[0] += " WHERE CHAR_ID=" + this.oDsDetails.Tables[0].Rows[0]["CHAR_ID"] + "";
-                    MsgArray[1] = sAlter;
+                    saUpdateSql[0] += " WHERE CHAR_ID=" + this.oDsDetails.Tables[0].Rows[0]["CHAR_ID"] + "";
+                    saUpdateSql[1] = sAlter;
                     //Updated custom field name in template field details
-                    MsgArray[2] = "UPDATE TRANS_MAIL_TMPL_FIELD_DTLS SET FIELD_CAPTION = '" + sCharName + "' WHERE FIELD_NAME = '" + this.oDsDetails.Tables[0].Rows[0]["FIELD_NAME"] + "'";
+                    saUpdateSql[2] = "UPDATE TRANS_MAIL_TMPL_FIELD_DTLS SET FIELD_CAPTION = '" + sCharName + "' WHERE FIELD_NAME = '" + this.oDsDetails.Tables[0].Rows[0]["FIELD_NAME"] + "'";
 
                     //Updated custom field name in mapping master
-                    MsgArray[3] = "UPDATE MAPPING_MASTER SET FIELD_NAME_DISPLAY = '" + sCharName + "' WHERE FIELD_NAME = '" + this.oDsDetails.Tables[0].Rows[0]["FIELD_NAME"] + "'";
+                    saUpdateSql[3] = "UPDATE MAPPING_MASTER SET FIELD_NAME_DISPLAY = '" + sCharName + "' WHERE FIELD_NAME = '" + this.oDsDetails.Tables[0].Rows[0]["FIELD_NAME"] + "'";
 
-                    iStatus = this.oTools.ExecuteSQL(this.oTools.Native, MsgArray, ref sTablesAffected, ref sErrMsg);
+                    iStatus = this.oTools.ExecuteSQL(this.oTools.Native, saUpdateSql, ref sTablesAffected, ref sErrMsg);
                     if (iStatus != -1)
                     {
                         MessageBox.Show(MsgManager.GetMessage("M_535"), this.oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1243,7 +1243,7 @@ namespace CustomProperties
                         oCEI = new CWEIManager(ref this.oTools);
 
                         oSender = (object)this;
-                        string sPassedModule = string.Empty;
+                        string sInitErr = string.Empty;
 
                         if (this.cmbCharType.SelectedIndex == 1 || this.cmbCharType.SelectedIndex == 2)
                         {
@@ -1254,7 +1254,7 @@ namespace CustomProperties
                             this.txtWidth.MaxLength = 4;
                         }
 
-                        oCEI.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oSender, ref sPassedModule);
+                        oCEI.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oSender, ref sInitErr);
 
                         if (this.bVIEW)
                         {
@@ -1282,7 +1282,7 @@ namespace CustomProperties
             this.txtName.Text = this.oDsDetails.Tables[0].Rows[0]["CHAR_NAME"].ToString();
             this.txtWidth.Text = this.oDsDetails.Tables[0].Rows[0]["FIELD_SIZE"].ToString();
             this.rtbSql.Text = this.oDsDetails.Tables[0].Rows[0]["QUERY"].ToString();
-            string sTopChar = string.Empty;
+            string sErr = string.Empty;
             if (Convert.ToInt32(this.oDsDetails.Tables[0].Rows[0]["DATA_TYPE"]) <= 1)
             {
                 this.cboDataType.SelectedIndex = Convert.ToInt32(this.oDsDetails.Tables[0].Rows[0]["DATA_TYPE"]);
@@ -1318,7 +1318,7 @@ namespace CustomProperties
                     sSQLString[1] = string.Format(@"*,SELECT top 1 1 COUNT FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE {0} IS NOT NULL
                                 UNION ALL
                                 SELECT top 1 1 COUNT FROM CUSTOM_OBJECT_CHAR_DETAILS_REV WHERE {0} IS NOT NULL", "CHAR_" + this.iCharId.ToString());
-                    iRetval = this.oTools.GetData(this.oTools.Native, sSQLString, ref this.oDsMst, ref sTopChar);
+                    iRetval = this.oTools.GetData(this.oTools.Native, sSQLString, ref this.oDsMst, ref sErr);
                     if (this.oDsMst != null && this.oDsMst.Tables.Count > 0)
                     {
                         if (this.oDsMst.Tables[0].Rows.Count > 0)

@@ -1072,10 +1072,10 @@ namespace CustomProperties
                                     // The filter string is built with CompileSQL, the same as the
                                     // SQL text, so the DataTable.Select expression and the query
                                     // quote the code alike.
-                                    DataRow[] drdebit = oDs.Tables[1].Select(sSql);
+                                    DataRow[] drDocTypeLinks = oDs.Tables[1].Select(sSql);
                                     DataTable dt = oDs.Tables[1].Clone();
 
-                                    foreach (DataRow row in drdebit)
+                                    foreach (DataRow row in drDocTypeLinks)
                                     {
                                         dt.ImportRow(row);
                                     }
@@ -1111,28 +1111,28 @@ namespace CustomProperties
                                         }
                                         if ((bDiff) && (sClId != ""))
                                         {
-                                            foreach (DataRow Union in oDs.Tables[0].Select("CL_ID <> " + Convert.ToInt32(sClId.ToString())))
+                                            foreach (DataRow drClass in oDs.Tables[0].Select("CL_ID <> " + Convert.ToInt32(sClId.ToString())))
                                             {
-                                                Union["CHK"] = 2;
-                                                Union["ROW_STATUS"] = 'O';
+                                                drClass["CHK"] = 2;
+                                                drClass["ROW_STATUS"] = 'O';
                                                 oDs.AcceptChanges();
                                             }
                                         }
                                         else if ((!bDiff) && (sClId != ""))
                                         {
-                                            foreach (DataRow Union in oDs.Tables[0].Select("CL_ID =" + Convert.ToInt32(sClId.ToString())))
+                                            foreach (DataRow drClass in oDs.Tables[0].Select("CL_ID =" + Convert.ToInt32(sClId.ToString())))
                                             {
-                                                Union["CHK"] = 1;
-                                                Union["ROW_STATUS"] = 'O';
+                                                drClass["CHK"] = 1;
+                                                drClass["ROW_STATUS"] = 'O';
                                                 oDs.AcceptChanges();
                                             }
                                         }
                                         else
                                         {
-                                            foreach (DataRow Union in oDs.Tables[0].Rows)
+                                            foreach (DataRow drClass in oDs.Tables[0].Rows)
                                             {
-                                                Union["CHK"] = 2;
-                                                Union["ROW_STATUS"] = 'O';
+                                                drClass["CHK"] = 2;
+                                                drClass["ROW_STATUS"] = 'O';
                                                 oDs.AcceptChanges();
                                             }
                                         }
@@ -1142,10 +1142,10 @@ namespace CustomProperties
                                 // grayed. No single checked state can be common to all of them.
                                 if (bDiffzero)
                                 {
-                                    foreach (DataRow Union in oDs.Tables[0].Rows)
+                                    foreach (DataRow drClass in oDs.Tables[0].Rows)
                                     {
-                                        Union["CHK"] = 2;
-                                        Union["ROW_STATUS"] = 'O';
+                                        drClass["CHK"] = 2;
+                                        drClass["ROW_STATUS"] = 'O';
                                         oDs.AcceptChanges();
                                     }
                                 }

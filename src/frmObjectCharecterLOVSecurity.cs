@@ -81,8 +81,8 @@ namespace CustomProperties
 
 				oCWEIManager = new Shared.CWEIManager(ref oTools);
 				oApp = this;
-				string sVB6ToolTip=string.Empty;
-                oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oApp, ref sVB6ToolTip);
+				string sInitErr=string.Empty;
+                oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oApp, ref sInitErr);
 			}
 			catch (System.Exception excep)
 			{

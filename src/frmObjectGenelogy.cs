@@ -344,11 +344,11 @@ namespace CustomProperties
                 object theForm = null;
                 oCWEI = new Shared.CWEIManager(ref oTools);
                 theForm = this;
-                string sPackageNames = string.Empty;
+                string sInitErr = string.Empty;
                 // The form is passed by ref as object, which is why it goes through the object
                 // variable theForm rather than this.
                 if (oCWEI.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref theForm,
-                                         ref sPackageNames) == 1) ;
+                                         ref sInitErr) == 1) ;
 
             }
             catch (Exception ex)

@@ -395,15 +395,15 @@ namespace CustomProperties
                 //Instantiate the CWEI manager
                 Shared.CWEIManager oCWEIManager = null;
 
-                object oPDM = null;
+                object oForm = null;
 
                 oCWEIManager = new Shared.CWEIManager(ref oTools);
 
-                oPDM = this;
+                oForm = this;
 
-                string sWEI = string.Empty;
+                string sInitErr = string.Empty;
 
-                oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oPDM, ref sWEI);
+                oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oForm, ref sInitErr);
 
 
             }

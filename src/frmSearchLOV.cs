@@ -1293,7 +1293,7 @@ namespace CustomProperties
                 if (this.chkSelectAll.Checked)
                     iSelect = 1;
 
-                string sLovColorExists = string.Empty;
+                string sDuplicateDisplays = string.Empty;
                 string sMsg = string.Empty;
 
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
@@ -1319,11 +1319,11 @@ namespace CustomProperties
                                    // Commas are wrapped around both sides so that each name is
                                    // added only once. With "A,B" collected, ",A,B," already
                                    // contains ",A,", so "A" is not added twice.
-                                   if (!("," + sLovColorExists + ",").Contains("," + oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString() + ","))
-                                        if (sLovColorExists == string.Empty)
-                                            sLovColorExists = oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString();
+                                   if (!("," + sDuplicateDisplays + ",").Contains("," + oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString() + ","))
+                                        if (sDuplicateDisplays == string.Empty)
+                                            sDuplicateDisplays = oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString();
                                         else
-                                            sLovColorExists = sLovColorExists + "," + oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString();
+                                            sDuplicateDisplays = sDuplicateDisplays + "," + oDs.Tables[0].Rows[i]["LOV_DISPLAY"].ToString();
                               }
                               else
                                    oDs.Tables[0].Rows[i]["SELECTED"] = iSelect;
@@ -1336,13 +1336,13 @@ namespace CustomProperties
 
                     oDs.Tables[0].AcceptChanges();
 
-                    if (sLovColorExists.Length > 0)
+                    if (sDuplicateDisplays.Length > 0)
                     {
                         sMsg = string.Empty;
                         // The <<LOVVALUE>> placeholder in message M_9525 is replaced with the
                         // comma-joined duplicate display values.
                         sMsg = WMsg.MsgManager.GetMessage("M_9525");
-                        sMsg = sMsg.Replace("<<LOVVALUE>>", sLovColorExists);
+                        sMsg = sMsg.Replace("<<LOVVALUE>>", sDuplicateDisplays);
                         MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     oDs.AcceptChanges();
@@ -1416,7 +1416,7 @@ namespace CustomProperties
             int iType = -1;
             int iWidth = -1;
             int iDecimel = -1;
-            int ilayDown = 1;
+            int iIsAdmin = 1;
 
             try
             {
@@ -1467,7 +1467,7 @@ namespace CustomProperties
                             sLOVvalues = sLOVvalues + "," + oRowsArr[i]["LOV_VALUE"].ToString();
                     }
                 }
-                frmClassCharLov objfrmClassCharLov = new frmClassCharLov(ilayDown, ref oTools, iClassId, iCharId);
+                frmClassCharLov objfrmClassCharLov = new frmClassCharLov(iIsAdmin, ref oTools, iClassId, iCharId);
                 objfrmClassCharLov.StartPosition = FormStartPosition.CenterScreen;
                 objfrmClassCharLov.sDataType = sDataType;
                 objfrmClassCharLov.iWidth = iWidth;

@@ -307,7 +307,7 @@ namespace CustomProperties
 			DataRow row = null;
 			DataRow[] rows = null;
 			int iClassId=-1;
-			string selChar ="";
+			string sSelClassName ="";
 			int[] selectedrows = new int[100];
 			
 
@@ -345,7 +345,7 @@ namespace CustomProperties
 				row["CHAR_NAME"] = DBNull.Value;
 				row["IS_MANDATORY"] = DBNull.Value;
 
-				selChar = row["CLASS_NAME"].ToString();
+				sSelClassName = row["CLASS_NAME"].ToString();
 
 				//search from row
 				DataTable dt= oDsAssignnedNode.Tables[0];
@@ -359,7 +359,7 @@ namespace CustomProperties
 					{
 						// The loop does not stop at the first match, so with repeated class names
 						// the last one wins. Choosing a class also defaults IS_MANDATORY to 1.
-						if (selChar == currentRow["CLASS_NAME"].ToString())
+						if (sSelClassName == currentRow["CLASS_NAME"].ToString())
 						{
 							int.TryParse(currentRow["CLASS_ID"].ToString(),out iClassId);
 							if (iClassId>0)
@@ -446,9 +446,9 @@ namespace CustomProperties
 					iReturn = oTools.GetData(oTools.Native, strSql, ref oDsCustomChars, ref error);
 					if (oDsCustomChars != null && oDsCustomChars.Tables.Count > 0 && oDsCustomChars.Tables[0].Rows.Count > 0)
 					{
-						foreach (DataRow family in oDsCustomChars.Tables[0].Rows) 
+						foreach (DataRow drChar in oDsCustomChars.Tables[0].Rows) 
 						{
-							rpiCboChar.Items.Add(family["CHAR_NAME"].ToString());
+							rpiCboChar.Items.Add(drChar["CHAR_NAME"].ToString());
 						}
 					}
 				}
@@ -626,9 +626,9 @@ namespace CustomProperties
 					iReturn = oTools.GetData(oTools.Native, strSql, ref oDsStages, ref error);
 					if (oDsStages != null && oDsStages.Tables.Count>0 && oDsStages.Tables[0].Rows.Count >0)
 					{
-						foreach (DataRow family in oDsStages.Tables[0].Rows) 
+						foreach (DataRow drStage in oDsStages.Tables[0].Rows) 
 						{
-							rpiCboStage.Items.Add(family["STAGE_NAME"].ToString());
+							rpiCboStage.Items.Add(drStage["STAGE_NAME"].ToString());
 						}
 					}
                     // Convert.ToString turns DBNull into an empty string, so a row without a
@@ -642,9 +642,9 @@ namespace CustomProperties
 					iReturn = oTools.GetData(oTools.Native, strSql, ref oDsStages, ref error);
 					if (oDsStages != null && oDsStages.Tables.Count>0 && oDsStages.Tables[0].Rows.Count >0)
 					{
-						foreach (DataRow family in oDsStages.Tables[0].Rows) 
+						foreach (DataRow drStage in oDsStages.Tables[0].Rows) 
 						{
-							rpiCboStage.Items.Add(family["STAGE_NAME"].ToString());
+							rpiCboStage.Items.Add(drStage["STAGE_NAME"].ToString());
 						}
 					}
                     if (Convert.ToString(row["STAGE_ID"]).Length > 0)
