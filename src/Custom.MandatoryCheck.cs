@@ -114,7 +114,7 @@ namespace CustomProperties
                  if (ObjType == (int)Shared.Enumerators.Objects.PROJECT)//below code is to get the distinct chars
                  {
                      sSelectCols = new string[1];
-                     DataTable dt1 = new DataTable();
+                     DataTable dt1;
                      sSelectCols[0] = "CHAR_ID";
                      dt1 = SelectDistinct(oDsChars.Tables[0], sSelectCols);
     
@@ -137,7 +137,7 @@ namespace CustomProperties
 
                  oDsCharacters = oDsChars;
                  // A single row with IS_MANDATORY = 1 is enough to return 1.
-                 DataRow[] drIsMandatory = oDsChars.Tables[0].Select("IS_MANDATORY = " + Convert.ToInt32(1) + " ");
+                 DataRow[] drIsMandatory = oDsChars.Tables[0].Select("IS_MANDATORY = 1 ");
                      if (drIsMandatory != null && drIsMandatory.Length != 0)
                      { return 1; }
 

@@ -118,8 +118,7 @@ namespace CustomProperties
                     {
                         string[] pstrColumns = new string[1];
                         pstrColumns[0] = "CHAR_ID";
-                        DataTable dt = new DataTable();
-                        dt = SelectDistinct(oDsVal.Tables[0], pstrColumns);
+                        DataTable dt = SelectDistinct(oDsVal.Tables[0], pstrColumns);
                         DataColumn[] key = new DataColumn[1];
                         key[0] = dt.Columns["CHAR_ID"];
                         dt.PrimaryKey = key;

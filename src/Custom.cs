@@ -554,8 +554,7 @@ namespace CustomProperties
                         if (!blDataEntered || ObjType == (int)NucleusEnumerators.Nucleus_Objects.TRANS_RELEASE_BUILD)
                         {
                             string[] fields = new string[] { "CHAR_ID" };
-                            DataTable dt = new DataTable();
-                            dt = SelectDistinct(odsCharacters.Tables[0], fields);
+                            DataTable dt = SelectDistinct(odsCharacters.Tables[0], fields);
                             dt.PrimaryKey = new DataColumn[] { dt.Columns["CHAR_ID"] };
                             // The merge with preserveChanges false and MissingSchemaAction.Add
                             // brings in every column from the source, and a later row with the
@@ -671,8 +670,7 @@ namespace CustomProperties
                             if (!blDataEntered || ObjType == (int)NucleusEnumerators.Nucleus_Objects.TRANS_RELEASE_BUILD)
                             {
                                 string[] fields = new string[] { "CHAR_ID" };
-                                DataTable dt = new DataTable();
-                                dt = SelectDistinct(odsCharacters.Tables[0], fields);
+                                DataTable dt = SelectDistinct(odsCharacters.Tables[0], fields);
                                 dt.PrimaryKey = new DataColumn[] { dt.Columns["CHAR_ID"] };
                                 dt.Merge(odsCharacters.Tables[0], false, MissingSchemaAction.Add);
                                 odsCharacters.Tables[0].Clear();

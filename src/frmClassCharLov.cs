@@ -96,7 +96,7 @@ namespace CustomProperties
             int iRet = -1;
             string[] sSQL = new string[2];
             string sWhr = string.Empty;
-            sWhr = string.Format("*, SELECT CLM.* FROM CUSTOM_LOV_MSTR CLM ");
+            sWhr = "*, SELECT CLM.* FROM CUSTOM_LOV_MSTR CLM ";
             if (iOrderId > 0)
             {
                 sWhr += " INNER JOIN CUSTOM_PROJECT_LOV CP ON CP.LOV_ID=CLM.LOV_ID AND CP.ORDER_ID=" + iOrderId;

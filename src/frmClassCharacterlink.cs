@@ -210,8 +210,7 @@ namespace CustomProperties
             try
             {
                 xtlChDetails.EndCurrentEdit();
-                DataSet oDSCh = new System.Data.DataSet();
-                oDSCh = oDsNew.Copy();
+                DataSet oDSCh = oDsNew.Copy();
                 oDSCh.AcceptChanges();
                 oDSCh.Tables[0].DefaultView.RowFilter = "ROW_STATUS <> 'R' AND ROW_STATUS <> 'N'";
                 oDSCh.AcceptChanges();

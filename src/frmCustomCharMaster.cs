@@ -375,7 +375,7 @@ namespace CustomProperties
                         }
                     }
 
-                    System.Data.DataSet oDs = new System.Data.DataSet();
+                    System.Data.DataSet oDs;
                     // Clone copies the schema only. ImportRow then adds the selected row, so the
                     // dialog gets a one-row set with the grid's columns.
                     oDs = oDsChar.Clone();

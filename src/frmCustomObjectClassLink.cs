@@ -2661,8 +2661,6 @@ namespace CustomProperties
                 }
                 // oDsWF is the snapshot restored on Cancel. It is taken before the ORG_ columns
                 // are added.
-                oDsWF = new DataSet();
-                oDsWF = oDsWorkFlowLink.Clone();
                 oDsWF = oDsWorkFlowLink.Copy();
                 // The ORG_ columns hold the key values each row has as this dialog opens. btnOk
                 // uses them to find the stored row to update after the user edits it. They are

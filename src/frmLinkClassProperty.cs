@@ -551,7 +551,7 @@ namespace CustomProperties
             {
                 try
                 {
-                    DataTable dtUpdatedTable = new DataTable();
+                    DataTable dtUpdatedTable;
                     // ToTable copies only the rows the view currently passes. While chkView's
                     // CHK=1 filter is on, rows outside it are not in this copy.
                     dtUpdatedTable = ((DataView)xtlChDetails.DataSource).ToTable();

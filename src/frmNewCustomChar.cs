@@ -47,9 +47,7 @@ namespace CustomProperties
             iCount = new int?(dsCharClass.Tables[0].Rows.Count);
             if (iCount.HasValue)
             {
-                int? nullable2 = iCount;
-                int num2 = 0;
-                if ((nullable2.GetValueOrDefault() > num2) ? nullable2.HasValue : false)
+                if (iCount.GetValueOrDefault() > 0)
                 {
                     return 1;
                 }
@@ -1242,7 +1240,7 @@ namespace CustomProperties
 
                         oCEI = new CWEIManager(ref this.oTools);
 
-                        oSender = (object)this;
+                        oSender = this;
                         string sInitErr = string.Empty;
 
                         if (this.cmbCharType.SelectedIndex == 1 || this.cmbCharType.SelectedIndex == 2)

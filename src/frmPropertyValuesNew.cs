@@ -1481,27 +1481,27 @@ namespace CustomProperties
 				goto label;
 
 			// An empty view_permit counts as viewable.
-			if(((object)this.xtlProperty.Selection[0]["view_permit"]).ToString() == "")
+			if(this.xtlProperty.Selection[0]["view_permit"].ToString() == "")
 			{
 				iViewPermit = 1;
 			}
 			else
 			{
-				iViewPermit = System.Convert.ToInt32(((object)this.xtlProperty.Selection[0]["view_permit"]).ToString());
+				iViewPermit = System.Convert.ToInt32(this.xtlProperty.Selection[0]["view_permit"].ToString());
 			}
 			// An empty edit_permit counts as editable. The empty test comes first so
 			// Convert.ToInt32 never sees an empty string.
-			if(((object)this.xtlProperty.Selection[0]["edit_permit"]).ToString() == string.Empty ||System.Convert.ToInt32(((object)this.xtlProperty.Selection[0]["edit_permit"]).ToString()) == 1)
+			if(this.xtlProperty.Selection[0]["edit_permit"].ToString() == string.Empty ||System.Convert.ToInt32(this.xtlProperty.Selection[0]["edit_permit"].ToString()) == 1)
 			{
 				iEditPermit = 1;
-				string propName = ((object)this.xtlProperty.Selection[0]["CAPTION"]).ToString();
-				int iDataType1 = System.Convert.ToInt32(((object)this.xtlProperty.Selection[0]["DATA_TYPE"]).ToString());
+				string propName = this.xtlProperty.Selection[0]["CAPTION"].ToString();
+				int iDataType1 = System.Convert.ToInt32(this.xtlProperty.Selection[0]["DATA_TYPE"].ToString());
 			}
 			else
 			{
-				iEditPermit = System.Convert.ToInt32(((object)this.xtlProperty.Selection[0]["edit_permit"]).ToString());
-				string propName = ((object)this.xtlProperty.Selection[0]["CAPTION"]).ToString();
-				int iDataType1 = System.Convert.ToInt32(((object)this.xtlProperty.Selection[0]["DATA_TYPE"]).ToString());
+				iEditPermit = System.Convert.ToInt32(this.xtlProperty.Selection[0]["edit_permit"].ToString());
+				string propName = this.xtlProperty.Selection[0]["CAPTION"].ToString();
+				int iDataType1 = System.Convert.ToInt32(this.xtlProperty.Selection[0]["DATA_TYPE"].ToString());
 			}
 
 			// With no edit right, the value column is locked and left without an editor, and the
@@ -1514,8 +1514,8 @@ namespace CustomProperties
 				goto label;
 			}
 
-			iDataType = Convert.ToInt32(((object)this.xtlProperty.Selection[0]["DATA_TYPE"]).ToString());
-			iDataWidth = Convert.ToInt32(((object)this.xtlProperty.Selection[0]["DATA_WIDTH"]).ToString());
+			iDataType = Convert.ToInt32(this.xtlProperty.Selection[0]["DATA_TYPE"].ToString());
+			iDataWidth = Convert.ToInt32(this.xtlProperty.Selection[0]["DATA_WIDTH"].ToString());
 
 			// Type codes are 1 for text limited to DATA_WIDTH characters, 0 for a spin number and
 			// 3 for a date. Any other code keeps the plain column with no editor. Each branch sets
@@ -1567,7 +1567,7 @@ namespace CustomProperties
 			}
 
 			//---Check whether that component has LOV editor
-			if(Convert.ToInt32(((object)this.xtlProperty.Selection[0]["LOV"]).ToString()) == 1)
+			if(Convert.ToInt32(this.xtlProperty.Selection[0]["LOV"].ToString()) == 1)
 			{
 				// This runs after the type branches and replaces their editor. A list-of-values
 				// property gets the read-only button editor, so its value can only come from the
@@ -1632,7 +1632,7 @@ namespace CustomProperties
 				}
 				this.iCanUpdate = -1;
 
-				DataSet dstemp=new DataSet();
+				DataSet dstemp;
 				// Validation and writes work on a copy. The copy is bound back to the grid only
 				// after every write succeeded.
 				dstemp=this.oDs.Copy();
@@ -1868,11 +1868,11 @@ namespace CustomProperties
 			if(this.xtlProperty.Selection.Count < 1)
 				return;
 
-			if(Convert.ToInt32(((object)this.xtlProperty.Selection[0]["LOV"]).ToString()) == 1)
+			if(Convert.ToInt32(this.xtlProperty.Selection[0]["LOV"].ToString()) == 1)
 			{
 				try
 				{
-					this.mchr_id = Convert.ToInt32(((object)this.xtlProperty.Selection[0]["CH_ID"]).ToString());
+					this.mchr_id = Convert.ToInt32(this.xtlProperty.Selection[0]["CH_ID"].ToString());
 					this.sSQL[0] = "*,SELECT LOV.LOV_DESCR, LOV.LOV_ID,LOV_VALUE FROM LOV where CH_ID = " + mchr_id ;
 					iRet = oTools.GetData(oTools.Native, this.sSQL, ref odsLOV, ref this.sErr);
 					if(iRet<0)

@@ -95,7 +95,7 @@ namespace CustomProperties
 	                                        SELECT  LOV_DISPLAY  FROM   CUSTOM_LOV_MSTR
 	                                        WHERE CLASS_ID={1} AND CHAR_ID={0}
 	                                        GROUP  BY   LOV_DISPLAY 
-	                                        HAVING COUNT(*) > 1 ) ORDER BY CHK DESC,LOV_VALUE", (object)iChar_Id, (object)iClass_Id);
+	                                        HAVING COUNT(*) > 1 ) ORDER BY CHK DESC,LOV_VALUE", iChar_Id, iClass_Id);
                         // A result below 1 counts as failure, and the returned query text becomes
                         // the exception message.
                         if (oTools.GetData(oTools.Native, strQryArr, ref oDSLov, ref sQry) < 1)
@@ -134,7 +134,7 @@ namespace CustomProperties
                         // Select-all was cleared, so every row is merged back with CHK = 0.
                         strQryArr[0] = string.Format(@"*,SELECT 0 AS CHK,  CLM.* FROM CUSTOM_LOV_MSTR CLM 
                                         LEFT JOIN CUSTOM_PROJECT_LOV CP ON CP.LOV_ID=CLM.LOV_ID AND CP.ORDER_ID=0
-                                        WHERE CLM.CLASS_ID ={1}   AND CLM.CHAR_ID ={0} ORDER BY CHK DESC,LOV_VALUE", (object)iChar_Id, (object)iClass_Id);
+                                        WHERE CLM.CLASS_ID ={1}   AND CLM.CHAR_ID ={0} ORDER BY CHK DESC,LOV_VALUE", iChar_Id, iClass_Id);
                         if (oTools.GetData(oTools.Native, strQryArr, ref oDSLov, ref sQry) < 1)
                             throw new Exception(sQry);
 
@@ -203,7 +203,7 @@ namespace CustomProperties
                 // from the select-all queries.
                 strLovArr[0] = string.Format(@"*, SELECT CASE WHEN ISNULL(CP.ORDER_ID,0)=0 THEN 0 ELSE 1 END AS CHK,  CLM.* FROM CUSTOM_LOV_MSTR CLM 
                         LEFT JOIN CUSTOM_PROJECT_LOV CP ON CP.LOV_ID=CLM.LOV_ID AND CP.ORDER_ID={0}
-                        WHERE CLM.CLASS_ID ={1}   AND CLM.CHAR_ID ={2} ORDER BY CHK DESC,LOV_VALUE ", (object)iOrder_id, (object)iClass_Id, (object)iChar_Id);
+                        WHERE CLM.CLASS_ID ={1}   AND CLM.CHAR_ID ={2} ORDER BY CHK DESC,LOV_VALUE ", iOrder_id, iClass_Id, iChar_Id);
                 int iLoadStandard = oTools.GetData(oTools.Native, strLovArr, ref oDsLOV, ref sQry);
                 // Any result other than 1 is treated as a failure; the empty catch leaves the grid
                 // unbound.
