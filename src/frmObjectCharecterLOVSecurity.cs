@@ -368,8 +368,8 @@ namespace CustomProperties
 					
 					
 					// ROW_STATUS holds the pending work for each row: 'O' is loaded from the
-					// database, 'A' is added and 'D' is removed in this session. Only 'A' and 'D'
-					// rows produce SQL on update.
+					// database, 'A' is added, 'U' has changed permits and 'D' is removed in this
+					// session. Only 'A', 'U' and 'D' rows produce SQL on update.
 					sqlselectedgroups = "*,SELECT USER_GROUP_MSTR.GROUP_DESC, OT_CLS_CHR_LOV_SECURITY.VIEW_PERMIT, OT_CLS_CHR_LOV_SECURITY.EDIT_PERMIT, " + " 'O' AS ROW_STATUS,  OBJ_TYPE_CLASS.LINK_ID,  OT_CLS_CHR_LOV_SECURITY.CHAR_ID, OT_CLS_CHR_LOV_SECURITY.LOV_ID, " + " OT_CLS_CHR_LOV_SECURITY.LOGIN_GROUP,  OBJ_TYPE_CLASS.DOCTYP_CODE as OBJECTTYPEID " + " FROM OBJ_TYPE_CLASS INNER JOIN OT_CLS_CHR_LOV_SECURITY " + " ON OBJ_TYPE_CLASS.LINK_ID = OT_CLS_CHR_LOV_SECURITY.LINK_ID INNER JOIN " + " USER_GROUP_MSTR ON OT_CLS_CHR_LOV_SECURITY.LOGIN_GROUP = USER_GROUP_MSTR.GROUP_CODE" + " WHERE (OBJ_TYPE_CLASS.LINK_ID = " + iLinkID + ") AND " + "( OT_CLS_CHR_LOV_SECURITY.CHAR_ID = " + iCH_ID + ") AND" + "( OT_CLS_CHR_LOV_SECURITY.LOV_ID =" + iLovId + ")";
 					
 					
@@ -561,11 +561,13 @@ namespace CustomProperties
 					
 					
 					// If the group is not in the list yet, a new row marked 'A' takes the IDs of
-					// the current property and entry.
+					// the current property and entry, with both permissions off.
 					if (dr == null)
 					{
 						drDataRow["LOGIN_GROUP"] = sGroupID;
 						drDataRow["GROUP_DESC"] = sGroupName;
+						drDataRow["VIEW_PERMIT"] = 0;
+						drDataRow["EDIT_PERMIT"] = 0;
 						drDataRow["LOV_ID"] = Convert.ToInt32(xtlLOV.Selection[0]["LOV_ID"].ToString());
 						drDataRow["CHAR_ID"] = Convert.ToInt32(xtlChar.Selection[0]["CH_ID"].ToString());
 						drDataRow["LINK_ID"] = Convert.ToInt32(xtlChar.Selection[0]["LINK_ID"].ToString());
@@ -577,12 +579,12 @@ namespace CustomProperties
 					}
 					else if (dr["GROUP_DESC"].ToString() == sGroupName && dr["ROW_STATUS"].ToString().Trim() == "D")
 					{
-						// A group removed earlier in this session comes back with both permissions
-						// set to 0, not with its previous values. A row that is already 'O' or 'A'
-						// is left unchanged.
+						// A stored group removed earlier in this session comes back with both
+						// permissions set to 0, not with its previous values, and is updated, not
+						// inserted again. A row that is already 'O', 'U' or 'A' is left unchanged.
 						dr["VIEW_PERMIT"] = 0;
 						dr["EDIT_PERMIT"] = 0;
-						dr["ROW_STATUS"] = "A";
+						dr["ROW_STATUS"] = "U";
 						oDsSelectedGroups.AcceptChanges();
 					}
 
@@ -621,8 +623,10 @@ namespace CustomProperties
 				{
 
                     dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlSelectedGroups.Selection[0]["LOGIN_GROUP"].ToString());
-					// Marking the row instead of deleting it keeps its LOGIN_GROUP for the DELETE
-					// built on update, and lets btnRight bring it back.
+					// Marking a stored row instead of deleting it keeps its LOGIN_GROUP for the
+					// DELETE built on update, and lets btnRight bring it back. A row added in this
+					// session is not stored yet and is dropped.
+					if (dr["ROW_STATUS"].ToString() == "A") dr.Delete(); else
 					dr["ROW_STATUS"] = "D";				
 					oDsSelectedGroups.AcceptChanges();
 
@@ -699,7 +703,12 @@ namespace CustomProperties
 
 							if (oDsSelectedGroups.Tables[0].Rows[i]["ROW_STATUS"].ToString() == "A")
 							{
-								sSQL[i] = "INSERT INTO OT_CLS_CHR_LOV_SECURITY" + "(LINK_ID, CHAR_ID, LOV_ID, LOGIN_GROUP)" + "VALUES     (" + iLinkID + "," + iCH_ID + "," + iLovId + ",'" + iGroupId + "')";
+								sSQL[i] = "INSERT INTO OT_CLS_CHR_LOV_SECURITY" + "(LINK_ID, CHAR_ID, LOV_ID, LOGIN_GROUP, VIEW_PERMIT, EDIT_PERMIT)" + "VALUES     (" + iLinkID + "," + iCH_ID + "," + iLovId + ",'" + iGroupId + "'," + System.Convert.ToInt32(oDsSelectedGroups.Tables[0].Rows[i]["VIEW_PERMIT"].ToString()) + "," + System.Convert.ToInt32(oDsSelectedGroups.Tables[0].Rows[i]["EDIT_PERMIT"].ToString()) + ")";
+							}
+							
+							if (oDsSelectedGroups.Tables[0].Rows[i]["ROW_STATUS"].ToString() == "U")
+							{
+								sSQL[i] = "UPDATE OT_CLS_CHR_LOV_SECURITY SET VIEW_PERMIT = " + System.Convert.ToInt32(oDsSelectedGroups.Tables[0].Rows[i]["VIEW_PERMIT"].ToString()) + ", EDIT_PERMIT = " + System.Convert.ToInt32(oDsSelectedGroups.Tables[0].Rows[i]["EDIT_PERMIT"].ToString()) + " WHERE (LOV_ID = " + iLovId + ") and (LINK_ID= " + iLinkID + ") AND (LOGIN_GROUP = " + iGroupId + ")";
 							}
 							
 							if (oDsSelectedGroups.Tables[0].Rows[i]["ROW_STATUS"].ToString() == "D")
@@ -719,10 +728,17 @@ namespace CustomProperties
 								bFailed = true;
 							}
 							
-							// After a successful save the object type text is cleared.
+							// After a successful save the object type text is cleared, added rows are
+							// marked stored and removed rows are dropped.
 							if (iRet == 1)
 							{
 	                            cboObjectType.Text = "";
+								foreach (System.Data.DataRow drRow in oDsSelectedGroups.Tables[0].Rows)
+								{
+									if (drRow["ROW_STATUS"].ToString() == "A") drRow["ROW_STATUS"] = "O";
+									else if (drRow["ROW_STATUS"].ToString() == "D") drRow.Delete();
+								}
+								oDsSelectedGroups.AcceptChanges();
 							}
 						}
 					}
@@ -765,6 +781,12 @@ namespace CustomProperties
 
                 if (xtlSelectedGroups.Selection.Count > 0)
                 {
+                    // A stored row whose permits change is updated on save.
+                    if (xtlSelectedGroups.Selection[0]["ROW_STATUS"].ToString() == "O")
+                    {
+                        xtlSelectedGroups.Selection[0]["ROW_STATUS"] = "U";
+                    }
+
                     if (e.Column.FieldName == "VIEW_PERMIT")
                     {
                         // This toggles the edited permission between 0 and 1 on the selected row;

@@ -341,7 +341,7 @@ namespace CustomProperties
             this.xtlSelectedGroups.OptionsSelection.EnableAppearanceFocusedCell = false;
             this.xtlSelectedGroups.OptionsView.ShowRoot = false;
             this.xtlSelectedGroups.OptionsMenu.EnableFooterMenu = false;
-            this.xtlSelectedGroups.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.xtlSelectedGroups_CellValueChanged);
+            this.xtlSelectedGroups.CellValueChanging += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.xtlSelectedGroups_CellValueChanged);
             // 
             // treeListColumn5
             // 

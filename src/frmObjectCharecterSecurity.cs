@@ -460,13 +460,14 @@ namespace CustomProperties
                 {
                     if (drGroup["GROUP_DESC"].ToString() == sGroupDesc)
                     {
-                        // A group removed earlier in this session comes back as an added row with
-                        // both permits cleared. No second row with the same key is added.
+                        // A stored group removed earlier in this session comes back with both
+                        // permits cleared, to be updated rather than inserted again. No second row
+                        // with the same key is added.
                         if (drGroup["ROW_STATUS"].ToString().Trim() == "D")
                         {
                             drGroup["VIEW_PERMIT"] = 0;
                             drGroup["EDIT_PERMIT"] = 0;
-                            drGroup["ROW_STATUS"] = "A";
+                            drGroup["ROW_STATUS"] = "U";
                             oDsSelectedGroups.AcceptChanges();
                         }
                     }
@@ -511,8 +512,10 @@ namespace CustomProperties
 
                 dr = oDsSelectedGroups.Tables[0].Rows.Find(xtlSelectedGroups.Selection[0]["LOGIN_GROUP"].ToString());
 
-                // The row is only marked, not removed, so that btnUpdate_Click can still build its
-                // DELETE. The row filter below hides it from the tree.
+                // A stored row is only marked, not removed, so that btnUpdate_Click can still build
+                // its DELETE. The row filter below hides it from the tree. A row added in this
+                // session is not stored yet and is dropped.
+                if (dr["ROW_STATUS"].ToString() == "A") dr.Delete(); else
                 dr["ROW_STATUS"] = "D";
                 oDsSelectedGroups.AcceptChanges();
 
@@ -631,12 +634,17 @@ namespace CustomProperties
                             }
                             else
                             {
-                                // Added rows are marked stored only once their INSERT has run.
+                                // Added rows are marked stored only once their INSERT has run, and
+                                // removed rows are dropped once their DELETE has.
                                 foreach (DataRow drRow in oDsSelectedGroups.Tables[0].Rows)
                                 {
                                     if (drRow["ROW_STATUS"].ToString() == "A")
                                     {
                                         drRow["ROW_STATUS"] = "O";
+                                    }
+                                    else if (drRow["ROW_STATUS"].ToString() == "D")
+                                    {
+                                        drRow.Delete();
                                     }
                                 }
                                 oDsSelectedGroups.AcceptChanges();

@@ -956,8 +956,8 @@ namespace CustomProperties
 
 		#region	UpdateOrderProperty
 		/// <summary>
-		/// Writes one order value through UpdateOrderCharValue and mirrors it into the first
-		/// selected node. Returns 1, or -1 when the date fetch or execute fails or anything throws.
+		/// Writes one order value through UpdateOrderCharValue and mirrors it into the node of its
+		/// characteristic. Returns 1, or -1 when the date fetch or execute fails or anything throws.
 		/// Exceptions are swallowed.
 		/// </summary>
 		private int UpdateOrderProperty(int iObjID, int iLineItem_ID, int mcl_id, int mchr_id, string mchr_value, ref string sErr)
@@ -983,12 +983,12 @@ namespace CustomProperties
 				}
 
 				// A value of exactly two single quotes is shown as empty. The node written is the
-				// first selected one, not necessarily the row being saved, and Save rebinds the
+				// one of the characteristic being saved, and Save rebinds the
 				// grid from its copy afterwards.
 				if (mchr_value.ToString() == "''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 
 				iRet =1;
 			}
@@ -1052,9 +1052,9 @@ namespace CustomProperties
 					}
 
 					if (mchr_value.ToString()=="''") 
-						xtlProperty.Selection[0]["CH_VALUE"]="";
+						xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 					else 
-						xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+						xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 				}
 				catch (Exception ex)
 				{
@@ -1107,9 +1107,9 @@ namespace CustomProperties
 					}
 
 					if (mchr_value.ToString()=="''") 
-						xtlProperty.Selection[0]["CH_VALUE"]="";
+						xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 					else 
-						xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+						xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 					iRet =1;
 				}
 				catch
@@ -1157,9 +1157,9 @@ namespace CustomProperties
 					goto label;
 				}
 				if (mchr_value.ToString()=="''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 				iRet =1;
 			}
 			catch
@@ -1228,9 +1228,9 @@ namespace CustomProperties
 				}
 
 				if (mchr_value.ToString() == "''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"] = mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"] = mchr_value.ToString();
 				iRet = 1;
 			}
 			catch
@@ -1270,9 +1270,9 @@ namespace CustomProperties
 					goto label;
 				}
 				if (mchr_value.ToString()=="''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 				iRet =1;
 			}
 			catch(Exception ex)
@@ -1292,8 +1292,8 @@ namespace CustomProperties
 
 		#region UpdateOrderSystemProperty
 		/// <summary>
-		/// The MSSQL delete does not filter on PART_GROUP. It removes this class and characteristic
-		/// for the order and system under any part group, then inserts one row for sPartGroupCode.
+		/// The MSSQL delete removes this class and characteristic for the order, system and
+		/// sPartGroupCode, then inserts one row for them.
 		/// </summary>
 		private int UpdateOrderSystemProperty(int iObjID, int iOrderId, int iSystemId, string sPartGroupCode, int mcl_id, int mchr_id, string mchr_value, ref string sErr)
 		{
@@ -1315,7 +1315,7 @@ namespace CustomProperties
 					this.sSQL = new string[2];
 					this.sStatus = new string[2];
 					
-					sSQL[0] = "DELETE FROM CHR_VALUES_ORDER_SI WHERE (ORDER_ID =" + iOrderId + ") AND (SI_ID = " + iSystemId + " ) AND (CL_ID =" + mcl_id + ") AND (CH_ID =" + mchr_id + ")";
+					sSQL[0] = "DELETE FROM CHR_VALUES_ORDER_SI WHERE (ORDER_ID =" + iOrderId + ") AND (SI_ID = " + iSystemId + " ) AND (PART_GROUP = N'" + oTools.CompileSQL(sPartGroupCode) + "') AND (CL_ID =" + mcl_id + ") AND (CH_ID =" + mchr_id + ")";
 					sSQL[1] = "INSERT INTO CHR_VALUES_ORDER_SI (ORDER_ID, SI_ID, PART_GROUP, CL_ID, CH_ID, CH_VALUE, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (" + iOrderId + "," + iSystemId + ", N'" + oTools.CompileSQL(sPartGroupCode) + "'," + mcl_id + "," + mchr_id + ", N'" + oTools.CompileSQL(mchr_value) + "', N'" + oTools.CompileSQL(oTools.LoginName) + "', N'" + sDate + "')";
 				}
 				if(this.oTools.DB_Type == Shared.Enumerators.ControlData.DatabaseType.Oracle)
@@ -1332,9 +1332,9 @@ namespace CustomProperties
 					goto label;
 				}
 				if (mchr_value.ToString()=="''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 				iRet =1;
 			}
 			catch(Exception ex)
@@ -1389,9 +1389,9 @@ namespace CustomProperties
 					goto label;
 				}
 				if (mchr_value.ToString()=="''") 
-					xtlProperty.Selection[0]["CH_VALUE"]="";
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]="";
 				else 
-					xtlProperty.Selection[0]["CH_VALUE"]=mchr_value.ToString();
+					xtlProperty.FindNodeByFieldValue("CH_ID", mchr_id)["CH_VALUE"]=mchr_value.ToString();
 				iRet =1;
 			}
 			catch(Exception ex)

@@ -51,6 +51,16 @@ public class LegacyTests
         Application.DoEvents();
     }
 
+    /// <summary>Types a value into a text cell of the focused node and posts it, as the user does.</summary>
+    static void TypeCell(object oForm, string sTree, string sField, string sValue)
+    {
+        ClickCell(oForm, sTree, sField);
+        TreeList oTree = Ui.Field<TreeList>(oForm, sTree);
+        oTree.ActiveEditor.Text = sValue;
+        oTree.PostEditor();
+        Application.DoEvents();
+    }
+
     static void Pick(object oForm, string sItem)
     {
         ComboBox oCombo = Ui.Field<ComboBox>(oForm, "cboObjectType");
@@ -103,6 +113,7 @@ public class LegacyTests
             ui.OnDialog<frmPropertyValuesNew>(f => f.Close());
             Assert.Equal(1, oFunctions.SetOrderProperties(k, 1, ref sErr));
         }
+        oDb.Execute($"INSERT INTO CHR_VALUES_ORDER_SI (ORDER_ID, SI_ID, PART_GROUP, CL_ID, CH_ID, CH_VALUE) VALUES ({k}, 7, N'H{k}', {k + 1}, {k + 10}, N'40mm')");
         using (Ui ui = new Ui())
         {
             int iNodes = -1;
@@ -114,8 +125,8 @@ public class LegacyTests
             });
             Assert.Equal(1, oFunctions.SetOrderSystemProperties(k, 7, $"G{k}", ref sErr));
             Assert.Equal(1, iNodes);
-            Assert.Equal($"{k},7,G{k},{k + 1},{k + 10},55mm",
-                Rows($"SELECT ORDER_ID, SI_ID, PART_GROUP, CL_ID, CH_ID, CH_VALUE FROM CHR_VALUES_ORDER_SI WHERE ORDER_ID = {k}"));
+            Assert.Equal($"{k},7,G{k},{k + 1},{k + 10},55mm;{k},7,H{k},{k + 1},{k + 10},40mm",      // another part group's value stays
+                Rows($"SELECT ORDER_ID, SI_ID, PART_GROUP, CL_ID, CH_ID, CH_VALUE FROM CHR_VALUES_ORDER_SI WHERE ORDER_ID = {k} ORDER BY PART_GROUP"));
         }
     }
 
@@ -269,38 +280,63 @@ public class LegacyTests
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("2,1,1", Rows(sSql));
 
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);              // removed and added back: the stored row is updated
+            Ui.Click(f, "btnLeft_Click");
+            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Ui.Click(f, "btnRight_Click");
+            Ui.Click(f, "btnUpdate_Click");
+            Assert.Equal("2,0,0", Rows(sSql));
+
             Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             Ui.Click(f, "btnLeft_Click");
             Ui.Click(f, "btnUpdate_Click");
             Assert.Equal("", Rows(sSql));
-            Assert.Equal(3, ui.Messages.Count(m => m.Contains("M_4374")));
+            Ui.Click(f, "btnRight_Click");                                      // once deleted, added back as new
+            Ui.Click(f, "btnUpdate_Click");
+            Assert.Equal("2,0,0", Rows(sSql));
+            Assert.Equal(5, ui.Messages.Count(m => m.Contains("M_4374")));
             f.Close();
         }
     }
 
     [Fact]
-    public void LovSecurity_GroupAddedOnLovValueIsSavedQuietly_RemovedGroupIsDeleted()
+    public void LovSecurity_AddGroupWithViewPermit_ChangeEditPermit_RemoveGroup()
     {
         int k = Seed(8);
         Shared.Tools oTools = oDb.NewTools();
-        string sSql = $"SELECT LINK_ID, CHAR_ID, LOV_ID, LOGIN_GROUP FROM OT_CLS_CHR_LOV_SECURITY WHERE CHAR_ID = {k + 11}";
+        string sSql = $"SELECT LINK_ID, CHAR_ID, LOV_ID, LOGIN_GROUP, VIEW_PERMIT, EDIT_PERMIT FROM OT_CLS_CHR_LOV_SECURITY WHERE CHAR_ID = {k + 11}";
         using (Ui ui = new Ui())
         {
             frmObjectCharecterLOVSecurity f = Ui.Show(new frmObjectCharecterLOVSecurity(ref oTools));
-            Pick(f, "Document");
-            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Ui.Focus(f, "xtlChar", "CH_ID", k + 11);
-            Ui.Focus(f, "xtlLOV", "LOV_ID", k + 21);
-            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Action Reopen = () =>
+            {
+                Pick(f, "Document");
+                Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
+                Ui.Focus(f, "xtlChar", "CH_ID", k + 11);
+                Ui.Focus(f, "xtlLOV", "LOV_ID", k + 21);
+                Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            };
+            Reopen();
+            Ui.Click(f, "btnRight_Click");
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            TypeCell(f, "xtlSelectedGroups", "VIEW_PERMIT", "1");
+            Ui.Click(f, "btnUpdate_Click");
+            Assert.Equal($"{k + 2},{k + 11},{k + 21},2,1,0", Rows(sSql));
+
+            Reopen();                                                          // the stored group's edit permit
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            TypeCell(f, "xtlSelectedGroups", "EDIT_PERMIT", "1");
+            Ui.Click(f, "btnUpdate_Click");
+            Assert.Equal($"{k + 2},{k + 11},{k + 21},2,1,1", Rows(sSql));
+
+            Reopen();                                                          // removed and added back: updated, not inserted again
+            Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
+            Ui.Click(f, "btnLeft_Click");
             Ui.Click(f, "btnRight_Click");
             Ui.Click(f, "btnUpdate_Click");
-            Assert.Equal($"{k + 2},{k + 11},{k + 21},2", Rows(sSql));
+            Assert.Equal($"{k + 2},{k + 11},{k + 21},2,0,0", Rows(sSql));
 
-            Pick(f, "Document");
-            Ui.Focus(f, "xtlObjectType", "ID", $"T{k}");
-            Ui.Focus(f, "xtlChar", "CH_ID", k + 11);
-            Ui.Focus(f, "xtlLOV", "LOV_ID", k + 21);
-            Ui.Focus(f, "xtlAvailableGroups", "GROUP_CODE", 2);
+            Reopen();
             Ui.Focus(f, "xtlSelectedGroups", "LOGIN_GROUP", 2);
             Ui.Click(f, "btnLeft_Click");
             Ui.Click(f, "btnUpdate_Click");
