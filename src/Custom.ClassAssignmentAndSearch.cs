@@ -435,6 +435,8 @@ namespace CustomProperties
                                     DataRow[] dtRowDate = roDS.Tables[0].Select("CHAR_ID=" + dr["CHAR_ID"].ToString() + " AND CLASS_ID=" + dr["CLASS_ID"].ToString());
                                     if (dtRowDate.Length > 1)
                                     {
+                                        // Each date field starts without the bounds of the one before.
+                                        sFromDate = sToDate = string.Empty;
                                         if (dtRowDate[0]["CHAR_VALUE"].ToString().Trim() != string.Empty)
                                         {
                                             if (iLovType == 1)

@@ -185,9 +185,9 @@ namespace CustomProperties
                         {
                             Int32.TryParse(oDsModule.Tables[0].Rows[0]["MODULE_ID"].ToString(), out iModuleID);
                         }
-                        // A BOM item takes its characteristics from its BOM header's category.
-                        // From here on the object type is treated as BOM_USAGE_HDR, and that type
-                        // is also used for the UPDATE and DELETE below.
+                        // A BOM item takes its characteristics from its BOM header's category, so
+                        // its class links are found as BOM_USAGE_HDR. Its values stay under its own
+                        // type, which the UPDATE and DELETE below use.
                         oNucObjects = NucleusEnumerators.Nucleus_Objects.BOM_USAGE_HDR;
                         break;
                     case NucleusEnumerators.Nucleus_Objects.PROJECT_ORDER_TYPE:
@@ -243,18 +243,19 @@ namespace CustomProperties
                     // statements, and Instcounter runs 0, 2, 4.
                     sResultsLst = new string[oDsCharacteristic.Tables[0].Rows.Count * 2];
                     sSqls = new string[oDsCharacteristic.Tables[0].Rows.Count * 2];
+                    int iValueObjType = iObjType == (int)NucleusEnumerators.Nucleus_Objects.BOM_USAGE_DTL ? iObjType : (int)oNucObjects;
                     for (int i = 0; i < oDsCharacteristic.Tables[0].Rows.Count; i++)
                     {
-                        string TableName = oTools.GetCustomObjectTableName((int)oNucObjects);
+                        string TableName = oTools.GetCustomObjectTableName(iValueObjType);
                         // FIELD_NAME comes from the configuration tables and is placed in the SQL
                         // as a column name.
                         sSqls[Instcounter] = "UPDATE " + TableName +
-                                            " SET " + oDsCharacteristic.Tables[0].Rows[i]["FIELD_NAME"] + " = null WHERE OBJECT_TYPE = " + (int)oNucObjects + " AND OBJECT_ID = " + iObjectId;
+                                            " SET " + oDsCharacteristic.Tables[0].Rows[i]["FIELD_NAME"] + " = null WHERE OBJECT_TYPE = " + iValueObjType + " AND OBJECT_ID = " + iObjectId;
 
                         // The DELETE removes this characteristic's list selections of the object,
                         // for every revision.
                         sSqls[Instcounter + 1] = "DELETE FROM CUSTOM_OBJECT_CHAR_LOV_VALUES "
-                                            + " WHERE OBJECT_TYPE = " + (int)oNucObjects 
+                                            + " WHERE OBJECT_TYPE = " + iValueObjType 
                                             + " AND OBJECT_ID = " + iObjectId + " AND CHAR_ID = " + oDsCharacteristic.Tables[0].Rows[i]["CHAR_ID"];
 
                         Instcounter = Instcounter + 2;

@@ -143,9 +143,9 @@ namespace CustomProperties
 
                  return -1;
              }
-            // On the cached path the method returns 1 whether or not any characteristic is
-            // mandatory; the mandatory check runs only after a fresh fetch.
-            return 1;
+            // The cached rows get the same check as a fresh fetch.
+            DataRow[] drCachedMandatory = oDsChars.Tables[0].Select("IS_MANDATORY = 1 ");
+            return drCachedMandatory.Length != 0 ? 1 : -1;
              }
              catch (Exception ex)
              {

@@ -709,15 +709,15 @@ namespace CustomProperties
                     // SYSTEM_CODE is the group's GROUP_CODE, and parts in that group. They are
                     // combined with UNION.
                     sFieldNames1[0] = sQuery + " WHERE ORD_SYS_ID IN (SELECT ORD_SYS_ID FROM ORDER_SYSTEM WHERE SYSTEM_CODE=" +
-                        "(SELECT GROUP_CODE FROM PART_GROUP_MSTR WHERE GROUP_ID="+ iObjectTypeId +")) AND OBJECT="+ 10 +"" +
+                        "(SELECT GROUP_CODE FROM PART_GROUP_MSTR WHERE GROUP_ID="+ iObjectTypeId +")) AND OBJECT="+ 10 +" AND (" + sCondition + ")" +
                         " UNION SELECT " + sColumnName + " FROM PART_MASTER LEFT OUTER JOIN  " + sTableName +
                         " WHERE PART_ID IN (SELECT PART_ID FROM PART_MASTER WHERE GROUP_CODE=(SELECT GROUP_CODE FROM PART_GROUP_MSTR WHERE GROUP_ID=" + iObjectTypeId + "))" +
                         " AND OBJECT=" + 2 + "";
 
                 }
 
-                // The condition is appended after the whole WHERE. For 501 it binds only to the
-                // last SELECT of the UNION.
+                // The condition is appended after the whole WHERE. For 501 it binds to the last
+                // SELECT of the UNION; the first SELECT got it before the UNION.
                 sFieldNames1[0] = sFieldNames1[0] + " AND (" + sCondition + ")";
 
                 i = oTools.GetData(oTools.Native, sFieldNames1, ref odsGetData, ref rsErr);

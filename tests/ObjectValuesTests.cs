@@ -206,6 +206,7 @@ public class ObjectValuesTests
         oDb.Execute($"UPDATE CUSTOM_CLASS_CHAR_MSTR SET IS_MANDATORY = 0 WHERE CLASS_ID = {k}", $"UPDATE CUSTOM_CHAR_MSTR SET IS_MANDATORY = 0 WHERE CHAR_ID = {k + 1}");
         oDsNone = null;
         Assert.Equal(-1, oCustom.CheckForMandatoryCustomProperty(k, d, (int)Shared.Enumerators.Objects.DOCUMENT, ref oDsNone, 1, 1, false, ref sErr));
+        Assert.Equal(-1, oCustom.CheckForMandatoryCustomProperty(k, d, (int)Shared.Enumerators.Objects.DOCUMENT, ref oDsNone, 1, 1, false, ref sErr)); // the same set handed back
 
         // Workflow-mandatory: the transition makes the empty 'Checked' mandatory in the entered set.
         DataSet oDsEntered = null;
@@ -379,6 +380,17 @@ public class ObjectValuesTests
         Assert.Equal($"1:{k + 1},1:{k + 2}", Picks(d));
         Assert.Equal("0:Rose:13:Brass:2024-03-05:admin", Values(k, d2));      // other documents untouched
         Assert.Equal($"0:{k + 3}", Picks(d2));
+
+        // A BOM item (type 8) finds its class through its BOM header's category, and keeps its values under type 8;
+        // a BOM header (type 35) with the same id is another object.
+        oDb.Execute($"INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, OBJECT_CATEGORY) VALUES ({k + 60}, -1, 35, 1, N'B{k}', N'BOM {k}', {k + 61})",
+            $"INSERT INTO BOM_HDR (BOM_ID, BOM_USAGE_ID, BOM_CATEGORY_ID) VALUES ({k + 62}, 1, {k + 61})",
+            $"INSERT INTO BOM_DTL (BOM_ID, ITEM_ID) VALUES ({k + 62}, {d2})",
+            $"INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE, OBJ_TYPE_ID, CLASS_ID, FIELD_OBJECT_TYPE) VALUES ({k + 60}, 35, {k + 60}, {k}, 0)",
+            $"INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_TYPE, OBJECT_ID, OBJECT_REV_NO, CHAR_{k + 1}, CHAR_{k + 2}) VALUES (8, {d2}, 0, N'Item', 5), (35, {d2}, 0, N'Header', 6)");
+        Assert.True(oCustom.ReviseCustomChar(d2, 8, ref sErr) == 1, sErr);
+        Assert.Equal("8:1:Item:,35:0:Header:6", string.Join(",", oDb.Query($"SELECT OBJECT_TYPE, OBJECT_REV_NO, CHAR_{k + 1}, CHAR_{k + 2} FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_TYPE IN (8, 35) AND OBJECT_ID = {d2} ORDER BY OBJECT_TYPE")
+            .Rows.Cast<DataRow>().Select(r => string.Join(":", r.ItemArray))));
     }
 
     [Fact]
@@ -422,6 +434,25 @@ public class ObjectValuesTests
         oDs.Tables.Add(Table("CHAR_LOV", "CHAR_ID,CLASS_ID,LOV_ID,LOGIC", new object[] { k + 3, k, k + 1, 0 }));
         Assert.True(oCustom.GetSearchString(Doc, ref oDs, ref sJoin, ref sWhere, ref sLovJoin, ref sErr) == 1, sErr);
         DataTable oFound = oDb.Query($"SELECT DISTINCT DOC_INFO.IDOC_ID FROM DOC_INFO {sJoin} WHERE DOC_INFO.GENO_KEY = {k} {sWhere}");
+        Assert.Equal(d.ToString(), string.Join(",", oFound.Rows.Cast<DataRow>().Select(r => r[0])));
+
+        // two dates, each a from and a to row: Issued (read first) in January or February, then Checked from March on, its to left empty
+        oDb.Execute($"INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, DATA_TYPE, FIELD_SIZE, DECIMAL_SIZE, IS_MANDATORY, LOV_TYPE, QUERY, FIELD_NAME) VALUES ({k + 6}, N'Issued {k}', 3, 20, 0, 0, 0, NULL, N'CHAR_{k + 6}')",
+            $"INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES ({k + 6}, 0, N'CHAR_{k + 6}')",
+            $"INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID, IS_MANDATORY, INHERIT_ON_REVISE) VALUES ({k}, {k + 6}, 0, 0)",
+            $"ALTER TABLE CUSTOM_OBJECT_CHAR_DETAILS ADD CHAR_{k + 6} DATETIME", $"ALTER TABLE CUSTOM_OBJECT_CHAR_DETAILS_REV ADD CHAR_{k + 6} DATETIME",
+            $"UPDATE CUSTOM_OBJECT_CHAR_DETAILS SET CHAR_{k + 6} = N'2024/02/01' WHERE OBJECT_TYPE = 0 AND OBJECT_ID = {d}");
+        oDs = null;
+        sJoin = sWhere = sLovJoin = "";
+        Assert.Equal(1, oCustom.GetCustomChar(k, Doc, ref oDs, ref sErr));
+        foreach (object[] aBounds in new[] { new object[] { k + 6, "2024/01/01", "2024/02/28" }, new object[] { k + 4, "2024/03/01", "" } })
+        {
+            Row(oDs, (int)aBounds[0])["CHAR_VALUE"] = aBounds[1];
+            oDs.Tables[0].ImportRow(Row(oDs, (int)aBounds[0]));
+            oDs.Tables[0].Rows[oDs.Tables[0].Rows.Count - 1]["CHAR_VALUE"] = aBounds[2];
+        }
+        Assert.True(oCustom.GetSearchString(Doc, ref oDs, ref sJoin, ref sWhere, ref sLovJoin, ref sErr) == 1, sErr);
+        oFound = oDb.Query($"SELECT DISTINCT DOC_INFO.IDOC_ID FROM DOC_INFO {sJoin} WHERE DOC_INFO.GENO_KEY = {k} {sWhere}");
         Assert.Equal(d.ToString(), string.Join(",", oFound.Rows.Cast<DataRow>().Select(r => r[0])));
     }
 }
