@@ -506,8 +506,14 @@ namespace CustomProperties
                 DevExpress.XtraTreeList.Nodes.TreeListNode node = xtlLOV.FindNodeByFieldValue("LOV_ID", iId);
                 xtlLOV.FocusedNode = node;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, "CustomProperties");
+                }
+                catch { }
             }
         }
 
@@ -1916,6 +1922,7 @@ namespace CustomProperties
                                                         }
                                                     }
                                                     dr["Error"] = WMsg.MsgManager.GetMessage("M_1962");
+                                                    bResult = false;
                                                     dr["IS_Error"] = 1;
                                                     goto EXIT;
                                                 }
@@ -1968,7 +1975,6 @@ namespace CustomProperties
                                 }
 
 
-                                lovID = -1;
                                 if (bLovExist == false)
                                 {
                                     lovID = GetNextLov();
@@ -1994,17 +2000,17 @@ namespace CustomProperties
                                 sQry = string.Empty;
                                 if (bLovExist == false)
                                 {
-                                    sSql1 = new string[1];
+                                    sSql1 = new string[2];
                                     sSql1[0] = "Insert into CUSTOM_LOV_MSTR ( LOV_ID,CLASS_ID,CHAR_ID,LOV_VALUE,LOV_DESCRIPTION,LOV_DISPLAY) VALUES( " + lovID + "," + iClassId + "," + iCharId + ", N'" + oTools.CompileSQL(sLov) + "', N'" + oTools.CompileSQL(sDesc) + "', N'" + oTools.CompileSQL(dispVal) + "')";
                                 }
                                 else
                                 {
+                                    // The value is already in the list: it is only linked to the project.
                                     sSql1 = new string[2];
-                                    sSql1[0] = "Insert into CUSTOM_LOV_MSTR ( LOV_ID,CLASS_ID,CHAR_ID,LOV_VALUE,LOV_DESCRIPTION,LOV_DISPLAY) VALUES( " + lovID + "," + iClassId + "," + iCharId + ", N'" + oTools.CompileSQL(sLov) + "', N'" + oTools.CompileSQL(sDesc);
-                                    if (txtOrderID.Text.Trim().Length > 0 && txtOrderID.Tag != null && oTools.ConvertToInt(txtOrderID.Tag.ToString()) > 0)
-                                    {
-                                        sSql1[1] = "INSERT INTO CUSTOM_PROJECT_LOV(LOV_ID,ORDER_ID) VALUES (" + lovID + "," + oTools.ConvertToInt(txtOrderID.Tag.ToString()) + ")";
-                                    }
+                                }
+                                if (txtOrderID.Text.Trim().Length > 0 && txtOrderID.Tag != null && oTools.ConvertToInt(txtOrderID.Tag.ToString()) > 0)
+                                {
+                                    sSql1[1] = "INSERT INTO CUSTOM_PROJECT_LOV(LOV_ID,ORDER_ID) VALUES (" + lovID + "," + oTools.ConvertToInt(txtOrderID.Tag.ToString()) + ")";
                                 }
                                 iRes = oTools.ExecuteSQL(oTools.Native, sSql1, ref sTempSql, ref sErr);
                                 if (iRes != -1)
@@ -2042,7 +2048,12 @@ namespace CustomProperties
                                 }
 
                             }
-                            catch { }
+                            catch (Exception ex)
+                            {
+                                dr["Error"] = ex.Message;
+                                dr["IS_Error"] = 1;
+                                bResult = false;
+                            }
 
                         EXIT:
                             i++;

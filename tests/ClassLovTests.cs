@@ -407,6 +407,41 @@ public class ClassLovTests
     }
 
     [Fact]
+    public void ExcelImportIntoAProject_LinksAValueAlreadyInTheList_RowsThatDoNotParseComeBackWithTheirError()
+    {
+        int iCount = NewChar("Count", 0, 5);
+        int iClass = NewClass("Counts", iCount);
+        NewLov(iClass, iCount, "10");
+        int iOrder = NewOrder();
+        string sDir = Path.Combine(Path.GetTempPath(), "customprops-tests", "i19-" + sTag);
+        Directory.CreateDirectory(sDir);
+        string sFile = Path.Combine(sDir, "counts.xlsx");
+        var oExcel = new AppLink.ExcelInterface(ref oTools);
+        DataTable oDt = new DataTable("LOV_Details");
+        oDt.Columns.Add("LOV Value*");
+        oDt.Columns.Add("LOV Description*");
+        foreach (string[] aRow in new[] { new[] { "10", "10 desc" }, new[] { "(12)", "Twelve" }, new[] { "1e5", "Many" }, new[] { "20", "Twenty" } })
+            oDt.Rows.Add(aRow);
+        Assert.Equal(1, oExcel.SaveDataToExcelUsingSSG(sFile, oDt));
+        frmClassCharLov f = Ui.Show(new frmClassCharLov(1, ref oTools, iClass, iCount, "Counts", "Count") { sDataType = "Number", iWidth = 5 });
+        using (Ui ui = new Ui())
+        using (Host oHost = new Host { Pick = iOrder.ToString(), File = sFile })
+        {
+            Ui.Click(f, "btnOrderNo_Click");
+            ui.OnDialog<WSecurity.frmOpenDocument>(d => d.Close());
+            Ui.Click(f, "LL_ImportLOC_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(new[] { "Failed to import LOV for custom property 'Count' to class 'Counts'.\nPlease refer the excel for the details" }, ui.Messages);
+        }
+        Assert.Equal("10,20", Values($"SELECT LOV_VALUE FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = {iClass} ORDER BY LOV_VALUE"));
+        Assert.Equal("10,20", Values($"SELECT L.LOV_VALUE FROM CUSTOM_LOV_MSTR L JOIN CUSTOM_PROJECT_LOV P ON P.LOV_ID = L.LOV_ID WHERE P.ORDER_ID = {iOrder} ORDER BY L.LOV_VALUE"));
+        DataSet oBack = null;
+        Assert.Equal(1, oExcel.GetExcelDataToDataSetSSG(sFile, ref oBack));
+        Assert.Equal(new[] { "(12)/Twelve/M_1962", "1e5/Many/Input string was not in a correct format." },
+            oBack.Tables[0].Rows.Cast<DataRow>().Select(r => string.Join("/", r.ItemArray)));
+        f.Close();
+    }
+
+    [Fact]
     public void PickerListsSelectsAndReturnsValues_OfAProjectOrFolderWhenAsked_NewAddsOne()
     {
         int iColour = NewChar("Colour");
