@@ -877,17 +877,21 @@ namespace CustomProperties
                     oDsChar.Tables[0].Columns.Add(new DataColumn("IS_SELECTED", typeof(int)));
                     oDsChar.AcceptChanges();
                     // A characteristic shared by two returned classes gives duplicate CHAR_ID
-                    // values. This assignment then throws, and the catch leaves gridControl1 on
-                    // its previous rows.
+                    // values. This assignment then throws, and the catch shows the error.
                     oDsChar.Tables[0].PrimaryKey = new DataColumn[1] { oDsChar.Tables[0].Columns["CHAR_ID"] };
                     oDsChar.AcceptChanges();
                     gridControl1.DataSource = oDsChar.Tables[0].DefaultView;                
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "CustomProperties");
+                }
+                catch { }
             }
             finally
             {
@@ -935,7 +939,7 @@ namespace CustomProperties
                     oDsChar.Tables[0].Columns.Add(new DataColumn("FIELD_TYPE_NAME", typeof(string)));
                     oDsChar.Tables[0].Columns.Add(new DataColumn("IS_SELECTED", typeof(int)));
                     oDsChar.AcceptChanges();
-                    // A duplicate CHAR_ID throws here, before oList is rebound.
+                    // A duplicate CHAR_ID throws here, before oList is rebound; the catch shows it.
                     oDsChar.Tables[0].PrimaryKey = new DataColumn[1] { oDsChar.Tables[0].Columns["CHAR_ID"] };
                     oDsChar.AcceptChanges();
                     oList.DataSource = oDsChar.Tables[0].DefaultView;
@@ -943,9 +947,14 @@ namespace CustomProperties
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "CustomProperties");
+                }
+                catch { }
             }
             finally
             {
@@ -1658,7 +1667,7 @@ namespace CustomProperties
                 dtClone.AcceptChanges();
                 if (oDsRights.Tables.Count > 0)
                 {
-                    pk[1] = oDsRights.Tables[0].Columns["USER_GROUP_ID"];
+                    pk[0] = oDsRights.Tables[0].Columns["USER_GROUP_ID"];
                     pk[1] = oDsRights.Tables[0].Columns["LOV_ID"];
                     oDsRights.Tables[0].PrimaryKey = pk;
                 }
@@ -1756,11 +1765,7 @@ namespace CustomProperties
                     // row of the tree is then sent, not only the selected ones.
                     if (xtlLOVSeelectedgrp.Selection.Count > 0)
                     {
-                       
-                        // A group must be selected in xtlGroups, or this throws and the catch logs
-                        // without a message. The value read here is replaced by each row's own
-                        // group in the loop.
-                        iUsergrpId = Convert.ToInt32((xtlGroups.Selection[0]["GROUP_CODE"]).ToString());
+                        // Each row is saved for its own group.
                         foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oNode in (xtlLOVSeelectedgrp.Nodes))
                         {
                             iRet = -1;
@@ -1797,9 +1802,8 @@ namespace CustomProperties
                 }
                 else if (tabLOV.SelectedIndex == 1)
                 {
-                    // A row must be selected in xtlUserRights, or Selection[0] throws and the
-                    // catch only logs.
-                    string sUserName = ((xtlUserRights.Selection[0]["LOGIN_NAME"]).ToString());
+                    // Each row is saved for its own login.
+                    string sUserName = string.Empty;
                     foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oNode in (xtlUserRights.Nodes))
                     {
                         iRet = -1;
@@ -1959,7 +1963,7 @@ namespace CustomProperties
                         #region Document
 
                         xtlLovUserObjectsTypes.Visible = false;
-                        xtlExplorer.Visible = true;
+                        xtlUserseclevels.Visible = true;
 
                         FillDocumentGenealogyForUseeSec();
                         #endregion
@@ -1969,7 +1973,7 @@ namespace CustomProperties
                         #region Task
 
                         xtlLovUserObjectsTypes.Visible = false;
-                        xtlExplorer.Visible = true;
+                        xtlUserseclevels.Visible = true;
                         // FillTaskLovGenealogy picks its tree from the open tab, so from here it
                         // fills xtlUserseclevels.
                         FillTaskLovGenealogy();
@@ -1992,7 +1996,7 @@ namespace CustomProperties
                             #region ...
 
                             xtlLovUserObjectsTypes.Visible = true;
-                            xtlExplorer.Visible = false;
+                            xtlUserseclevels.Visible = false;
 
                             xtlLovUserObjectsTypes.DataSource = oDsOrder.Tables[0].DefaultView;
                             xtlLovUserObjectsTypes.KeyFieldName = "Id";
@@ -2012,7 +2016,7 @@ namespace CustomProperties
                         if (iRet != -1)
                         {
                             xtlLovUserObjectsTypes.Visible = true;
-                            xtlExplorer.Visible = false;
+                            xtlUserseclevels.Visible = false;
 
                             xtlLovUserObjectsTypes.DataSource = oDsLineItems.Tables[0].DefaultView;
                             xtlLovUserObjectsTypes.KeyFieldName = "Id";
@@ -2030,7 +2034,7 @@ namespace CustomProperties
                         if (iRet != -1)
                         {
                             xtlLovUserObjectsTypes.Visible = true;
-                            xtlExplorer.Visible = false;
+                            xtlUserseclevels.Visible = false;
 
                             xtlLovUserObjectsTypes.DataSource = oDsPartGroup.Tables[0].DefaultView;
                             xtlLovUserObjectsTypes.KeyFieldName = "Id";

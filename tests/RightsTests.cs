@@ -243,7 +243,11 @@ public class RightsTests
             frmCustomCharLOVSecurity d = Ui.Show(new frmCustomCharLOVSecurity(ref oTools));
             Ui.Field<TabControl>(d, "tabLOV").SelectedIndex = 1;
             Application.DoEvents();
+            Pick(d, "cmbObjectType", "Project");                              // the tab's genealogy tree gives way to the projects
+            Assert.False(Ui.Field<TreeList>(d, "xtlUserseclevels").Visible);
+            Assert.True(Ui.Field<TreeList>(d, "xtlLovUserObjectsTypes").Visible);
             Pick(d, "cmbObjectType", "Document");
+            Assert.True(Ui.Field<TreeList>(d, "xtlUserseclevels").Visible);
             Ui.Focus(d, "xtlUserseclevels", "GENO_KEY", 2200);
             FocusRow(d, "gridView2", "CHAR_ID", 2201);
             Ui.Focus(d, "grdUserLov", "LOV_ID", 2203);
@@ -270,6 +274,10 @@ public class RightsTests
     public void LovRights_RemoveDropsStagedAndSavedGroups_NoValueChosenWritesNothing_GuestCannotOpenEditor()
     {
         Seed(23);
+        oDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, LVL_CODE_DISP_STRING, GENEALOGY_STRING) VALUES (2360, 2, 0, 1, N'N2360', N'Node 2360', N'N2360 - Node 2360', N'Documents\\ENG\\N2360')",
+            "INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES (2360, N'Class 2360')",
+            "INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (2360, 2301)",              // Size 2300 in two classes of node 2360
+            "INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE, OBJ_TYPE_ID, CLASS_ID) VALUES (2360, 0, 2360, 2300), (2361, 0, 2360, 2360)");
         Shared.Tools oTools = oDb.NewTools();
         Func<string> Saved = () => Rights(oDb.Query("SELECT LOV_ID, USER_GROUP_ID, CAN_VIEW FROM CUSTOM_LOV_SEC_USER_GRP WHERE LOV_ID BETWEEN 2300 AND 2399 ORDER BY USER_GROUP_ID"));
         using (Ui ui = new Ui())
@@ -306,6 +314,10 @@ public class RightsTests
             Ui.Click(d, "btnSave_Click");
             Assert.Equal("2301,1,1", Saved());
             Assert.Equal(1, oGroups.Nodes.Count);
+
+            ui.Messages.Clear();                                                // a node whose characteristics cannot be listed says so
+            Ui.Focus(d, "xtlExplorer", "GENO_KEY", 2360);
+            Assert.StartsWith("These columns don't currently have unique values", Assert.Single(ui.Messages));
             d.Close();
         }
 
